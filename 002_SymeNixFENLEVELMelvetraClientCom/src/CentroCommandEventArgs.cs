@@ -1,0 +1,17 @@
+using System;
+
+namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
+{
+    /// <summary>
+    /// Event data carrying the id of the center a command applies to.
+    /// </summary>
+    public class CentroCommandEventArgs : EventArgs
+    {
+        public int IdCentro { get; set; }
+
+        public CentroCommandEventArgs(int idCentro)
+        {
+            IdCentro = idCentro;
+        }
+    }
+}

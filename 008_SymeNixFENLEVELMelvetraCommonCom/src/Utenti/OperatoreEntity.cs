@@ -1,0 +1,41 @@
+namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Utenti
+{
+    public enum RisultatiEditLoginUtente
+    {
+        Ok,
+        Errore,
+        PasswordErrata
+    };
+
+    public enum TipoLogin : short
+    {
+        Undefined = -32768,
+        Amministratore = -1,
+        MedicoDiReparto = -2,
+        Operatore = -3,
+        MedicoMG = -4,
+        Paziente  = -5,
+        CentroServizi = -6,
+        Amministrativo = -7,
+        Servizio = -100,
+        AltraDiabetologia = -101,
+
+        // QWEB
+        MedicoSpecializzando = -8
+    }
+
+    public enum TipoAttivitaUtente
+    {
+        Login = 0,
+        Logout = 1,
+        SessioneScaduta = 2,
+        MDPVisualizzaQRCode = 3
+    }
+
+    public enum PostLoginAction
+    {
+        PasswordScaduta = 2,
+        ForzaCambiaPassword = 3,
+        LdapOkWithMessage = 4
+    }
+}
