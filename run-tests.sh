@@ -1,0 +1,10 @@
+#!/bin/bash
+# Builds the solution and runs every test project, with the servers the tests need
+# (MariaDB playing Oracle, slapd for LDAP) started on loopback and stopped afterwards.
+set -e
+cd "$(dirname "$0")"
+for s in db/server.sh ldap/server.sh; do
+  if [ -x "$s" ]; then trap 'for t in db/server.sh ldap/server.sh; do [ -x "$t" ] && "$t" stop; done' EXIT; "$s" start; fi
+done
+dotnet build Melvetra.slnx
+dotnet test Melvetra.slnx --no-build "$@"
