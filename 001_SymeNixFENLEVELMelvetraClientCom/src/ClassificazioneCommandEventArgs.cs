@@ -1,7 +1,6 @@
 using System;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Utilities;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Complicanze;
-using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Cartella;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Prescrizioni;
 
 

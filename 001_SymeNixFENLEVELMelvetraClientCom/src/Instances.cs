@@ -97,7 +97,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls
                         {
                             // Any failure while querying ClickOnce is treated as not deployed
                             // rather than allowed to break startup.
-                            m_Instances.IsClickOnceDeployed = ApplicationDeployment.IsNetworkDeployed;
+                            m_Instances.IsClickOnceDeployed = IsNetworkDeployed();
                         }
                         catch (Exception)
                         {
@@ -108,6 +108,16 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls
 
                 return m_Instances;
             }
+        }
+
+        /// <summary>
+        /// Kept apart from Instance so that a runtime without ClickOnce (no ApplicationDeployment)
+        /// fails inside the try above instead of when the Instance getter is compiled.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static bool IsNetworkDeployed()
+        {
+            return ApplicationDeployment.IsNetworkDeployed;
         }
 
         public string ApplicationName
@@ -602,6 +612,40 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls
         public bool UseNewTokenService
         {
             get { return GetValue<bool>(); }
+            set { SetValue(value); }
+        }
+
+        /// <summary>True when the program was started by another program with its sign-in data.</summary>
+        public bool ExternalRun
+        {
+            get { return GetValue<bool>(); }
+            set { SetValue(value); }
+        }
+
+        public ObservableCollection<EnteSanitario> EntiSanitari
+        {
+            get { return GetValue<ObservableCollection<EnteSanitario>>(); }
+            set { SetValue(value); }
+        }
+
+        /// <summary>Password kept for signing in again when the session expires.</summary>
+        public string PasswordTmp
+        {
+            get { return GetValue<string>(); }
+            set { SetValue(value); }
+        }
+
+        /// <summary>User settings saved by the programs (JSON).</summary>
+        public Newtonsoft.Json.Linq.JObject SavedSettings
+        {
+            get { return GetValue<Newtonsoft.Json.Linq.JObject>(); }
+            set { SetValue(value); }
+        }
+
+        /// <summary>Patients found by the OneClick search.</summary>
+        public System.Collections.IList ListaAnagraficaOneClick
+        {
+            get { return GetValue<System.Collections.IList>(); }
             set { SetValue(value); }
         }
     }

@@ -291,14 +291,14 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls
                     string serverMessage = null;
                     // The server flags count only when they are exactly the string "true".
                     if (oAuth.forzaCambioPassword == "true")
-                        actions.Add(PostLoginAction.CambioPassword);
+                        actions.Add(PostLoginAction.ForzaCambiaPassword);
 
                     if (oAuth.passwordScaduta == "true")
                         actions.Add(PostLoginAction.PasswordScaduta);
 
                     if (oAuth.ldapOkWithMessage == "true")
                     {
-                        actions.Add(PostLoginAction.LoginOKWithStatusMessage);
+                        actions.Add(PostLoginAction.LdapOkWithMessage);
                         serverMessage = oAuth.statusMessageLDAP;
                     }
 

@@ -1,6 +1,5 @@
 using System;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Utilities;
-using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Cartella;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Complicanze;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Prescrizioni;
 

@@ -10,7 +10,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.BaseClasses;
-using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Instances;
+using static SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Instances;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.MessageBox;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.Impostazioni;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra.Properties;

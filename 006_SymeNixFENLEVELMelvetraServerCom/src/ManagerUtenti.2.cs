@@ -8,6 +8,7 @@ using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Common;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Utenti;
 using SymeNix.FENLEVEL.Melvetra.ServerComponents.ServerInstances;
 using SymeNix.FENLEVEL.Melvetra.ServerComponents.Utenti.ADOModels;
+using Instances = SymeNix.FENLEVEL.Melvetra.ServerComponents.ServerInstances.Instances;
 
 namespace SymeNix.FENLEVEL.Melvetra.ServerComponents.Utenti
     {
@@ -33,10 +34,15 @@ namespace SymeNix.FENLEVEL.Melvetra.ServerComponents.Utenti
                 LoginUtente.DataInput = new DateTime?(DateTime.Now);
         #region Salt
                 // Password is salted only when salting is on in the server settings and a salt is
-                // already present. Otherwise it falls back to the old encoding, even with salting
-                // on.
+                // present: a new 32-byte salt is made first when Salt is null and a new password
+                // (Password2) is given, so both are coded with the same salt. Otherwise it falls back
+                // to the old encoding, even with salting on.
                 if (DatiStaticiServer.Instance.Settings != null && DatiStaticiServer.Instance.Settings.PasswordSalt != 0)
                     {
+                    if (LoginUtente.Salt == null && !string.IsNullOrWhiteSpace(LoginUtente.Password2))
+                        {
+                        LoginUtente.Salt = Cryptography.GetSaltToString(Cryptography.GetSalt(32));
+                        }
                     if (!string.IsNullOrEmpty(LoginUtente.Salt))
                         {
                         LoginUtente.Password = Cryptography.CodificaPasswordWithSalt(LoginUtente.Password, LoginUtente.Salt);
@@ -55,13 +61,6 @@ namespace SymeNix.FENLEVEL.Melvetra.ServerComponents.Utenti
                     {
                     if (DatiStaticiServer.Instance.Settings != null && DatiStaticiServer.Instance.Settings.PasswordSalt != 0)
                         {
-                        // A new 32-byte salt is made only when Salt is null. A non-null salt is
-                        // reused as it stands. Password was encoded above before this point, so a
-                        // salt generated here never applies to Password.
-                        if (LoginUtente.Salt == null)
-                            {
-                            LoginUtente.Salt = Cryptography.GetSaltToString(Cryptography.GetSalt(32));
-                            }
                         // Password2 is trimmed before encoding, while Password is encoded
                         // untrimmed. Callers that compare the two must account for this.
                         LoginUtente.Password2 = Cryptography.CodificaPasswordWithSalt(LoginUtente.Password2.Trim(), LoginUtente.Salt);
@@ -108,16 +107,16 @@ namespace SymeNix.FENLEVEL.Melvetra.ServerComponents.Utenti
             catch (ThrownException ex)
                 {
                 // Each failure path rolls back before closing the connection. Errors come back in
-                // the result with Status.AndWarnings and are never rethrown.
+                // the result with Status.Error and are never rethrown.
                 this.m_ADOUtenti.RollbackTransaction();
-                serviceResult.Status = Status.AndWarnings;
+                serviceResult.Status = Status.Error;
                 serviceResult.StatusMessage = "Errore nella modifica dei dati del login utente.";
                 serviceResult.ThrownException = ex;
                 }
             catch (Exception ex)
                 {
                 this.m_ADOUtenti.RollbackTransaction();
-                serviceResult.Status = Status.AndWarnings;
+                serviceResult.Status = Status.Error;
                 serviceResult.StatusMessage = "Errore nella modifica dei dati del login utente.";
                 serviceResult.ThrownException = new ThrownException("Errore nella modifica dei dati del login utente.", ex);
                 }

@@ -20,7 +20,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ServerComponents.Utenti
     {
         private ServiceResultWithAction<UtenteLogin, PostLoginAction> DoLoginP(string userName, string password, int idCentro, string ip, string os, string pinCode)
         {
-            bool passwordScaduta = true;
+            bool isCentroDefault = true;
             ServiceResultWithAction<UtenteLogin, PostLoginAction> serviceResult;
             try
             {
@@ -37,11 +37,11 @@ namespace SymeNix.FENLEVEL.Melvetra.ServerComponents.Utenti
 
                 m_ADOUtenti.ClearCommandParameters();
 
-                serviceResult = ExecuteLoginInternal(userName, password, idCentro, pinCode, out passwordScaduta);
+                serviceResult = ExecuteLoginInternal(userName, password, idCentro, pinCode, out isCentroDefault);
                 if (serviceResult.Status == Status.Success)
                 {
                     m_ADOUtenti.UpdateDataUltimoAccesso(serviceResult.Result.IdLogin);
-                    if (serviceResult.Result.IsAdmin || passwordScaduta)
+                    if (serviceResult.Result.IsAdmin || isCentroDefault)
                     {
                         serviceResult.Result.ListaPermessoDato = m_ADOUtenti.GetPermessiUtente(serviceResult.Result.IdLogin).Cast<PermessoDato>().ToList();
                     }
@@ -89,6 +89,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ServerComponents.Utenti
             {
                 idCentro = Instance.Current.Utente.IdCentro;
             }
+            m_ADOUtenti.OpenConnection();
             m_ADOUtenti.AddLogAttivitaUtenti(new CommonComponents.SharedEntities.Utenti.LogAttivitaUtenti()
             {
                 IdLogin = idLogin.Value,
@@ -98,6 +99,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ServerComponents.Utenti
                 IndirizzoIP = ip,
                 SistemaOperativo = os
             });
+            m_ADOUtenti.CloseConnection();
         }
 
         private ServiceResult<bool> ValidateChangePassword(UtenteCambioPassword utenteCambioPassword,

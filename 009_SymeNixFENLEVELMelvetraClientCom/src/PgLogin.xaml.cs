@@ -13,7 +13,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.BaseClasses;
-using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Instances;
+using static SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Instances;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Utenti;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.BaseClasses;
@@ -101,7 +101,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
 
         public static readonly DependencyProperty ShowPinCodeProperty =
            DependencyProperty.Register("ShowPinCode", typeof(bool), typeof(PgLogin),
-           new PropertyMetadata(null));
+           new PropertyMetadata(false));
 
         public bool ShowPinCode
         {

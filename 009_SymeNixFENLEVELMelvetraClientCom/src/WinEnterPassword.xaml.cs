@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using CymeDor;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Common;
-using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Instances;
+using static SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Instances;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.MessageBox;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti.Properties;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Exceptions;
@@ -37,7 +37,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
         /// </summary>
         public static readonly DependencyProperty ShowPinCodeProperty = DependencyProperty.Register(
               "ShowPinCode", typeof(bool), typeof(WinEnterPassword),
-              new PropertyMetadata(null));
+              new PropertyMetadata(false));
 
         public bool ShowPinCode
         {

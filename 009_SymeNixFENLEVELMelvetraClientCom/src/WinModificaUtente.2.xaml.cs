@@ -1,5 +1,5 @@
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Utilities;
-using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Instances;
+using static SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Instances;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.MessageBox;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Exceptions;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Interfaces.EntriesHistory.Utenti;
@@ -33,7 +33,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
             set { SetValue(LoginProperty, value); }
         }
 
-        public static readonly DependencyProperty IsLDAPProperty = DependencyProperty.Register("IsLDAP", typeof(bool), typeof(WinModificaUtenteBase), new PropertyMetadata(null));
+        public static readonly DependencyProperty IsLDAPProperty = DependencyProperty.Register("IsLDAP", typeof(bool), typeof(WinModificaUtenteBase), new PropertyMetadata(false));
 
         public bool IsLDAP
         {

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Common;
-using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Instances;
+using static SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Instances;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.MessageBox;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti.Properties;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Exceptions;
@@ -35,7 +35,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
         /// </summary>
         public static readonly DependencyProperty ShowPinCodeProperty = DependencyProperty.Register(
               "ShowPinCode", typeof(bool), typeof(WinRichiediPassword),
-              new PropertyMetadata(null));
+              new PropertyMetadata(false));
 
         public bool ShowPinCode
         {

@@ -7,7 +7,7 @@ using System.Configuration;
 using System.IO;
 using META = SYMENIX.AggiornamentoFarmaci.ServerManager;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.Impostazioni;
-using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Instances;
+using static SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Instances;
 using System.Text;
 
 namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra

@@ -1,6 +1,6 @@
 using SYMENIX.AggiornamentoFarmaci.ServerManager;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.BaseClasses;
-using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Instances;
+using static SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Instances;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.Impostazioni;
 using System;
 using System.Linq;

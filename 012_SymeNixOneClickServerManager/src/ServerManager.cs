@@ -14,6 +14,7 @@ using System.Net;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using Stato = SymeNix.OneClick.ServerManager.Componenti.Stato;
 
 namespace SymeNix.OneClick.ServerManager
 {
@@ -258,7 +259,7 @@ namespace SymeNix.OneClick.ServerManager
             var par = JsonConvert.DeserializeObject<JObject>(Encoding.UTF8.GetString(Convert.FromBase64String(parametriBase64)));
 
             var idCentro = par.GetValue("idCentro").ToObject<int>();
-            var mesi = par.GetValue("Mesi").ToObject<int>();
+            var mesi = par.GetValue("mesi").ToObject<int>();
             var hba1cThreshold = par.GetValue("hba1cThreshold").ToObject<double>();
             return StartRicercaLocal(idCentro, mesi, hba1cThreshold);
         }
@@ -277,23 +278,20 @@ namespace SymeNix.OneClick.ServerManager
             {
                 lock (StatusManager.StatusLock)
                 {
-                    // Any status other than 1 is moved to 1, so a new search always starts here.
-                    // The token source is replaced each time, which means a search already running
-                    // is no longer the target of a later Stop.
+                    // A new search starts only when none is running (status not 1); a start while
+                    // one runs leaves that search, and its token source, in place.
                     if (StatusManager.StatusProgresso != 1)
                     {
                         StatusManager.StatusProgresso = 1;
-                    }
-
-                    if (StatusManager.StatusProgresso == 1)
-                    {
                         StatusManager.TokenSource = new CancellationTokenSource();
+                        var token = StatusManager.TokenSource.Token;
                         // The search runs on a worker task, and this call returns as soon as the
                         // task has been queued. Progress and results are read through GetStato.
+                        // The worker keeps its own token, so a Stop still ends it after a later start.
                         Task.Factory.StartNew(() =>
                         {
-                            StartRicercaInternal(idCentro, mesi, hba1cThreshold);
-                        }, StatusManager.TokenSource.Token);
+                            StartRicercaInternal(idCentro, mesi, hba1cThreshold, token);
+                        }, token);
                     }
                 }
 
@@ -318,7 +316,7 @@ namespace SymeNix.OneClick.ServerManager
         /// </summary>
         /// <param name="idCentro">id centro su cui cercare</param>
         /// <param name="mesi">Mesi indietro di ricerca</param>
-        private void StartRicercaInternal(int idCentro, int mesi, double hba1cThreshold)
+        private void StartRicercaInternal(int idCentro, int mesi, double hba1cThreshold, CancellationToken token)
         {
             var esito = new List<AnagraficaOneClick>();
             double hbA1cDelta = 0.001;
@@ -380,9 +378,9 @@ namespace SymeNix.OneClick.ServerManager
                 // queries for one patient.
                 for (int i = 0; i < numAna; i++)
                 {
-                    if (StatusManager.TokenSource.Token.IsCancellationRequested)
+                    if (token.IsCancellationRequested)
                     {
-                        StatusManager.TokenSource.Token.ThrowIfCancellationRequested();
+                        token.ThrowIfCancellationRequested();
                     }
 
                     lock (StatusManager.StatusLock)
@@ -689,9 +687,10 @@ namespace SymeNix.OneClick.ServerManager
 
                 // The list is published together with status 2 under one lock. GetStato only
                 // returns the list when the status is 2, so a reader never sees a half-filled
-                // list.
+                // list. A search stopped meanwhile publishes nothing.
                 lock (StatusManager.StatusLock)
                 {
+                    token.ThrowIfCancellationRequested();
                     StatusManager.ListaAnagraficaOneClick = esito;
                     StatusManager.StatusProgresso = 2;
                 }
@@ -901,14 +900,14 @@ namespace SymeNix.OneClick.ServerManager
         /// <summary>
         /// Applica il tag ai pazienti scelti
         /// </summary>
-        /// <param name="parametriBase64">Json base64 con listaIdAna, IdLogin e IdCentro</param>
+        /// <param name="parametriBase64">Json base64 con lista, idLogin e idCentro</param>
         /// <returns></returns>
         public string ApplicaTag(string parametriBase64)
         {
             var par = JsonConvert.DeserializeObject<JObject>(Encoding.UTF8.GetString(Convert.FromBase64String(parametriBase64)));
-            var listaIdAna = par.GetValue("listaIdAna").ToObject<List<int>>();
-            var idLogin = par.GetValue("IdLogin").ToObject<int>();
-            var idCentro = par.GetValue("IdCentro").ToObject<int>();
+            var listaIdAna = par.GetValue("lista").ToObject<List<int>>();
+            var idLogin = par.GetValue("idLogin").ToObject<int>();
+            var idCentro = par.GetValue("idCentro").ToObject<int>();
 
             EsitoOperazione esito;
 

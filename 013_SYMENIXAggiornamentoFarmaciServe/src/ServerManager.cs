@@ -330,6 +330,9 @@ namespace SYMENIX.AggiornamentoFarmaci.ServerManager
                 ScriviLog(TipoLog.Info, "Procedura di aggiornamento iniziata.");
                 AggiungiMessaggio("Procedura di aggiornamento iniziata.");
 
+                //ogni esecuzione parte dall'elenco base delle tabelle
+                List<string> tabelleDaAggiornare = new List<string>(this.tabelleDaAggiornare);
+
                 //ricerca se è installato il modulo dei gruppi di equivalenza
                 if(dbInterface.CheckImpostazioniModuliGE())
                 {
@@ -1019,14 +1022,14 @@ namespace SYMENIX.AggiornamentoFarmaci.ServerManager
 
         private List<FarmaciDiabete> CaricaFarmaciDiabeteDaFile(string nomeFile)
         {
-            List<FarmaciDiabete> lista = null;
+            List<FarmaciDiabete> lista = new List<FarmaciDiabete>();
             Assembly assembly = Assembly.GetExecutingAssembly();
 
             string farmaciDiabeteText = null;
             farmaciDiabeteText = GetEmbeddedResource(nomeFile, assembly);
 
             if (farmaciDiabeteText == null)
-                return null;
+                return lista;
 
             string[] farmaciDiabeteArray = null;
             farmaciDiabeteArray = farmaciDiabeteText.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);

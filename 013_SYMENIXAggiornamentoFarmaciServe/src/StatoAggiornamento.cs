@@ -66,6 +66,14 @@ namespace SYMENIX.AggiornamentoFarmaci.ServerManager
         /// <summary>
         /// Esecuzione terminata.
         /// </summary>
-        EsecuzioneTerminata = 2
+        EsecuzioneTerminata = 2,
+        /// <summary>
+        /// Nomi con cui il client legge gli stessi stati.
+        /// </summary>
+        Error = Errore,
+        Ready = NessunaAzione,
+        Start = InEsecuzione,
+        Running = InEsecuzione,
+        End = EsecuzioneTerminata
     }
 }

@@ -10,8 +10,6 @@ using System.Windows.Media;
 
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Exceptions;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Complicanze;
-using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Dieta;
-using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Global;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Utenti;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.MessageBox;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.MDP;
@@ -218,8 +216,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Common
     /// <summary>
     /// Converte il valore da tipo TipoDestinatario in uno di tipo Visibility
     /// Restituisce 
-    /// <para>Visible quando il TipoDestinatario == Destinatario && parameter == DX</para>
-    /// <para>Visible quando il TipoDestinatario == Mittente && parameter == SX</para>
+    /// <para>Visible quando il TipoDestinatario == Paziente (messaggio inviato al paziente) && parameter == DX</para>
+    /// <para>Visible quando il TipoDestinatario è un altro (messaggio ricevuto) && parameter == SX</para>
     /// <para>Hidden altrimenti</para>
     /// </summary>
     public class MDP_TipoDestinatarioToVisibilityConverter : IValueConverter
@@ -231,11 +229,11 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Common
             if (tipo != null)
             {
                 // The parameter must be set, because a null parameter throws here. Any
-                // TipoDestinatario other than Destinatario, including Mittente, is shown only on
+                // TipoDestinatario other than Paziente, including Specialistica, is shown only on
                 // "SX".
                 string direzione = parameter.ToString();
 
-                if (tipo == TipoDestinatario.Destinatario)
+                if (tipo == TipoDestinatario.Paziente)
                 {
                     if (direzione == "DX")
                     {

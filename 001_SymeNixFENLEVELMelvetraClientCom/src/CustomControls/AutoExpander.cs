@@ -16,7 +16,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.CustomContro
         #region Dependency Properties
 
         public static readonly DependencyProperty HeaderAlignmentProperty =
-            DependencyProperty.Register("HeaderAlignment", typeof(HorizontalAlignment), typeof(AutoExpander), new PropertyMetadata(null));
+            DependencyProperty.Register("HeaderAlignment", typeof(HorizontalAlignment), typeof(AutoExpander), new PropertyMetadata(default(HorizontalAlignment)));
 
 
         /// <summary>
@@ -28,18 +28,18 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.CustomContro
 
 
         public static readonly DependencyProperty DrawEllipseProperty =
-            DependencyProperty.Register("DrawEllipse", typeof(Visibility), typeof(AutoExpander), new PropertyMetadata(null));
+            DependencyProperty.Register("DrawEllipse", typeof(Visibility), typeof(AutoExpander), new PropertyMetadata(default(Visibility)));
 
 
         public static readonly DependencyProperty PinVerticalAlignmentProperty =
-            DependencyProperty.Register("PinVerticalAlignment", typeof(VerticalAlignment), typeof(AutoExpander), new PropertyMetadata(null));
+            DependencyProperty.Register("PinVerticalAlignment", typeof(VerticalAlignment), typeof(AutoExpander), new PropertyMetadata(default(VerticalAlignment)));
 
 
         public static readonly DependencyProperty PinHorizontalAlignmentProperty =
-            DependencyProperty.Register("PinHorizontalAlignment", typeof(HorizontalAlignment), typeof(AutoExpander), new PropertyMetadata(null));
+            DependencyProperty.Register("PinHorizontalAlignment", typeof(HorizontalAlignment), typeof(AutoExpander), new PropertyMetadata(default(HorizontalAlignment)));
 
         public static readonly DependencyProperty PinVisibilityProperty =
-            DependencyProperty.Register("PinVisibility", typeof(Visibility), typeof(AutoExpander), new PropertyMetadata(null));
+            DependencyProperty.Register("PinVisibility", typeof(Visibility), typeof(AutoExpander), new PropertyMetadata(default(Visibility)));
 
 
         #endregion

@@ -6,9 +6,7 @@ using System.Windows.Input;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Common;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.MessageBox;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Exceptions;
-using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Common;
-using Common.Controller;
 
 namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.CustomControls
 {

@@ -15,7 +15,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.CustomContro
 		}
 
 		public static readonly DependencyProperty HeaderTypeProperty =
-			DependencyProperty.Register("HeaderType", typeof(HeaderTypes), typeof(Header), new PropertyMetadata(null));
+			DependencyProperty.Register("HeaderType", typeof(HeaderTypes), typeof(Header), new PropertyMetadata(default(HeaderTypes)));
 
 		public HeaderTypes HeaderType
 		{
@@ -25,7 +25,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.CustomContro
 
 
 		public static readonly DependencyProperty CharacterCasingProperty =
-			DependencyProperty.Register("CharacterCasing", typeof(CharacterCasing), typeof(Header), new PropertyMetadata(null));
+			DependencyProperty.Register("CharacterCasing", typeof(CharacterCasing), typeof(Header), new PropertyMetadata(default(CharacterCasing)));
 
 		public CharacterCasing CharacterCasing
 		{
@@ -35,7 +35,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.CustomContro
 
 
 		public static readonly DependencyProperty HeaderWeightProperty =
-			DependencyProperty.Register("HeaderWeight", typeof(HeaderWeight), typeof(Header), new PropertyMetadata(null));
+			DependencyProperty.Register("HeaderWeight", typeof(HeaderWeight), typeof(Header), new PropertyMetadata(default(HeaderWeight)));
 
 		public HeaderWeight HeaderWeight
 		{

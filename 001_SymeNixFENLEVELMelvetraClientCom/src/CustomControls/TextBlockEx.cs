@@ -9,7 +9,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.CustomContro
 	/// </summary>
 	public class TextBlockEx : TextBlock
 	{
-		public static readonly DependencyProperty TextBlockTypeProperty = DependencyProperty.Register("TextBlockType", typeof(TextBlockTypes), typeof(TextBlockEx), new PropertyMetadata(null));
+		public static readonly DependencyProperty TextBlockTypeProperty = DependencyProperty.Register("TextBlockType", typeof(TextBlockTypes), typeof(TextBlockEx), new PropertyMetadata(default(TextBlockTypes)));
 
 		public TextBlockTypes TextBlockType
 		{

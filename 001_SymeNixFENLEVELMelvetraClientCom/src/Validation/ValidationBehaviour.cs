@@ -31,7 +31,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Validation
         /// ClearValidateAdorner.
         /// </summary>
         public static readonly DependencyProperty IsToValidateProperty =
-                DependencyProperty.RegisterAttached("IsToValidate", typeof(bool), typeof(ValidationBehaviour), new UIPropertyMetadata(null));
+                DependencyProperty.RegisterAttached("IsToValidate", typeof(bool), typeof(ValidationBehaviour), new UIPropertyMetadata(false));
 
         public static bool IsToValidate(DependencyObject obj)
         {

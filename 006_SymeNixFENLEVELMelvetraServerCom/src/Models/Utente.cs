@@ -70,5 +70,14 @@ namespace SymeNix.FENLEVEL.Melvetra.ServerComponents.Utenti.Models
             get;
             set;
         }
+
+        /// <summary>
+        /// Centro predefinito dell'operatore (null: nessuno, ogni centro vale come predefinito).
+        /// </summary>
+        public Int32? IdCentroDefault
+        {
+            get;
+            set;
+        }
     }
 }

@@ -30,7 +30,7 @@ using SymeNix.OneClick.ServerManager.Componenti;
 using System.Configuration;
 using System.Security.Cryptography;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Anagrafica;
-using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Instances;
+using static SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Instances;
 using ConfigurationSettings = SymeNix.FENLEVEL.Melvetra.ClientComponents.Impostazioni.ConfigurationSettings;
 
 namespace SymeNix.OneClick

@@ -10,7 +10,7 @@ namespace SymeNix.OneClick
   using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls;
   using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.BaseClasses;
   using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Common;
-  using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Instances;
+  using static SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Instances;
 
   using SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti;
   using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Exceptions;

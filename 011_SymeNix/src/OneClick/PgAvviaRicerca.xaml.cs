@@ -1,6 +1,6 @@
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.BaseClasses;
-using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Instances;
+using static SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Instances;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.MessageBox;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Pagination;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.Impostazioni;

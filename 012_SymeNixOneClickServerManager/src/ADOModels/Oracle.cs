@@ -7,9 +7,7 @@ using System.Data.Common;
 using System.Data.OracleClient;
 
 using SymeNix.OneClick.ServerManager.Componenti;
-using SymeNix.Database.Componenti;
 
-using SymeNix.FENLEVEL.Melvetra.CommonComponents.LogClasses;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Anagrafica;
 
 namespace SymeNix.OneClick.ServerManager.ADOModels
@@ -281,10 +279,9 @@ namespace SymeNix.OneClick.ServerManager.ADOModels
                                     ";
 
                 cmd.Parameters.Add(":IdAna", OracleType.Int32).Value = idAna;
-                // The cutoff is Today minus mesi years, not months: mesi = 6 on a given day goes
-                // back six years, not six months. Only the single most recent prescription at or
-                // after that date is returned, or null if there is none.
-                cmd.Parameters.Add(":Data", OracleType.DateTime).Value = DateTime.Today.AddYears(-1 * mesi);
+                // The cutoff is Today minus mesi months. Only the single most recent prescription
+                // at or after that date is returned, or null if there is none.
+                cmd.Parameters.Add(":Data", OracleType.DateTime).Value = DateTime.Today.AddMonths(-1 * mesi);
 
                 using (OracleDataReader dtr = cmd.ExecuteReader())
                 {

@@ -1,4 +1,5 @@
 using SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server.Classes;
+using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.EstrattoreLANLETRA;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -75,7 +76,7 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
 
             int thiredTaggerExcisionIndex = thirdTaggedValueLine.IndexOf('<');
             string cleanedSerialization = thirdTaggedValueLine.Substring(thiredTaggerExcisionIndex);
-            int lastTaggerExcisionIndex = cleanedSerialization.LastIndexOf('<') - 2;
+            int lastTaggerExcisionIndex = cleanedSerialization.LastIndexOf('<') - Environment.NewLine.Length;
             string finallyCleanedSerialization = cleanedSerialization.Remove(lastTaggerExcisionIndex);
 
             _streamWriterDictionary[_tempFileLANLETRAPath].WriteLine(finallyCleanedSerialization);
@@ -154,7 +155,7 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
             File.Delete(_tempFileLANLETRAPath);
         }
 
-        public static void AppendQuestionario(Classes.LANLETRASurvay questionario)
+        public static void AppendQuestionario(LANLETRASurvay questionario)
         {            
             StringWriter stringwriter = new System.IO.StringWriter();
             XmlSerializer serializer = new XmlSerializer(typeof(QuestionarioCentro));
@@ -173,7 +174,7 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
 
             int thiredTaggerExcisionIndex = thirdTaggedValueLine.IndexOf('<');
             string cleanedSerialization = thirdTaggedValueLine.Substring(thiredTaggerExcisionIndex - 2);
-            int lastTaggerExcisionIndex = cleanedSerialization.LastIndexOf('<') - 2;
+            int lastTaggerExcisionIndex = cleanedSerialization.LastIndexOf('<') - Environment.NewLine.Length;
             string finallyCleanedSerialization = cleanedSerialization.Remove(lastTaggerExcisionIndex);            
 
             _streamWriterDictionary[_tempFileLANLETRAPath].WriteLine(finallyCleanedSerialization);
@@ -187,7 +188,7 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
             string cleanedSerialization = string.Empty;
             if (fileDatiLANLETRA.Dati_Anagrafici.Count > 0)
             {
-                int tagExcisionIndex = serializedFileDatiLANLETRA.LastIndexOf('<') - 2;
+                int tagExcisionIndex = serializedFileDatiLANLETRA.LastIndexOf('<') - Environment.NewLine.Length;
                 cleanedSerialization = serializedFileDatiLANLETRA.Remove(tagExcisionIndex);
             }
             else

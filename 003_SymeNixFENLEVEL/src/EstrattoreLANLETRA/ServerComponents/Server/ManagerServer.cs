@@ -1,4 +1,5 @@
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core;
+using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.BaseClasses;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,14 +12,19 @@ using SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server;
 using System.IO;
 using System.Threading.Tasks;
 using System.Threading;
-using System.Ext;
 using System.Collections.ObjectModel;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.DataAccess.Configuration;
 using SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server.Classes;
 using SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server.ADOModels;
 using System.Net;
 using System.Configuration;
-using SymeNix.FENLEVEL.Melvetra.CommonComponents.Rest;
+using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Anagrafica;
+using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Complicanze;
+using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Esami;
+using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.EstrattoreLANLETRA;
+using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Prescrizioni;
+using RestManager = SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Anonymization.RestManager;
+using OptionsCercaInCartelleChiuse = SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Anagrafica.OptionsCercaInCartelleChiuse;
 
 namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
 {
@@ -242,7 +248,7 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
             // Decoding happens outside the try, so malformed input throws before any connection is
             // opened.
             JObject obj = JsonConvert.DeserializeObject<JObject>(Encoding.UTF8.GetString(Convert.FromBase64String(PARAMS_BASE64)));
-            int centerId = obj.GetValue("centerId").ToObject<int>();
+            int centerId = obj.GetValue("centerId", StringComparison.OrdinalIgnoreCase).ToObject<int>();
 
             try
             {
@@ -277,8 +283,8 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
         {
             string base64Result = string.Empty;
             JObject obj = JsonConvert.DeserializeObject<JObject>(Encoding.UTF8.GetString(Convert.FromBase64String(PARAMS_BASE64)));
-            int centerId = obj.GetValue("centerId").ToObject<int>();
-            string lanletraCode = obj.GetValue("lanletraCode").ToObject<string>();
+            int centerId = obj.GetValue("centerId", StringComparison.OrdinalIgnoreCase).ToObject<int>();
+            string lanletraCode = obj.GetValue("amdcode").ToObject<string>();
 
             try
             {
@@ -304,7 +310,7 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
         {
             string base64Result = string.Empty;
             JObject obj = JsonConvert.DeserializeObject<JObject>(Encoding.UTF8.GetString(Convert.FromBase64String(PARAMS_BASE64)));
-            int centerId = obj.GetValue("centerId").ToObject<int>();
+            int centerId = obj.GetValue("centerId", StringComparison.OrdinalIgnoreCase).ToObject<int>();
 
             try
             {
@@ -404,7 +410,7 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
             }
             catch (Exception ex)
             {
-                result.Status = Status.KO;
+                result.Status = Melvetra.CommonComponents.Core.BaseClasses.Status.KO;
                 result.StatusMessage = "Errore durante la lettura del file LANLETRA." + ex.Message;
             }
 
@@ -436,7 +442,7 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
             }
             catch (Exception ex)
             {
-                result.Status = Status.KO;
+                result.Status = Melvetra.CommonComponents.Core.BaseClasses.Status.KO;
                 result.StatusMessage = "Errore durante la lettura dello stato dell'estrazione LANLETRA." + ex.Message;
             }
 
@@ -492,7 +498,7 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
                 // Sets the state back to idle so that a failed start does not leave the state
                 // stuck at running.
                 ExtractionManager.StatusProgresso = 0;
-                result.Status = Status.KO;
+                result.Status = Melvetra.CommonComponents.Core.BaseClasses.Status.KO;
                 result.StatusMessage = "Errore durante l'avvio dell'estrazione LANLETRA." + ex.Message;
             }
 
@@ -512,12 +518,13 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
                     {   
                         // Cancellation is cooperative. The worker only sees it at the top of the
                         // next patient iteration, so the patient currently being processed
-                        // finishes first.
-                        ExtractionManager.TokenSource.Cancel();
+                        // finishes first. A failed run (-1) has already ended and disposed its
+                        // source, so only the state is reset.
+                        if (ExtractionManager.StatusProgresso == 1)
+                            ExtractionManager.TokenSource.Cancel();
 
                         // Resets the progress straight away so a client polling the status sees
-                        // idle without waiting for the worker. The worker then writes its
-                        // lastStatoProgresso in its finally block, which can overwrite this value.
+                        // idle without waiting for the worker, which also ends on idle.
                         ExtractionManager.StatusPercentage = 0.0;
                         ExtractionManager.StatusProgresso = 0;
                     }
@@ -526,7 +533,7 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
             }
             catch (Exception ex)
             {
-                result.Status = Status.KO;
+                result.Status = Melvetra.CommonComponents.Core.BaseClasses.Status.KO;
                 result.StatusMessage = "Errore durante lo stop dell'estrazione LANLETRA." + ex.Message;
             }
 
@@ -536,8 +543,8 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
         {
             List<Anagrafica> AnagPazAttiviCompleto = new List<Anagrafica>();
             // This is the state the worker restores when it finishes. It starts as the value read
-            // at entry, which is normally 1, becomes 2 on success and -1 on failure. After a
-            // cancellation it keeps the entry value.
+            // at entry, which is normally 1, becomes 2 on success, -1 on failure and 0 (idle) after
+            // a cancellation.
             int lastStatoProgresso = -1;
             int numeroPzAttiviUnAnno_Microalbuminuria = 0;
             int numeroPzAttiviUnAnno_Retinopia = 0;
@@ -545,8 +552,7 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
             int numeroPazAttiviUnAnno_Ictus = 0;
             int numeroPazDaLavorare = 0;
             int numeroPazAerea = 0;
-            // The state is captured under the lock. The finally block writes it back, so a
-            // cancelled run ends with the value read here rather than with the 0 set by Stop.
+            // The state is captured under the lock. The finally block writes back the outcome.
             lock (ExtractionManager.StatusLock)
                 lastStatoProgresso = ExtractionManager.StatusProgresso;            
 
@@ -654,14 +660,18 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
                 }
 
                 LANLETRASurvay questionarioLANLETRA = _ADOServer.GetQuestionarioLANLETRA(centerId);
-                FileDatiLANLETRA_Manager.AppendQuestionario(questionarioLANLETRA);
+                // A centre without a survey has no survey element in the file.
+                if (questionarioLANLETRA != null)
+                    FileDatiLANLETRA_Manager.AppendQuestionario(questionarioLANLETRA);
 
                 string percentuali = GetIndicatori(numeroPzAttiviUnAnno_Microalbuminuria, numeroPzAttiviUnAnno_Retinopia, numeroPazAttiviUnAnno_MioCardio, numeroPazAttiviUnAnno_Ictus, numeroPazAerea, numeroPazDaLavorare);
                 // The centre code is taken from the first patient. It is appended only when a
                 // survey exists and at least one patient was read, which avoids an index error on
-                // an empty list.
+                // an empty list; otherwise its field stays empty.
                 if (questionarioLANLETRA != null && AnagPazAttiviCompleto.Any())
                     percentuali += "|" + AnagPazAttiviCompleto[0].CodiceLANLETRA + "|";
+                else
+                    percentuali += "||";
 
                 FileDatiLANLETRA_Manager.Close(percentuali);              
 
@@ -676,6 +686,7 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
                 // On cancellation the partial file is discarded through Abort and no indicator
                 // trailer is written.
                 FileDatiLANLETRA_Manager.Abort();
+                lastStatoProgresso = 0;
             }
             catch (Exception ex)
             {
@@ -684,6 +695,8 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
                 // under the lock.
                 ExtractionManager.StatusProgresso = -1;
                 lastStatoProgresso = -1;
+                // Closes the temp writer, so the next run can delete and recreate its file.
+                FileDatiLANLETRA_Manager.Clean(FileDatiLANLETRA_Manager._tempFileLANLETRAPath);
             }
             finally
             {
@@ -692,9 +705,11 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
                 // start would act on a disposed source.
                 ExtractionManager.TokenSource.Dispose();
 
-                // The log is written whatever the outcome. The total passed is the size of the
-                // fetched patient list, not the number of patients actually written.
-                LogManager.Instance.WriteAll(AnagPazAttiviCompleto.Count);
+                // The log is written whatever the outcome, except after a cancellation, whose log
+                // Abort has already written. The total passed is the size of the fetched patient
+                // list, not the number of patients actually written.
+                if (lastStatoProgresso != 0)
+                    LogManager.Instance.WriteAll(AnagPazAttiviCompleto.Count);
 
                 lock (ExtractionManager.StatusLock)
                     ExtractionManager.StatusProgresso = lastStatoProgresso;
@@ -779,6 +794,8 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
                 // A single request object is reused for every batch. Only ListaIdAna is replaced
                 // on each iteration.
                 WebAPIRequest request = new WebAPIRequest(_anonymizationServiceToken) { CampiAnagrafica = _campiAnagrafica, FieldsToSelect = anagFields, InputRicerca = inputRicerca };
+                // Add "Indice" field to verify that the patient has been found with the right Idana
+                inputRicerca.CampiDaLeggere.Add("Indice");
                 ModelGenerator belClasses = new ModelGenerator("Anagrafica", _campiAnagrafica);
 
                 int idx = 0;
@@ -800,14 +817,12 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
                     var jsonResult = Rest.ExecuteRequest<JObject, ServiceResult<OutputRicercaPazienti>>("AnagraficaAnonym", "GetListaPazienti", objectJson, "POST");
                     // A KO from the service aborts the whole extraction, because the exception
                     // propagates out of Extraction.
-                    if (jsonResult.Status == Status.KO)
+                    if (jsonResult.Status == Melvetra.CommonComponents.Core.BaseClasses.Status.KO)
                         throw new Exception(jsonResult.StatusMessage);
 
                     if (vectIdAna != null && vectIdAna.Count > 0 && jsonResult.Result.NumeroPazientiTrovati > 0)
                     {
                         // If the anagrafiche fetch has found at least one 'anagrafica' has to move forward with integration 
-                        // Add "Indice" field to verify that the patient has been found with the right Idana
-                        inputRicerca.CampiDaLeggere.Add("Indice");
                         var anagraficheIntegration = jsonResult.Result.PazientiJson.Select(ana => JsonConvert.DeserializeObject<Anagrafica>(ana)).ToList();
 
                         for (int k = 0; k < anagraficheIntegration.Count; k++)
@@ -1863,7 +1878,7 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
             {
                 var row = prescrizioni[i];
 
-                if (row.Dieta != 0)
+                if (row.Dieta)
                 {
                     dati = new Dati_Testo();
                     dati.CodiceLANLETRA = "LANLETRA090";
@@ -2658,24 +2673,24 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
 
                 var row = piededati[i];
 
-                if (row.m_PIEDE_SX == null && row.m_PIEDE_DX != null)
+                if (row.PIEDE_SX == null && row.PIEDE_DX != null)
                 {
-                    m_ValutazRischio = row.m_PIEDE_DX.Value;
+                    m_ValutazRischio = row.PIEDE_DX.Value;
                 }
-                else if (row.m_PIEDE_DX == null && row.m_PIEDE_SX != null)
+                else if (row.PIEDE_DX == null && row.PIEDE_SX != null)
                 {
-                    m_ValutazRischio = row.m_PIEDE_SX.Value;
+                    m_ValutazRischio = row.PIEDE_SX.Value;
                 }
-                else if (row.m_PIEDE_DX != null && row.m_PIEDE_SX != null)
+                else if (row.PIEDE_DX != null && row.PIEDE_SX != null)
                 {
                     // The higher of the two feet determines the risk.
-                    if (row.m_PIEDE_DX < row.m_PIEDE_SX)
+                    if (row.PIEDE_DX < row.PIEDE_SX)
                     {
-                        m_ValutazRischio = row.m_PIEDE_SX.Value;
+                        m_ValutazRischio = row.PIEDE_SX.Value;
                     }
                     else
                     {
-                        m_ValutazRischio = row.m_PIEDE_DX.Value;
+                        m_ValutazRischio = row.PIEDE_DX.Value;
                     }
                 }
 
@@ -2729,15 +2744,15 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
 
                 var row = piededati[i];
 
-                if (row.m_MONIFILAMENTO_SX != null)
+                if (row.MONIFILAMENTO_SX != null)
                 {
-                    if (row.m_MONIFILAMENTO_SX == 2)
+                    if (row.MONIFILAMENTO_SX == 2)
                         m_flag1 = "P";
                     else
                         m_flag1 = "N";
 
                     // The right monofilament is checked only when the left one is present.
-                    if (row.m_MONIFILAMENTO_DX == 2)
+                    if (row.MONIFILAMENTO_DX == 2)
                         m_flag2 = "P";
                     else
                         m_flag2 = "N";
@@ -2750,35 +2765,35 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
                 else if (m_flag1 == "N" || m_flag2 == "N")
                     m_retVal2 = "";
 
-                if (row.m_VPTALLUCE_DX != null)
+                if (row.VPTALLUCE_DX != null)
                 { 
-                    if (row.m_VPTMALLEOLO_DX != null)
+                    if (row.VPTMALLEOLO_DX != null)
                     {
                         // The sensitivity score is the mean of the hallux and malleolus readings.
                         // For example, 22 and 28 give 25. A score of 0 is treated as "not
                         // measured".
-                        sid1 = (row.m_VPTALLUCE_DX.Value) + (row.m_VPTMALLEOLO_DX.Value);
+                        sid1 = (row.VPTALLUCE_DX.Value) + (row.VPTMALLEOLO_DX.Value);
                         sid1 /= 2.0;
                     }
                 }
 
-                if (row.m_VPTALLUCE_SX != null)
+                if (row.VPTALLUCE_SX != null)
                 {
-                    if(row.m_VPTMALLEOLO_SX != null)
+                    if(row.VPTMALLEOLO_SX != null)
                     {
-                        sid2 = (row.m_VPTALLUCE_SX.Value) + (row.m_VPTMALLEOLO_SX.Value);
+                        sid2 = (row.VPTALLUCE_SX.Value) + (row.VPTMALLEOLO_SX.Value);
                         sid2 /= 2.0;
                     }
                 }
 
-                if (row.m_PIEDE_SX != null)
+                if (row.PIEDE_SX != null)
                 {
-                    if (row.m_PIEDE_DX != null)
+                    if (row.PIEDE_DX != null)
                     {
-                        if (row.m_PIEDE_SX.Value > row.m_PIEDE_DX.Value)
-                            m_RischioLesione = row.m_PIEDE_SX.Value;
+                        if (row.PIEDE_SX.Value > row.PIEDE_DX.Value)
+                            m_RischioLesione = row.PIEDE_SX.Value;
                         else
-                            m_RischioLesione = row.m_PIEDE_DX.Value;
+                            m_RischioLesione = row.PIEDE_DX.Value;
                     }
                 }
 

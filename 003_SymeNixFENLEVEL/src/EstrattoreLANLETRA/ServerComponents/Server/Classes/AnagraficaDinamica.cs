@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Anagrafica;
 
 namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server.Classes
 {

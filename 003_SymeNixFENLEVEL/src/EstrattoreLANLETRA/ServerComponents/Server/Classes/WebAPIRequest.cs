@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Anagrafica;
 
 namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server.Classes
 {

@@ -1,0 +1,1 @@
+SELECT CodiceLANLETRA FROM Centri WHERE IdCentro = :IdCentro

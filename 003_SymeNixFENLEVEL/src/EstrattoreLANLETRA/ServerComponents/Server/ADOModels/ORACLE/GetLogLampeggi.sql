@@ -1,0 +1,1 @@
+SELECT * FROM LogLampeggi WHERE IdAna = :IdAna ORDER BY Data

@@ -1,0 +1,1 @@
+SELECT NVL(MAX(Id), 0) + 1 FROM {0}

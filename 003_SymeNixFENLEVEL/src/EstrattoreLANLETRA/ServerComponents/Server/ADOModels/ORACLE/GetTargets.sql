@@ -1,0 +1,1 @@
+SELECT * FROM AutocontrolloOrariPasti WHERE IdAna = :IdAna ORDER BY Data

@@ -1,0 +1,1 @@
+SELECT NVL(MAX(VersioneLANLETRA), 0) FROM Impostazioni

@@ -1,0 +1,2 @@
+SELECT scd.IdCodice FROM SchedeCodificheDati scd INNER JOIN SchedeCodifiche sc ON sc.IdCodice = scd.IdCodice
+WHERE scd.IdAna = :IdAna AND sc.CodiceLANLETRA IN ('LANLETRA047') AND (:DataDa IS NULL OR scd.Data >= :DataDa) AND (:DataA IS NULL OR scd.Data <= :DataA)

@@ -1,0 +1,1 @@
+SELECT NVL(MAX(AssDom), 0) FROM AnagDati WHERE IdAna = :IdAna

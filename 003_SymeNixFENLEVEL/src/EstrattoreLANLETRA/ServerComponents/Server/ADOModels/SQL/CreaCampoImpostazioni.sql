@@ -1,0 +1,1 @@
+ALTER TABLE Impostazioni ADD {0} INT

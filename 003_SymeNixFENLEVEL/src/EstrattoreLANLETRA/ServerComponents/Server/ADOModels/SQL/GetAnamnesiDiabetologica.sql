@@ -1,0 +1,1 @@
+SELECT Data, TipoDiabete FROM AnamnesiDiabetologica WHERE IdAna = @IdAna AND TipoDiabete IS NOT NULL ORDER BY Data

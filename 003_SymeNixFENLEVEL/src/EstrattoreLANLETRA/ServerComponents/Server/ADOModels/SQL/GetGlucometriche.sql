@@ -1,0 +1,1 @@
+SELECT IdG, EndPeriod, IdOrigine, DaysPeriod, Valore FROM Glucometriche WHERE IdAna = @IdAna AND (@DataDa IS NULL OR EndPeriod >= @DataDa) AND (@DataA IS NULL OR EndPeriod <= @DataA) ORDER BY EndPeriod, IdG

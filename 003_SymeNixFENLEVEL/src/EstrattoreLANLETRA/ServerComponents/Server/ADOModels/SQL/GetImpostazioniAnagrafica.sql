@@ -1,0 +1,1 @@
+SELECT IdCampo, Nome, Tipo, Grandezza, Criptato, Posizione FROM AnagCampiDinamici ORDER BY Posizione

@@ -1,0 +1,1 @@
+SELECT ISNULL(MAX(Id), 0) + 1 FROM {0}

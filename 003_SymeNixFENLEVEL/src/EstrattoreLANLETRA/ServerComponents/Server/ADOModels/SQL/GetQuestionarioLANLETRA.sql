@@ -1,0 +1,1 @@
+SELECT TOP 1 * FROM LANLETRASurvay WHERE IdCentro = @IdCentro ORDER BY Id DESC

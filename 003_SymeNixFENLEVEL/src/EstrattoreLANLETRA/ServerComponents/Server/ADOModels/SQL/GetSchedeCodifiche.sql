@@ -1,0 +1,7 @@
+-- Every coded finding up to the end of the period; ManagerServer checks the period itself.
+SELECT scd.IdCodice, scd.Data, scd.Risultato, scd.Valore, ISNULL(scd.RicoveroOspedaliero, 0) AS RicoveroOspedaliero,
+       scd.DataInizio, sc.CodiceLANLETRA, sc.CodiceICD9CM, sc.Descrizione
+FROM SchedeCodificheDati scd
+INNER JOIN SchedeCodifiche sc ON sc.IdCodice = scd.IdCodice
+WHERE scd.IdAna = @IdAna AND sc.CodiceLANLETRA IS NOT NULL AND (@DataA IS NULL OR scd.Data <= @DataA)
+ORDER BY scd.Data

@@ -1,0 +1,1 @@
+SELECT * FROM StoricoRisultatiAI WHERE IdAna = @IdAna ORDER BY Data

@@ -1,0 +1,1 @@
+SELECT Tecnologia, DataInizio, DataFine FROM UsoTecnologie WHERE IdAna = @IdAna ORDER BY DataInizio

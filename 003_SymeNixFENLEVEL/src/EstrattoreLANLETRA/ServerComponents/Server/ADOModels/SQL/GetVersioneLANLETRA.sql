@@ -1,0 +1,1 @@
+SELECT ISNULL(MAX(VersioneLANLETRA), 0) FROM Impostazioni

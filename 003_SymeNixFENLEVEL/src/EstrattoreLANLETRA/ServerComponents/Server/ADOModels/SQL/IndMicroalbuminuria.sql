@@ -1,0 +1,2 @@
+SELECT v.IdValore FROM ValoriNumDati v INNER JOIN ValoriNum n ON n.IdValore = v.IdValore
+WHERE v.IdAna = @IdAna AND n.CodiceLANLETRA IN ('LANLETRA023', 'LANLETRA024', 'LANLETRA026', 'LANLETRA111', 'LANLETRA910', 'LANLETRA911', 'LANLETRA911C', 'LANLETRA913') AND (@DataDa IS NULL OR v.Data >= @DataDa) AND (@DataA IS NULL OR v.Data <= @DataA)

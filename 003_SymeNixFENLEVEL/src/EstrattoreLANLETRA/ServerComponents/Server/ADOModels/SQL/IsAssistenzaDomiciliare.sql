@@ -1,0 +1,1 @@
+SELECT ISNULL(MAX(AssDom), 0) FROM AnagDati WHERE IdAna = @IdAna

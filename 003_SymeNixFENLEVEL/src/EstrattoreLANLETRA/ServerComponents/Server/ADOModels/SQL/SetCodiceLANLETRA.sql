@@ -1,0 +1,1 @@
+UPDATE Centri SET CodiceLANLETRA = @CodiceLANLETRA WHERE IdCentro = @IdCentro

@@ -1,0 +1,1 @@
+SELECT COUNT(*) FROM Login WHERE UPPER(Login) = UPPER(:Login) AND IdLogin <> NVL(:IdLogin, -1)

@@ -1,0 +1,2 @@
+INSERT INTO LoginCentri (IdLogin, IdCentro, Amministratore, Disabilitato, AmmDisCreaUtenti, IdPermessiUtente, IdLoginInput, DataInput)
+VALUES (:IdLogin, :IdCentro, :Amministratore, :Disabilitato, :AmmDisCreaUtenti, :IdPermessiUtente, :IdLoginInput, :DataInput)

@@ -1,0 +1,2 @@
+INSERT INTO LoginTipi (IdTipoLogin, Descrizione, IdCentro, IdLoginInput, DataInput)
+VALUES (:IdTipoLogin, :Descrizione, :IdCentro, :IdLoginInput, :DataInput)

@@ -1,0 +1,1 @@
+INSERT INTO LoginTipiCentri (IdTipoLogin, IdCentro) VALUES (:IdTipoLogin, :IdCentro)

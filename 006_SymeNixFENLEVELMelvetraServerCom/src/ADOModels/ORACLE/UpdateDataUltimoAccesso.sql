@@ -1,0 +1,1 @@
+UPDATE Login SET DataUltimoAccesso = :DataUltimoAccesso WHERE IdLogin = :IdLogin

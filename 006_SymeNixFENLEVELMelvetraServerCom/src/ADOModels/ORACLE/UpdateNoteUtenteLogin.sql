@@ -1,0 +1,1 @@
+UPDATE Login SET Note = :Note WHERE IdLogin = :IdLogin

@@ -1,0 +1,1 @@
+UPDATE Login SET Disabilitato = @Disabilitato WHERE IdLogin = @IdLogin

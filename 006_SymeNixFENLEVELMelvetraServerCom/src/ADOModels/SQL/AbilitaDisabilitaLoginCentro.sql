@@ -1,0 +1,1 @@
+UPDATE LoginCentri SET Disabilitato = @Disabilitato WHERE IdLogin = @IdLogin AND IdCentro = @IdCentro

@@ -1,0 +1,1 @@
+DELETE FROM PermessiLogin WHERE IdLogin = @IdLogin AND IdCentro = @IdCentro

@@ -1,0 +1,4 @@
+SELECT im.IdFunzione, im.IdScelta, im.ValoreStr, im.Testo, im.IdCentro, im.Valore
+FROM ImpostazioniModuli im
+WHERE im.IdCentro = @IdCentro
+ORDER BY im.IdFunzione

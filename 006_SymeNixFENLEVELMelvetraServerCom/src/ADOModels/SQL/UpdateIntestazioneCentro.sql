@@ -1,0 +1,1 @@
+UPDATE Centri SET IntestazioneRtf = @IntestazioneRtf, IntestazioneText = @IntestazioneText WHERE IdCentro = @IdCentro

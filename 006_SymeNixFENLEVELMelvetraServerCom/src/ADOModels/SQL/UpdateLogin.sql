@@ -1,0 +1,3 @@
+UPDATE Login SET Login = @Login, IdTipoLogin = @IdTipoLogin, IdCentroDefault = @IdCentroDefault,
+       IdLoginInput = @IdLoginInput, DataInput = @DataInput
+WHERE IdLogin = @IdLogin

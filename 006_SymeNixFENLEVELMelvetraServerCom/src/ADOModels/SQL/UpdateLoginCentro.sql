@@ -1,0 +1,3 @@
+UPDATE LoginCentri SET Amministratore = @Amministratore, AmmDisCreaUtenti = @AmmDisCreaUtenti, IdPermessiUtente = @IdPermessiUtente,
+       IdLoginInput = @IdLoginInput, DataInput = @DataInput
+WHERE IdLogin = @IdLogin AND IdCentro = @IdCentro

@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using Newtonsoft.Json;
+using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls;
+using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.BaseClasses;
+using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Exceptions;
+using Xunit;
+
+namespace CommonControls.Tests
+{
+    public class RestManagerTests
+    {
+        public RestManagerTests()
+        {
+            MonoWpf.Register();
+            Instances.Instance.LoggedUser = null;
+        }
+
+        [Fact]
+        public void Legacy_request_goes_to_the_lower_cased_url_with_json_body_and_basic_token()
+        {
+            MonoWpf.UseOAuth(false);
+            using (var server = new LoopbackServer(r => new Reply { Body = "{\"Valore\":42}" }))
+            {
+                var rest = new RestManager(server.Address);
+                rest.SetToken("tok-1");
+
+                var result = rest.ExecuteRequest<object, Dictionary<string, int>>("Utenti", "GetLoginUtente", new { IdCentro = 7 });
+
+                Assert.Equal(42, result["Valore"]);
+                SeenRequest seen = server.Requests.Single();
+                Assert.Equal("POST", seen.Method);
+                Assert.Equal("/utenti/getloginutente", seen.Path);
+                Assert.Equal("application/json", seen.ContentType);
+                Assert.Equal("{\"IdCentro\":7}", seen.Body);
+                string token = Convert.ToBase64String(Encoding.Default.GetBytes(JsonConvert.SerializeObject(new { Token = "tok-1" })));
+                Assert.Equal("Basic " + token, seen.Authorization);
+            }
+        }
+
+        [Fact]
+        public void OAuth_request_carries_the_bearer_token_and_the_client_without_credentials_none()
+        {
+            MonoWpf.UseOAuth(true);
+            using (var server = new LoopbackServer(r => new Reply { Body = "true" }))
+            {
+                var rest = new RestManager(server.Address);
+                rest.SetToken("abc");
+                Assert.True(rest.ExecuteRequest<bool>("ModuliComuni", "Ping", "GET"));
+                Assert.True(RestManager.RestManagerWithoutCredentials(server.Address).ExecuteRequest<bool>("ModuliComuni", "Ping"));
+
+                var seen = server.Requests.ToArray();
+                Assert.Equal("GET", seen[0].Method);
+                Assert.Equal("Bearer abc", seen[0].Authorization);
+                Assert.Null(seen[1].Authorization);
+            }
+        }
+
+        [Fact]
+        public void Gzip_answer_is_decompressed()
+        {
+            MonoWpf.UseOAuth(true);
+            using (var server = new LoopbackServer(r => new Reply { Body = "[\"uno\",\"due\"]", Gzip = true }))
+            {
+                var result = new RestManager(server.Address).ExecuteRequest<List<string>>("Utenti", "GetNomi");
+                Assert.Equal(new[] { "uno", "due" }, result);
+            }
+        }
+
+        [Fact]
+        public void Token_scaduto_raises_session_expiry_and_repeats_the_call_once_signed_in_again()
+        {
+            MonoWpf.UseOAuth(true);
+            int calls = 0;
+            using (var server = new LoopbackServer(r => ++calls == 1 ? new Reply { Status = 401, Body = "Token scaduto" } : new Reply { Body = "5" }))
+            {
+                var rest = new RestManager(server.Address);
+                int expired = 0;
+                rest.OnSessionExpired += (s, e) => { expired++; e.Result = true; };
+
+                Assert.Equal(5, rest.ExecuteRequest<int>("Utenti", "GetCentri"));
+                Assert.Equal(1, expired);
+                Assert.Equal(2, server.Requests.Count);
+            }
+        }
+
+        [Fact]
+        public void Token_scaduto_not_renewed_is_a_login_error_without_user_and_counts_as_done_on_logout()
+        {
+            MonoWpf.UseOAuth(true);
+            using (var server = new LoopbackServer(r => new Reply { Status = 500, Body = "Token scaduto" }))
+            {
+                var rest = new RestManager(server.Address);
+                bool raised = false;
+                rest.OnSessionExpired += (s, e) => raised = true;
+
+                var ex = Assert.Throws<LoginException>(() => rest.ExecuteRequest<object, int>("Utenti", "GetCentri", null));
+                Assert.Contains("IncorrectCredential", ex.Message);
+                Assert.True(raised);
+
+                var logout = rest.ExecuteRequest<ServiceResult<bool>>("Access", "LogOut");
+                Assert.True(logout.Result);
+            }
+        }
+
+        [Fact]
+        public void Unauthorized_raises_authentication_required_when_subscribed_else_is_a_server_error()
+        {
+            MonoWpf.UseOAuth(true);
+            using (var server = new LoopbackServer(r => new Reply { Status = 401, Body = "negato" }))
+            {
+                var rest = new RestManager(server.Address);
+
+                var error = Assert.Throws<ThrownException>(() => rest.ExecuteRequest<int>("Utenti", "GetCentri"));
+                Assert.Equal("negato", error.InnerException.Message);
+
+                bool required = false;
+                rest.OnAuthenticationRequired += (s, e) => required = true;
+                var login = Assert.Throws<ThrownException>(() => rest.ExecuteRequest<int>("Utenti", "GetCentri"));
+                Assert.IsType<LoginException>(login.InnerException);
+                Assert.True(required);
+            }
+        }
+    }
+}

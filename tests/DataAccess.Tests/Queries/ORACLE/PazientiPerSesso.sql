@@ -1,0 +1,1 @@
+SELECT COUNT(*) FROM DaProva WHERE Sesso = :Sesso
