@@ -6,6 +6,7 @@ using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Exceptions;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Utilities;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Common;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Utenti;
+using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.ScoreQ;
 using SymeNix.FENLEVEL.Melvetra.ServerComponents.ServerInstances;
 using SymeNix.FENLEVEL.Melvetra.ServerComponents.Utenti.ADOModels;
 using Instances = SymeNix.FENLEVEL.Melvetra.ServerComponents.ServerInstances.Instances;

@@ -54,6 +54,25 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
         }
 
         /// <summary>
+        /// Gli enti sanitari, letti all'avvio come i centri (prima del login)
+        /// </summary>
+        /// <returns>Un lista completa di enti sanitari o una lista vuota</returns>
+        public static List<EnteSanitario> GetEntiSanitari()
+        {
+            if (Local)
+            {
+                var intTipodb = 0;
+                int.TryParse(System.Configuration.ConfigurationManager.AppSettings["Tipodb"], out intTipodb);
+                var objManagerUtenti = new ManagerUtenti(ConnectionString, intTipodb);
+                var x = objManagerUtenti.GetEntiSanitari();
+                if (x.Status == Core.BaseClasses.Status.ERROR)
+                    throw new ThrownException(x.StatusMessage, x.ThrownException, new { DAL = "ManagerUtenti", Method = "GetEntiSanitari" });
+                return x.Result;
+            }
+            return CallService<List<EnteSanitario>>("Utenti", "GetEntiSanitari", true, "GET");
+        }
+
+        /// <summary>
         /// Metodo DA NON ESPORTARE IN INTERFACCIA
         /// Verifica se gli dati inseriti dall'utente siano validi.(Suo codice, password e pin codice)
         /// </summary>
@@ -111,7 +130,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
         /// <param name="idcentro">Il centro selezionato dall'utente</param>
         /// <param name="pinCode">Il pinCode dell'utente se richiisto, opzionabile per ogni centro</param>
         /// <returns>Un informazioni utente validato ed eventuali azioni, oppure un messaggio di errore di accesso con lista vuota</returns>
-        internal static ServiceResultWithAction<UtenteLoginResult, PostLoginAction> Login(string user, string password, int idcentro, string pinCode, bool isCheckingPassword = false)
+        public static ServiceResultWithAction<UtenteLoginResult, PostLoginAction> Login(string user, string password, int idcentro, string pinCode, bool isCheckingPassword = false)
         {
             // In local mode isCheckingPassword is ignored and the full login runs. That includes
             // replacing LocalUser on success.
@@ -173,24 +192,19 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
                 var intTipodb = 0;
                 int.TryParse(System.Configuration.ConfigurationManager.AppSettings["Tipodb"], out intTipodb);
                 var objManagerUtenti = new ManagerUtenti(ConnectionString, intTipodb);
-                // This overload calls the same manager method, GetListaLoginTipo, as
-                // GetListaLoginTipo above, with the same arguments. The results are identical.
-                var x = objManagerUtenti.GetListaLoginTipo(descrizione, idCentro);
+                var x = objManagerUtenti.GetListaUtenti(descrizione, idCentro);
                 if (x.Status == Core.BaseClasses.Status.ERROR)
-                    throw new ThrownException(x.StatusMessage, x.ThrownException, new { DAL = "ManagerUtenti", Method = "GetListaLoginTipo", descrizione, idCentro });
+                    throw new ThrownException(x.StatusMessage, x.ThrownException, new { DAL = "ManagerUtenti", Method = "GetListaUtenti", descrizione, idCentro });
                 return x.Result;
             }
-            // The keys are written with an upper-case first letter so the body matches the one
-            // sent by GetListaLoginTipo to the same endpoint, even though the parameters here are
-            // lower case.
+            // The keys are written with an upper-case first letter, as GetListaLoginTipo sends
+            // them, even though the parameters here are lower case.
             var paramsObject = JObject.FromObject(new
             {
                 Descrizione = descrizione,
                 IdCentro = idCentro
             });
-            // This uses the same "GetListaLoginTipo" service action, not a "GetListaUtenti"
-            // action. Only the filter overload below calls GetListaUtenti.
-            return CallService<JObject, List<LoginTipoLista>>("Utenti", "GetListaLoginTipo", paramsObject, false, "POST");
+            return CallService<JObject, List<LoginTipoLista>>("Utenti", "GetListaUtenti", paramsObject, false, "POST");
         }
 
         /// <summary>

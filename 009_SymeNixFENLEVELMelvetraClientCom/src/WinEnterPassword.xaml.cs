@@ -233,9 +233,9 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
         {
             UserDati userDati = null;
 
-            if (utente != null && ImpostazioniModuloUtil.IsImpostazioneModuloEnabled(FunzioneModulo.Cohesion))
+            if (utente != null && ImpostazioniModuloUtil.IsImpostazioneModuloEnabled(FunzioneModulo.SSOEnableCohesion))
             {
-                ImpostazioneModulo impostazione = ImpostazioniModuloUtil.GetImpostazioneModulo(FunzioneModulo.Cohesion);
+                ImpostazioneModulo impostazione = ImpostazioniModuloUtil.GetImpostazioneModulo(FunzioneModulo.SSOEnableCohesion);
                 if (impostazione != null && !string.IsNullOrWhiteSpace(impostazione.ValoreStr))
                 {
                     // Only the value "COHESION", compared after trimming and upper-casing, builds

@@ -25,13 +25,10 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
 
     public partial class WinLoginCentri
     {
-        /// <summary>
-        /// The owner type passed here is WinLoginCentro, not this window.
-        /// </summary>
         public static readonly DependencyProperty ImpostazionePermessiCentriProperty =
             DependencyProperty.Register("ImpostazionePermessiCentri",
             typeof(ObservableCollection<ImpostazionePermessiCentri>),
-            typeof(WinLoginCentro),
+            typeof(WinLoginCentri),
             new PropertyMetadata(null));
 
         List<LoginTipo> loginTipi;

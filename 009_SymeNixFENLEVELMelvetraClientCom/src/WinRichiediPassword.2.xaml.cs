@@ -13,19 +13,6 @@ using BaseClasses = SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Ba
 namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
 {
     /// <summary>
-    /// Closed generic base so the XAML root element can name a non-generic type; input and output
-    /// are both a LoginUtenteDB.
-    /// </summary>
-    public class WinRichiediPasswordBase : BaseClasses.BaseStandardWindow<LoginUtenteDB, LoginUtenteDB>
-    {
-
-        public WinRichiediPasswordBase(LoginUtenteDB InputParameter)
-            :base(InputParameter)
-        { }
-
-    }
-
-    /// <summary>
     /// Interaction logic for WinRichiediPassword.xaml
     /// </summary>
     public partial class WinRichiediPassword : WinRichiediPasswordBase
@@ -132,9 +119,9 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
                         this.vldPinCode.IsValidationEnabled = this.ShowPinCode = centro.ShowPinCodeLogin;
                     }            
 
-                    // IsLDAP follows the Cohesion module setting and is set even when no centre
+                    // IsLDAP follows the Cohesion single sign-on setting (as PgLogin reads it) and is set even when no centre
                     // matches the logged user.
-                    this.OutputParameter.IsLDAP = ImpostazioniModuloUtil.IsImpostazioneModuloEnabled(FunzioneModulo.Cohesion);
+                    this.OutputParameter.IsLDAP = ImpostazioniModuloUtil.IsImpostazioneModuloEnabled(FunzioneModulo.SSOEnableCohesion);
                 }
             }
             catch (ThrownException ex)

@@ -68,32 +68,36 @@ namespace System.Data.OracleClient
         {
             List<OracleParameter> into;
             using (MySqlCommand command = Build(out into))
-            try
             {
-                if (into == null)
+                try
                 {
-                    return command.ExecuteNonQuery();
-                }
-                int rows = 0;
-                using (MySqlDataReader reader = command.ExecuteReader())
-                {
-                    while (reader.Read())
+                    if (into == null)
                     {
-                        for (int i = 0; i < into.Count; i++) into[i].Value = reader.GetValue(i);
-                        rows++;
+                        return command.ExecuteNonQuery();
                     }
+                    int rows = 0;
+                    using (MySqlDataReader reader = command.ExecuteReader())
+                    {
+                        while (reader.Read())
+                        {
+                            for (int i = 0; i < into.Count; i++) into[i].Value = reader.GetValue(i);
+                            rows++;
+                        }
+                    }
+                    return rows;
                 }
-                return rows;
+                catch (MySqlException ex) { throw new OracleException(ex); }
             }
-            catch (MySqlException ex) { throw new OracleException(ex); }
         }
 
         public override object ExecuteScalar()
         {
             List<OracleParameter> into;
             using (MySqlCommand command = Build(out into))
-            try { return command.ExecuteScalar(); }
-            catch (MySqlException ex) { throw new OracleException(ex); }
+            {
+                try { return command.ExecuteScalar(); }
+                catch (MySqlException ex) { throw new OracleException(ex); }
+            }
         }
 
         public new OracleDataReader ExecuteReader() { return ExecuteReader(CommandBehavior.Default); }

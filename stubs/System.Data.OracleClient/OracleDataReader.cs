@@ -9,6 +9,7 @@ namespace System.Data.OracleClient
     public sealed class OracleDataReader : DbDataReader
     {
         private readonly MySqlDataReader inner;
+        private bool closed;
 
         internal OracleDataReader(MySqlDataReader inner)
         {
@@ -20,17 +21,23 @@ namespace System.Data.OracleClient
         public override int Depth { get { return inner.Depth; } }
         public override int FieldCount { get { return inner.FieldCount; } }
         public override bool HasRows { get { return inner.HasRows; } }
-        public override bool IsClosed { get { return inner.IsClosed; } }
+        public override bool IsClosed { get { return closed || inner.IsClosed; } }
         public override int RecordsAffected { get { return inner.RecordsAffected; } }
 
         public override bool Read()
         {
+            if (closed) throw new InvalidOperationException("Invalid attempt to Read when the reader is closed.");
             try { return inner.Read(); }
             catch (MySqlException ex) { throw new OracleException(ex); }
         }
 
         public override bool NextResult() { return inner.NextResult(); }
-        public override void Close() { inner.Close(); }
+        public override void Close()
+        {
+            inner.Close();
+            closed = true;
+        }
+
         public override DataTable GetSchemaTable() { return inner.GetSchemaTable(); }
         public override bool GetBoolean(int ordinal) { return inner.GetBoolean(ordinal); }
         public override byte GetByte(int ordinal) { return inner.GetByte(ordinal); }

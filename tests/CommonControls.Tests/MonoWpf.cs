@@ -1,8 +1,8 @@
 extern alias monowpfshim;
 using System;
-using System.Collections.Specialized;
 using System.Configuration;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -11,12 +11,16 @@ namespace CommonControls.Tests
 {
     /// <summary>
     /// Test set-up shared by the test classes: under Mono, PresentationFramework (absent) is answered
-    /// by MonoWpfShim; AppSettings (read-only once loaded) can be set for a test.
+    /// by MonoWpfShim; appSettings can be set for a test.
     /// </summary>
     internal static class MonoWpf
     {
         private static bool s_Registered;
 
+        /// <summary>
+        /// Called first by every test class constructor. The constructors must not name Instances
+        /// themselves: compiling them would load Instances before the handler is there.
+        /// </summary>
         public static void Register()
         {
             if (s_Registered)
@@ -27,13 +31,40 @@ namespace CommonControls.Tests
                 e.Name.StartsWith("PresentationFramework,", StringComparison.Ordinal) ? shim : null;
         }
 
-        /// <summary>Sets an appSettings value in memory (the collection is read-only once loaded).</summary>
+        /// <summary>
+        /// Sets an appSettings value for the code under test: written to this assembly's config file
+        /// and the section reloaded. Mono ignores RefreshSection, so its cached configuration is
+        /// dropped as well.
+        /// </summary>
         public static void SetAppSetting(string key, string value)
         {
-            var settings = ConfigurationManager.AppSettings;
-            var readOnly = typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.Instance | BindingFlags.NonPublic);
-            readOnly.SetValue(settings, false, null);
-            settings.Set(key, value);
+            var map = new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile };
+            var config = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
+            var setting = config.AppSettings.Settings[key];
+            if (setting == null)
+                config.AppSettings.Settings.Add(key, value);
+            else
+                setting.Value = value;
+            config.Save(ConfigurationSaveMode.Full);
+            ConfigurationManager.RefreshSection("appSettings");
+
+            var system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic)?.GetValue(null);
+            var cached = system?.GetType().GetField("cfg", BindingFlags.Instance | BindingFlags.NonPublic);
+            if (cached != null && cached.FieldType == typeof(Configuration))
+                cached.SetValue(system, null);
+        }
+
+        /// <summary>Signs the current user out of the application-wide store (after Register).</summary>
+        public static void SignOut()
+        {
+            Register();
+            SignOutCore();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void SignOutCore()
+        {
+            SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Instances.Instance.LoggedUser = null;
         }
 
         /// <summary>"Version" 10.9.11 and later sign in with OAuth (Bearer); earlier ones with the Basic token.</summary>

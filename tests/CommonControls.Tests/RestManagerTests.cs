@@ -14,8 +14,7 @@ namespace CommonControls.Tests
     {
         public RestManagerTests()
         {
-            MonoWpf.Register();
-            Instances.Instance.LoggedUser = null;
+            MonoWpf.SignOut();
         }
 
         [Fact]

@@ -168,7 +168,7 @@ namespace LANLETRA.Tests
         [Fact]
         public void Job4_StopEstrazione_TerminaComeAnnullata()
         {
-            string log = Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory) + "\\LogUltimaEstrazioneLANLETRA.txt";
+            string log = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LogUltimaEstrazioneLANLETRA.txt");
             File.Delete(log);
             using (var cn = new OracleConnection(Db.ConnectionString))
             {

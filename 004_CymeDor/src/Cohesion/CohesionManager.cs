@@ -72,9 +72,15 @@ namespace CymeDor.Cohesion
 
             try
             {
-                // The URL is required only when useProxyService is true. Otherwise it is assigned
-                // to Url as given.
-                if (useProxyService && LDAPHelper.IsNullOrWhiteSpace(urlWsProxy))
+                // The proxy service is the only way to the provider: without it nothing is called,
+                // and with it the URL is required.
+                if (!useProxyService)
+                {
+                    esitoOp.IsOK = false;
+                    esitoOp.Errore = "Il servizio proxy cohesion non è abilitato";
+                    return esitoOp;
+                }
+                if (LDAPHelper.IsNullOrWhiteSpace(urlWsProxy))
                 {
                     esitoOp.IsOK = false;
                     esitoOp.Errore = "Il parametro relativo all'url del servizio proxy cohesion non è impostato";
@@ -164,7 +170,13 @@ namespace CymeDor.Cohesion
 
             try
             {
-                if (useProxyService && LDAPHelper.IsNullOrWhiteSpace(urlWsProxy))
+                if (!useProxyService)
+                {
+                    esitoOp.IsOK = false;
+                    esitoOp.Errore = "Il servizio proxy cohesion non è abilitato";
+                    return esitoOp;
+                }
+                else if (LDAPHelper.IsNullOrWhiteSpace(urlWsProxy))
                 {
                     esitoOp.IsOK = false;
                     esitoOp.Errore = "Il parametro relativo all'url del servizio proxy cohesion non è impostato";
@@ -215,6 +227,18 @@ namespace CymeDor.Cohesion
                 esitoOp.IsOK = false;
                 esitoOp.Errore = "[RigeneraAssertion]" + Environment.NewLine + ex.ToString();
             }
+            finally
+            {
+                try
+                {
+                    if (proxyWS != null)
+                    {
+                        proxyWS.Dispose();
+                        proxyWS = null;
+                    }
+                }
+                catch { }
+            }
 
             return esitoOp;
         }
@@ -232,7 +256,13 @@ namespace CymeDor.Cohesion
             WSCohesionProxy.WSResponseSAMLValidate esitoValidaSAML = null;
             try
             {
-                if (useProxyService && LDAPHelper.IsNullOrWhiteSpace(urlWsProxy))
+                if (!useProxyService)
+                {
+                    esitoOp.IsOK = false;
+                    esitoOp.Errore = "Il servizio proxy cohesion non è abilitato";
+                    return esitoOp;
+                }
+                else if (LDAPHelper.IsNullOrWhiteSpace(urlWsProxy))
                 {
                     esitoOp.IsOK = false;
                     esitoOp.Errore = "Il parametro relativo all'url del servizio proxy cohesion non è impostato";
@@ -280,6 +310,18 @@ namespace CymeDor.Cohesion
             {
                 esitoOp.IsOK = false;
                 esitoOp.Errore = "[ValidateSAMLAssertion]" + Environment.NewLine + ex.ToString();
+            }
+            finally
+            {
+                try
+                {
+                    if (proxyWS != null)
+                    {
+                        proxyWS.Dispose();
+                        proxyWS = null;
+                    }
+                }
+                catch { }
             }
 
             return esitoOp;

@@ -7,6 +7,7 @@ using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.BaseClasses;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.DataAccess;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Common;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Utenti;
+using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.ScoreQ;
 using SymeNix.FENLEVEL.Melvetra.ServerComponents.Utenti.Models;
 
 namespace SymeNix.FENLEVEL.Melvetra.ServerComponents.Utenti.ADOModels

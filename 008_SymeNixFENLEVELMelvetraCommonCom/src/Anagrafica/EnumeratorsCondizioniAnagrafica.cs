@@ -15,7 +15,9 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Anagrafica
         BUTTONBOX,
         GENERICSINO,
         GENERICSINOVALUE,
-        NUMBER
+        NUMBER,
+        /// <summary>Same value as NONE, the spelling ImpostazioniAnagrafica uses.</summary>
+        None = NONE
     }
 
     /// <summary>

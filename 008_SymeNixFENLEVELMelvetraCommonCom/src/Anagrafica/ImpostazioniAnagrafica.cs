@@ -1,6 +1,7 @@
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.BaseClasses;
 using System;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Utilities;
+using SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server.Classes;
 using Newtonsoft.Json;
 
 namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Anagrafica

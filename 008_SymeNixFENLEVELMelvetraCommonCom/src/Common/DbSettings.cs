@@ -9,6 +9,8 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Common
         public Boolean DbUmMmol { get; set; }
         public Boolean PrimaVolta { get; set; }
         public Int32 MesiValiditaPassword { get; set; }
+        /// <summary>Not 0: passwords are coded with a salt of their own (006 ManagerUtenti).</summary>
+        public Int32 PasswordSalt { get; set; }
         public String Language { get; set; }
         public Boolean CountryAllowDS { get; set; }
         public Int32 FirstDayOfWeek { get; set; }

@@ -25,6 +25,8 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Prescrizioni
         /// </summary>
         private DateTime? m_DataConsegna = null;
         private int? m_IdEvento;
+        private string m_CodiceATC;
+        private DateTime m_Data;
 
         public PrescrizionePresidio()
         {
@@ -112,6 +114,22 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Prescrizioni
         {
             get { return m_IdEvento; }
             set { m_IdEvento = value; OnPropertyChanged("IdEvento"); }
+        }
+
+        /// <summary>
+        /// Category code of the supply (the product's CodiceATC) and date of the prescription, as
+        /// the LANLETRA extraction reads them.
+        /// </summary>
+        public string CodiceATC
+        {
+            get { return m_CodiceATC; }
+            set { m_CodiceATC = value; OnPropertyChanged("CodiceATC"); }
+        }
+
+        public DateTime Data
+        {
+            get { return m_Data; }
+            set { m_Data = value; OnPropertyChanged("Data"); }
         }
     }
 }

@@ -4,7 +4,16 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Utenti
     {
         Ok,
         Errore,
-        PasswordErrata
+        PasswordErrata,
+
+        // The same values as the server (006 ManagerUtenti) and the client (009 WinModificaUtente) name them;
+        // a user name already taken leaves the data unsaved.
+        EditOK = Ok,
+        Successo = Ok,
+        EditNonEffettuata = Errore,
+        DatiNonSalvati = Errore,
+        UserNameNonUnivoco = Errore,
+        CredenzialeNonValida = PasswordErrata
     };
 
     public enum TipoLogin : short
@@ -36,6 +45,11 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Utenti
     {
         PasswordScaduta = 2,
         ForzaCambiaPassword = 3,
-        LdapOkWithMessage = 4
+        LdapOkWithMessage = 4,
+
+        // The same values as the client (009 PgLogin) names them.
+        UPDATE_EXPIRED_PASSWORD = PasswordScaduta,
+        UPDATE_PASSWORD = ForzaCambiaPassword,
+        WARNING_TO_SHOW_FROM_LDAP = LdapOkWithMessage
     }
 }

@@ -1,6 +1,7 @@
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.BaseClasses;
 using System;
 using System.Collections.Generic;
+using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.ScoreQ;
 
 namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Utenti
 { 

@@ -19,12 +19,14 @@ using SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server.ADOModels;
 using System.Net;
 using System.Configuration;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Anagrafica;
-using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Complicanze;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Esami;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.EstrattoreLANLETRA;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Prescrizioni;
 using RestManager = SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Anonymization.RestManager;
 using OptionsCercaInCartelleChiuse = SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Anagrafica.OptionsCercaInCartelleChiuse;
+using Ipoglicemia = SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Complicanze.Ipoglicemia;
+using IpoglicemiaGrave = SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Complicanze.IpoglicemiaGrave;
+using PiedeDato = SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Complicanze.PiedeDato;
 
 namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
 {
@@ -686,7 +688,6 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
                 // On cancellation the partial file is discarded through Abort and no indicator
                 // trailer is written.
                 FileDatiLANLETRA_Manager.Abort();
-                lastStatoProgresso = 0;
             }
             catch (Exception ex)
             {

@@ -7,19 +7,18 @@ using System.Data.OracleClient;
 using System.Data.SqlClient;
 using SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server.Classes;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Anagrafica;
-using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Complicanze;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Esami;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.EstrattoreLANLETRA;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Prescrizioni;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.BaseClasses;
-using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Enums;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Exceptions;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.DataAccess;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.DataAccess.Configuration;
-using SymeNix.FENLEVEL.Melvetra.CommonComponents.DataAccess.Delegates;
-using SymeNix.FENLEVEL.Melvetra.CommonComponents.Logging;
-using SymeNix.FENLEVEL.Melvetra.CommonComponents.Logging.Providers;
+using Ipoglicemia = SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Complicanze.Ipoglicemia;
+using IpoglicemiaGrave = SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Complicanze.IpoglicemiaGrave;
+using PiedeDato = SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Complicanze.PiedeDato;
+
 namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server.ADOModels
 {
     /// <summary>

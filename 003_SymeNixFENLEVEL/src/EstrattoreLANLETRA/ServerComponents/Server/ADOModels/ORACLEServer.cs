@@ -4,12 +4,14 @@ using System.Data.Common;
 using System.Linq;
 using SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server.Classes;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.BaseClasses;
-using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Complicanze;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Esami;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.EstrattoreLANLETRA;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Prescrizioni;
 using CodificaAnagrafica = SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Anagrafica.CodificaAnagrafica;
 using ImpostazioniAnagrafica = SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Anagrafica.ImpostazioniAnagrafica;
+using Ipoglicemia = SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Complicanze.Ipoglicemia;
+using IpoglicemiaGrave = SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Complicanze.IpoglicemiaGrave;
+using PiedeDato = SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Complicanze.PiedeDato;
 
 namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server.ADOModels
 {

@@ -10,7 +10,7 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server.Classes
         private static LogManager instance = null;
 
 
-        private static string _logFilePath = Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory) + "\\" + Properties.Resources.LOG_ULTIMA_ESTRAZIONE + ".txt";
+        private static string _logFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Properties.Resources.LOG_ULTIMA_ESTRAZIONE + ".txt");
 
 
         private DateTime _start = DateTime.Now;

@@ -27,6 +27,24 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.BaseClasses
         /// Stato negativo del tile alla quale è associato un controllo.
         /// </summary>
         NEGATIVE = -1,
+
+        /// <summary>
+        /// Colour names of the same states, as the dashboard tiles use them: Verde positive,
+        /// Arancione neutral, Rosso negative, Bianco no status.
+        /// </summary>
+        Verde = POSITIVE,
+        Arancione = NEUTRAL,
+        Rosso = NEGATIVE,
+        Bianco = NOSTATUS,
+
+        /// <summary>
+        /// States of the lab tile (share of the exams due that were done): over 80%, 50-80%, less,
+        /// and no exams due.
+        /// </summary>
+        Plus = 2,
+        Alert = 3,
+        Undefined = 4,
+        NoEsamiDaSostenere = 5,
     }
 
     /// <summary>

@@ -1,0 +1,9 @@
+namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.VSEndocrinologiaTiroide
+{
+    /// <summary>
+    /// Surgery record of a thyroid visit (only carried as a property here).
+    /// </summary>
+    public class ECChirurgia
+    {
+    }
+}
