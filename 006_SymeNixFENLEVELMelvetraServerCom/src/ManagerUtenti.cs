@@ -20,7 +20,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ServerComponents.Utenti
     {
         private ServiceResultWithAction<UtenteLogin, PostLoginAction> DoLoginP(string userName, string password, int idCentro, string ip, string os, string pinCode)
         {
-            bool isCentroDefault = true;
+            bool passwordScaduta = true;
+            bool isCentroDefault;
             ServiceResultWithAction<UtenteLogin, PostLoginAction> serviceResult;
             try
             {
@@ -40,8 +41,9 @@ namespace SymeNix.FENLEVEL.Melvetra.ServerComponents.Utenti
                 serviceResult = ExecuteLoginInternal(userName, password, idCentro, pinCode, out isCentroDefault);
                 if (serviceResult.Status == Status.Success)
                 {
+                    passwordScaduta = serviceResult.Actions.Contains(PostLoginAction.PasswordScaduta);
                     m_ADOUtenti.UpdateDataUltimoAccesso(serviceResult.Result.IdLogin);
-                    if (serviceResult.Result.IsAdmin || isCentroDefault)
+                    if (serviceResult.Result.IsAdmin || passwordScaduta)
                     {
                         serviceResult.Result.ListaPermessoDato = m_ADOUtenti.GetPermessiUtente(serviceResult.Result.IdLogin).Cast<PermessoDato>().ToList();
                     }

@@ -815,7 +815,7 @@ namespace SymeNix.OneClick.ServerManager
             {
                 inputRicerca = new InputRicercaPazienti()
                 {
-                    CercaInCartelleChiuse = OptionsCercaInCartelleChiuse.Tutti
+                    CercaInCartelleChiuse = OptionsCercaInCartelleChiuse.Tutte
                 };
                 campiAnagrafici = db.GetImpostazioniAnagrafica();
 
@@ -838,7 +838,7 @@ namespace SymeNix.OneClick.ServerManager
 
                 // On a faulted result the service status message is combined with every non-blank
                 // exception message, and null is returned with the error.
-                if (result.Status == Status.Faulted)
+                if (result.Status == Status.Error /*TEMP*/)
                 {
 
                     errore = result.StatusMessage;

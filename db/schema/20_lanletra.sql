@@ -1,5 +1,5 @@
 -- 003 LANLETRA extraction plug-in (EstrattoreLANLETRA.ServerComponents.Server): the tables its queries
--- (ADOModels/ORACLE/*.sql) read and write. Tables other parts also use (AnagDati, AnagProtocolli, Farmaci, ...)
+-- (ADOModels/ORACLE/*.sql) read and write. Tables other parts also use (AnagDati, Farmaci, ...)
 -- are created if missing with the keys the other parts give them, then given the columns this part needs.
 -- LANLETRASurvay and LANLETRADoctorDetails are also created by the plug-in's own update scripts
 -- (Script/Oracle/217, 218) when missing; Impostazioni.VersioneLANLETRA is added by the plug-in itself.
@@ -35,7 +35,8 @@ ALTER TABLE AnagDati ADD COLUMN IF NOT EXISTS IdCentro NUMBER(10),
   ADD COLUMN IF NOT EXISTS AssDom NUMBER(5),
   ADD COLUMN IF NOT EXISTS DiabData DATE,
   ADD COLUMN IF NOT EXISTS DataPrimaVisita DATE,
-  ADD COLUMN IF NOT EXISTS TipoSpecialistica NUMBER(5);
+  ADD COLUMN IF NOT EXISTS TipoSpecialistica NUMBER(5),
+  ADD COLUMN IF NOT EXISTS IdProtocollo NUMBER(5);
 
 CREATE TABLE IF NOT EXISTS AnagCampiDinamici (IdCampo NUMBER(10));
 ALTER TABLE AnagCampiDinamici ADD COLUMN IF NOT EXISTS Nome VARCHAR2(100),
@@ -44,13 +45,11 @@ ALTER TABLE AnagCampiDinamici ADD COLUMN IF NOT EXISTS Nome VARCHAR2(100),
   ADD COLUMN IF NOT EXISTS Criptato NUMBER(5),
   ADD COLUMN IF NOT EXISTS Posizione NUMBER(10);
 
-CREATE TABLE IF NOT EXISTS AnagProtocolli (IdProtocollo NUMBER(10));
-ALTER TABLE AnagProtocolli ADD COLUMN IF NOT EXISTS Descrizione VARCHAR2(100),
-  ADD COLUMN IF NOT EXISTS Visibile NUMBER(5);
-
-CREATE TABLE IF NOT EXISTS AnagProtocolliDati (IdProtocollo NUMBER(10), IdAna NUMBER(10));
-ALTER TABLE AnagProtocolliDati ADD COLUMN IF NOT EXISTS DataInizio DATE,
-  ADD COLUMN IF NOT EXISTS IdCentro NUMBER(10);
+-- Codes of the registry's coded fields (Campo = field name), e.g. the protocols of AnagDati.IdProtocollo
+CREATE TABLE IF NOT EXISTS CodificheAnagrafica (Id NUMBER(10));
+ALTER TABLE CodificheAnagrafica ADD COLUMN IF NOT EXISTS Campo VARCHAR2(50),
+  ADD COLUMN IF NOT EXISTS Codice VARCHAR2(20),
+  ADD COLUMN IF NOT EXISTS Descrizione VARCHAR2(255);
 
 -- Medical history
 CREATE TABLE IF NOT EXISTS AnamnesiDiabetologica (IdAna NUMBER(10));

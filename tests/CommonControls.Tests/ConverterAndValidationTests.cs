@@ -62,8 +62,8 @@ namespace CommonControls.Tests
         {
             var lists = new Dictionary<string, List<SchedePrestazioniCodifica>>
             {
-                { "Attivita", new List<SchedePrestazioniCodifica> { new SchedePrestazioniCodifica { Codice = "A", Descrizione = "Alta" } } },
-                { "EccessivoApporto", new List<SchedePrestazioniCodifica> { new SchedePrestazioniCodifica { Codice = "G", Descrizione = "Grassi" } } }
+                { "Attivita", new List<SchedePrestazioniCodifica> { new SchedePrestazioniCodifica { Codice = 1, Descrizione = "Alta" } } },
+                { "EccessivoApporto", new List<SchedePrestazioniCodifica> { new SchedePrestazioniCodifica { Codice = 2, Descrizione = "Grassi" } } }
             };
             var converter = new DecodificaDictionaryComboBoxConverter();
 

@@ -6,6 +6,7 @@ using Newtonsoft.Json;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.BaseClasses;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Exceptions;
+using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Utenti;
 using Xunit;
 
 namespace CommonControls.Tests
@@ -117,9 +118,56 @@ namespace CommonControls.Tests
 
                 bool required = false;
                 rest.OnAuthenticationRequired += (s, e) => required = true;
-                var login = Assert.Throws<ThrownException>(() => rest.ExecuteRequest<int>("Utenti", "GetCentri"));
-                Assert.IsType<LoginException>(login.InnerException);
+                var login = Assert.Throws<LoginException>(() => rest.ExecuteRequest<int>("Utenti", "GetCentri"));
+                Assert.Equal("IncorrectCredential", login.InnerException.Message);
                 Assert.True(required);
+            }
+        }
+        [Fact]
+        public void OAuth_login_gets_the_token_then_the_user_and_turns_the_server_flags_into_actions()
+        {
+            MonoWpf.UseOAuth(true);
+            using (var server = new LoopbackServer(r => r.Path == "/token"
+                ? new Reply { Body = "{\"access_token\":\"A1\",\"refresh_token\":\"R1\",\"forzaCambioPassword\":\"true\",\"passwordScaduta\":\"false\"}" }
+                : new Reply { Body = "{\"Status\":0,\"Result\":{\"Utente\":{\"Login\":\"mario\"}}}" }))
+            {
+                var rest = new RestManager(server.Address);
+
+                var result = rest.Login("mario", "pw&1", 3, "");
+                rest.ExecuteRequest<object>("Utenti", "GetCentri");
+
+                Assert.Equal(new[] { PostLoginAction.ForzaCambiaPassword }, result.Actions);
+                Assert.Equal("A1", result.Result.Token);
+                Assert.Equal("R1", result.Result.Utente.OAuth.refresh_token);
+                var seen = server.Requests.ToArray();
+                Assert.Equal("/token", seen[0].Path);
+                Assert.StartsWith("Basic ", seen[0].Authorization);
+                Assert.StartsWith("grant_type=password&username=mario&password=pw%261&scope=3+", seen[0].Body);
+                Assert.Equal("/utenti/getloginutente", seen[1].Path);
+                Assert.Equal("Bearer A1", seen[1].Authorization);
+                Assert.Equal("Bearer A1", seen[2].Authorization);
+            }
+        }
+
+        [Fact]
+        public void Token_refresh_sends_the_refresh_token_and_uses_the_new_access_token()
+        {
+            MonoWpf.UseOAuth(true);
+            using (var server = new LoopbackServer(r => r.Path == "/token" ? new Reply { Body = "{\"access_token\":\"NEW\",\"refresh_token\":\"R2\"}" } : new Reply { Body = "1" }))
+            {
+                var rest = new RestManager(server.Address);
+                rest.SetToken("OLD");
+                Instances.Instance.RestManager = rest;
+                Instances.Instance.LoggedUser = new UtenteLogin { OAuth = new OAuth { access_token = "OLD", refresh_token = "R1" } };
+
+                rest.RefreshToken();
+                rest.ExecuteRequest<int>("Utenti", "GetCentri");
+
+                Assert.Equal("NEW", rest.Token);
+                Assert.Equal("R2", Instances.Instance.LoggedUser.OAuth.refresh_token);
+                var seen = server.Requests.ToArray();
+                Assert.Equal("grant_type=refresh_token&refresh_token=R1", seen[0].Body);
+                Assert.Equal("Bearer NEW", seen[1].Authorization);
             }
         }
     }

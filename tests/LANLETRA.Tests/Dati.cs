@@ -11,7 +11,7 @@ namespace LANLETRA.Tests
     internal static class Dati
     {
         public static readonly DateTime Da = new DateTime(2024, 1, 1), A = new DateTime(2024, 12, 31);
-        public const int Centro = 9201, CentroSenzaQuestionario = 9202, CentroInErrore = 9203, Protocollo = 9201;
+        public const int Centro = 9201, CentroSenzaQuestionario = 9202, CentroInErrore = 9203, Protocollo = 92;
         /// <summary>Patients, told apart in the file by their birth date (AMDA004).</summary>
         public const string Attivo = "1950-05-10", SoloEsame = "1960-01-01", DatiVecchi = "1945-02-02",
             SenzaTipoDiabete = "1970-03-03", SenzaDati = "1980-04-04", AltroCentro = "1955-07-07";
@@ -27,12 +27,12 @@ namespace LANLETRA.Tests
             UsaFusoOrarioDiWindows();
 
             foreach (string t in new[] { "AnamnesiDiabetologica", "ValoriNumDati", "SchedeCodificheDati", "FarmaciDatiDescr", "FarmaciDati",
-                                         "FarmaciDiabeteDati", "PresidiDiabeteDati", "AnagProtocolliDati", "AnagDati" })
+                                         "FarmaciDiabeteDati", "PresidiDiabeteDati", "AnagDati" })
                 Db.Exec("DELETE FROM " + t + " WHERE IdAna BETWEEN :p0 AND :p1", 9201000, 9203999);
             Db.Exec("DELETE FROM Centri WHERE IdCentro BETWEEN :p0 AND :p1", 9201, 9204);
             Db.Exec("DELETE FROM LANLETRADoctorDetails WHERE SurvayId IN (SELECT Id FROM LANLETRASurvay WHERE IdCentro BETWEEN :p0 AND :p1)", 9201, 9204);
             Db.Exec("DELETE FROM LANLETRASurvay WHERE IdCentro BETWEEN :p0 AND :p1", 9201, 9204);
-            Db.Exec("DELETE FROM AnagProtocolli WHERE IdProtocollo = :p0", Protocollo);
+            Db.Exec("DELETE FROM CodificheAnagrafica WHERE Campo = :p0 AND Id = :p1", "IdProtocollo", Protocollo);
             Db.Exec("DELETE FROM FarmaciDiabete WHERE IdFarm = :p0", DiabeteOrale);
             Db.Exec("DELETE FROM FarmaciDiabeteTipi WHERE TipoIns = :p0", 9201);
             Db.Exec("DELETE FROM Farmaci WHERE IdFarm = :p0", Statina);
@@ -52,11 +52,11 @@ namespace LANLETRA.Tests
             Db.Exec("INSERT INTO Centri (IdCentro, Descrizione) VALUES (:p0, :p1)", CentroSenzaQuestionario, "Centro 9202");
             Db.Exec("INSERT INTO Centri (IdCentro, Descrizione) VALUES (:p0, :p1)", CentroInErrore, "Centro 9203");
             Db.Exec("INSERT INTO LANLETRASurvay (Id, IdCentro, DiabActHours, Other) VALUES (:p0, :p1, :p2, :p3)", 9201, Centro, 30, "Survey 9201");
-            Db.Exec("INSERT INTO AnagProtocolli (IdProtocollo, Descrizione, Visibile) VALUES (:p0, :p1, 1)", Protocollo, "Protocollo LANLETRA 9201");
+            Db.Exec("INSERT INTO CodificheAnagrafica (Id, Campo, Codice, Descrizione) VALUES (:p0, :p1, :p2, :p3)", Protocollo, "IdProtocollo", "92", "Protocollo LANLETRA 92");
 
             // Active: type 5, HbA1c and a diabetes drug within a year of the end, a statin, an infarction.
             Paziente(9201001, Centro, Attivo, 5);
-            Db.Exec("INSERT INTO AnagProtocolliDati (IdProtocollo, IdAna, DataInizio) VALUES (:p0, :p1, :p2)", Protocollo, 9201001, Da);
+            Db.Exec("UPDATE AnagDati SET IdProtocollo = :p0 WHERE IdAna = :p1", Protocollo, 9201001);
             Valore(9201001, new DateTime(2024, 6, 1), 7.2);
             Valore(9201001, new DateTime(2025, 3, 1), 9.9);
             Db.Exec("INSERT INTO FarmaciDatiDescr (IdAna, IdPrescr, Data, Dieta) VALUES (:p0, 1, :p1, 1)", 9201001, new DateTime(2024, 5, 1));

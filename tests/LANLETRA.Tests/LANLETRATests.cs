@@ -88,7 +88,7 @@ namespace LANLETRA.Tests
             var protocolli = Db.Call<List<CodificaAnagrafica>>(Db.Manager().GetProtocolli, "NULLA");
 
             CodificaAnagrafica p = protocolli.Single(x => x.Id == Dati.Protocollo);
-            Assert.Equal("Protocollo LANLETRA 9201", p.Descrizione);
+            Assert.Equal("Protocollo LANLETRA 92", p.Descrizione);
             Assert.Equal((short)Dati.Protocollo, p.IdCodifica);
         }
 

@@ -94,11 +94,11 @@ namespace OneClick.Tests
         [Fact]
         public void Job2_Stop_InterrompeLaRicerca()
         {
-            const int C = 9102, A = 9102000;
+            const int C = 9102, A = 9300000;
             Db.Clear(A, C);
             // Many candidates (none with a prescription), so the scan is still running when Stop comes.
-            Db.Exec("INSERT INTO AnagDati (IdAna, IdCentro, Cognome, Nome, Deleted, StatoCart) SELECT 9200000 + seq, :p0, 'S', 'S', 0, 0 FROM seq_1_to_20000", C);
-            Db.Exec("INSERT INTO AnamnesiDiabetologica (IdAna, Data, TipoDiabete) SELECT IdAna, SYSDATE, 5 FROM AnagDati WHERE IdCentro = :p0", C);
+            Db.Exec("INSERT INTO AnagDati (IdAna, IdCentro, Cognome, Nome, Deleted, StatoCart) SELECT :p0 + seq, :p1, 'S', 'S', 0, 0 FROM seq_1_to_5000", A, C);
+            Db.Exec("INSERT INTO AnamnesiDiabetologica (IdAna, Data, TipoDiabete) SELECT :p0 + seq, SYSDATE, 5 FROM seq_1_to_5000", A);
             try
             {
                 Assert.True(Db.Call<EsitoOperazione>(Db.Manager().StartRicerca, new { idCentro = C, mesi = 12, hba1cThreshold = 7.0 }).IsOK);
@@ -115,7 +115,7 @@ namespace OneClick.Tests
             }
             finally
             {
-                Db.Exec("DELETE FROM AnamnesiDiabetologica WHERE IdAna IN (SELECT IdAna FROM AnagDati WHERE IdCentro = :p0)", C);
+                Db.Exec("DELETE FROM AnamnesiDiabetologica WHERE IdAna BETWEEN :p0 AND :p1", A, A + 5000);
                 Db.Exec("DELETE FROM AnagDati WHERE IdCentro = :p0", C);
             }
         }

@@ -21,28 +21,29 @@ namespace Utenti.Tests
             .AppSettings.Settings["ConnectionString"].Value
             .Replace(":13306/", ":" + (Environment.GetEnvironmentVariable("MELVETRA_DB_PORT") ?? "13306") + "/");
         public const int Tipodb = 2;
-        public const int CentroA = 901, CentroLdap = 902, Gruppo = 901, Po1 = 9001, Po2 = 9002;
+        public const int CentroA = 901, CentroLdap = 902, CentroC = 903, Gruppo = 901, Po1 = 9001, Po2 = 9002;
         public const string Password = "Password1";
         private static readonly string LdapServer = "127.0.0.1:" + (Environment.GetEnvironmentVariable("LDAP_PORT") ?? "10389");
 
         public Db()
         {
-            Exec("DELETE FROM PermessiLogin WHERE IdLogin BETWEEN 9100 AND 9199 OR IdCentro IN (901, 902)");
-            Exec("DELETE FROM LoginCentri WHERE IdLogin BETWEEN 9100 AND 9199 OR IdCentro IN (901, 902)");
-            Exec("DELETE FROM Login WHERE IdLogin BETWEEN 9100 AND 9199 OR Login LIKE 'ut\\_%'");
+            Exec("DELETE FROM PermessiLogin WHERE IdLogin BETWEEN 9100 AND 9199 OR IdCentro IN (901, 902, 903)");
+            Exec("DELETE FROM LoginCentri WHERE IdLogin BETWEEN 9100 AND 9199 OR IdCentro IN (901, 902, 903)");
+            Exec("DELETE FROM Login WHERE IdLogin BETWEEN 9100 AND 9199 OR Login LIKE 'ut\\_%' OR Login IN ('mrossi', 'gverdi')");
             Exec("DELETE FROM Operatori WHERE IdOper BETWEEN 9100 AND 9199");
             Exec("DELETE FROM LogAttivitaUtenti WHERE IdLogin BETWEEN 9100 AND 9199");
             Exec("DELETE FROM PermessiLoginTipi WHERE IdTipoLogin >= 901");
             Exec("DELETE FROM LoginTipiCentri WHERE IdTipoLogin >= 901");
             Exec("DELETE FROM LoginTipi WHERE IdTipoLogin >= 901");
             Exec("DELETE FROM ProcedureOperative WHERE IdPo IN (9001, 9002)");
-            Exec("DELETE FROM ImpostazioniModuli WHERE IdCentro IN (901, 902)");
-            Exec("DELETE FROM Centri WHERE IdCentro IN (901, 902)");
+            Exec("DELETE FROM ImpostazioniModuli WHERE IdCentro IN (901, 902, 903)");
+            Exec("DELETE FROM Centri WHERE IdCentro IN (901, 902, 903)");
             Exec("DELETE FROM ImpostazioniGenerali");
 
             Exec("INSERT INTO ImpostazioniGenerali (MesiValiditaPassword, PasswordSalt) VALUES (6, 0)");
             Exec("INSERT INTO Centri (IdCentro, Descrizione, ShowPinCodeLogin) VALUES (901, 'Centro test A', 0)");
             Exec("INSERT INTO Centri (IdCentro, Descrizione, ShowPinCodeLogin) VALUES (902, 'Centro test LDAP', 0)");
+            Exec("INSERT INTO Centri (IdCentro, Descrizione, ShowPinCodeLogin) VALUES (903, 'Centro test C', 0)");
             Exec("INSERT INTO ImpostazioniModuli (IdFunzione, IdCentro, IdScelta, ValoreStr, Testo) VALUES (203, 902, 1, :v, 'MESSAGGIO^Benvenuto')",
                 LdapServer + "|ou=people,dc=melvetra,dc=test|||cn=ldapreader,dc=melvetra,dc=test|Reader1!|MELVETRA|PRIVINIA");
             Exec("INSERT INTO ProcedureOperative (IdPo, Descrizione) VALUES (9001, 'Anagrafica test')");

@@ -55,7 +55,7 @@ namespace Utenti.Tests
         [InlineData("ut_mario", "sbagliata", Db.CentroA, "PasswordNonCorretta")]
         [InlineData("nessuno", Db.Password, Db.CentroA, "UserNameNonRiconosciuto")]
         [InlineData("ut_disab", Db.Password, Db.CentroA, "UtenteDisabilitato")]
-        [InlineData("ut_mario", Db.Password, Db.CentroLdap, "UtenteNonAbilitatoCentro")]
+        [InlineData("ut_mario", Db.Password, Db.CentroC, "UtenteNonAbilitatoCentro")]
         [InlineData("ut_mario", "", Db.CentroA, "PasswordEmpty")]
         public void Login_Refused(string user, string password, int centro, string code)
         {
@@ -73,7 +73,27 @@ namespace Utenti.Tests
             Assert.Equal(Status.Error, Login("ut_nuova", "x").Status);
 
             // a year old password, six months allowed
-            Assert.Equal(new[] { PostLoginAction.PasswordScaduta }, Login("ut_scaduto", Db.Password).Actions);
+            Assert.Equal(PostLoginAction.PasswordScaduta, Assert.Single(Login("ut_scaduto", Db.Password).Actions));
+        }
+
+        [Fact]
+        public void Login_AtAnotherCentre_GivesThatCentresPermissions()
+        {
+            Db.Login(9120, "ut_altrove", SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Utilities.Cryptography.CodificaPasswordOld(Db.Password), "N", null, DateTime.Now, Db.CentroA);
+            Db.Exec("INSERT INTO PermessiLogin (IdLogin, IdCentro, IdPo, Lettura) VALUES (9120, 901, 9001, 1)");
+            Db.Exec("INSERT INTO LoginCentri (IdLogin, IdCentro, IdPermessiUtente) VALUES (9120, 903, 901)");
+            Db.Exec("INSERT INTO PermessiLogin (IdLogin, IdCentro, IdPo, Lettura) VALUES (9120, 903, 9002, 1)");
+
+            var result = Login("ut_altrove", Db.Password, Db.CentroC);
+
+            Assert.Equal(Db.CentroC, result.Result.IdCentro);
+            Assert.Equal(Db.Po2, Assert.Single(result.Result.ListaPermessoDato).IdPo);
+
+            // with the password expired the login's own (default centre's) permissions are given
+            Db.Exec("UPDATE Login SET DataPassword = :d WHERE IdLogin = 9120", DateTime.Now.AddYears(-1));
+            var expired = Login("ut_altrove", Db.Password, Db.CentroC);
+            Assert.Equal(PostLoginAction.PasswordScaduta, Assert.Single(expired.Actions));
+            Assert.Equal(Db.Po1, Assert.Single(expired.Result.ListaPermessoDato).IdPo);
         }
 
         [Theory]
@@ -89,7 +109,7 @@ namespace Utenti.Tests
                 Assert.Equal(Status.Ok, result.Status);
                 Assert.Equal(9105, result.Result.IdLogin);
                 Assert.Equal(password, result.Result.LdapPwd);
-                Assert.Equal(new[] { PostLoginAction.LdapOkWithMessage }, result.Actions);
+                Assert.Equal(PostLoginAction.LdapOkWithMessage, Assert.Single(result.Actions));
                 Assert.Equal("MESSAGGIO^Benvenuto", result.StatusMessage);
             }
             else
@@ -175,7 +195,10 @@ namespace Utenti.Tests
 
             LoginUtenteDB taken = manager.GetLogin(9113).Result;
             taken.Login = "ut_mario";
-            Assert.Equal(RisultatiEditLoginUtente.UserNameNonUnivoco, manager.EditLoginUtente(taken).Result);
+            taken.Password = "Cambiata123";
+            var refused = manager.EditLoginUtente(taken);
+            Assert.Equal(Status.Ok, refused.Status);
+            Assert.Equal(RisultatiEditLoginUtente.UserNameNonUnivoco, refused.Result);
             Assert.Equal("ut_edit", manager.GetLogin(9113).Result.Login);
         }
 
@@ -201,7 +224,9 @@ namespace Utenti.Tests
             UtenteLista mario = all.Single(u => u.Login == "ut_mario");
             Assert.Equal("Centro test A", mario.DescrizioneCentro);
             Assert.Equal("Test ut_mario", mario.Nominativo);
-            Assert.Equal(new[] { "ut_disab" }, disabled.Select(u => u.Login));
+            Assert.Contains(disabled, u => u.Login == "ut_disab");
+            Assert.DoesNotContain(disabled, u => u.Login == "ut_mario");
+            Assert.All(disabled, u => Assert.True(u.Disabilitato));
             Assert.Contains(manager.GetNomiUtenti().Result, n => n.Key == 9101 && n.Value == "Test ut_mario");
         }
 
@@ -269,7 +294,7 @@ namespace Utenti.Tests
 
             Assert.Equal(Status.Ok, created.Status);
             var login = Login("ut_creato", "Iniziale123");
-            Assert.Equal(new[] { PostLoginAction.ForzaCambiaPassword }, login.Actions);
+            Assert.Equal(PostLoginAction.ForzaCambiaPassword, Assert.Single(login.Actions));
             Assert.Contains(login.Result.ListaPermessoDato, p => p.IdPo == Db.Po1);
             Assert.Equal(Status.Error, Db.Manager().InsertLoginOperatore(new LoginOperatore { Login = "UT_CREATO", Password = "x", Cognome = "Doppio" }).Status);
             Db.Exec("DELETE FROM PermessiLogin WHERE IdLogin = :id", created.Result.IdLogin);

@@ -22,6 +22,14 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Common
             }
         }
 
+        /// <summary>The first visual descendant of type T, or null.</summary>
+        public static T FindChild<T>(DependencyObject parent) where T : DependencyObject
+        {
+            foreach (var child in FindVisualChildren<T>(parent))
+                return child;
+            return null;
+        }
+
         /// <summary>The element itself or its nearest visual ancestor of type T; null if none.</summary>
         public static T FindAnchestor<T>(DependencyObject current) where T : DependencyObject
         {

@@ -688,6 +688,7 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
                 // On cancellation the partial file is discarded through Abort and no indicator
                 // trailer is written.
                 FileDatiLANLETRA_Manager.Abort();
+                lastStatoProgresso = 0;
             }
             catch (Exception ex)
             {

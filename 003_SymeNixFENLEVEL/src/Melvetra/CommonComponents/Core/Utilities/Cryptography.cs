@@ -15,6 +15,7 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Utilities
         /// <summary>Old coding: MD5 of the UTF-8 text, upper-case hex.</summary>
         public static string CodificaPasswordOld(string password)
         {
+            if (password == null) return null; // no password given (an LDAP user's edit): nothing to code
             using (MD5 md5 = MD5.Create())
             {
                 return ToHex(md5.ComputeHash(Encoding.UTF8.GetBytes(password)));
@@ -24,6 +25,7 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Utilities
         /// <summary>New coding: SHA-256 of the UTF-8 text, upper-case hex.</summary>
         public static string CodificaPasswordNew(string password)
         {
+            if (password == null) return null; // no password given (an LDAP user's edit): nothing to code
             using (SHA256 sha = SHA256.Create())
             {
                 return ToHex(sha.ComputeHash(Encoding.UTF8.GetBytes(password)));
@@ -33,6 +35,7 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Utilities
         /// <summary>Salted coding: SHA-256 of the salt's bytes followed by the password's, upper-case hex.</summary>
         public static string CodificaPasswordWithSalt(string password, string salt)
         {
+            if (password == null) return null; // no password given (an LDAP user's edit): nothing to code
             byte[] saltBytes = Convert.FromBase64String(salt);
             byte[] passwordBytes = Encoding.UTF8.GetBytes(password);
             byte[] data = new byte[saltBytes.Length + passwordBytes.Length];

@@ -1,4 +1,5 @@
-SELECT IdProtocollo AS Id, 'IdProtocollo' AS Campo, IdProtocollo AS Codice, Descrizione
-FROM AnagProtocolli
-WHERE NVL(Visibile, 1) <> 0
+-- The codes of the registry's protocol field (AnagDati.IdProtocollo).
+SELECT Id, Campo, Codice, Descrizione
+FROM CodificheAnagrafica
+WHERE Campo = 'IdProtocollo'
 ORDER BY Descrizione

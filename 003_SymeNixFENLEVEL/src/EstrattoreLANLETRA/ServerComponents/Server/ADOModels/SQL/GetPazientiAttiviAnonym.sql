@@ -4,7 +4,7 @@ SELECT a.IdAna, c.CodiceLANLETRA, a.DataPrimaVisita AS Data, a.DiabData
 FROM AnagDati a
 INNER JOIN Centri c ON c.IdCentro = a.IdCentro
 WHERE a.IdCentro = @IdCentro AND ISNULL(a.Deleted, 0) = 0
-  AND (@IdProtocollo = 0 OR EXISTS (SELECT 1 FROM AnagProtocolliDati p WHERE p.IdAna = a.IdAna AND p.IdProtocollo = @IdProtocollo))
+  AND (@IdProtocollo = 0 OR a.IdProtocollo = @IdProtocollo)
   AND (EXISTS (SELECT 1 FROM ValoriNumDati v WHERE v.IdAna = a.IdAna AND (@DataDa IS NULL OR v.Data >= @DataDa))
        OR EXISTS (SELECT 1 FROM FarmaciDatiDescr f WHERE f.IdAna = a.IdAna AND (@DataDa IS NULL OR f.Data >= @DataDa)))
 ORDER BY a.IdAna
