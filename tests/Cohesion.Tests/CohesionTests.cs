@@ -4,6 +4,11 @@ using System.Net.Sockets;
 using System.Text;
 using CohesionService;
 using CymeDor;
+using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.BaseClasses;
+using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Common;
+using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Utenti;
+using SymeNix.FENLEVEL.Melvetra.ServerComponents.ServerInstances;
+using SymeNix.FENLEVEL.Melvetra.ServerComponents.Utenti;
 using Xunit;
 
 namespace Cohesion.Tests
@@ -32,47 +37,74 @@ namespace Cohesion.Tests
         }
     }
 
-    /// <summary>The single sign-on jobs as the server (006 ManagerUtenti) calls them: IdentityProviderManager("COHESION").</summary>
+    /// <summary>
+    /// The single sign-on jobs as the client (009 UtentiDataAccess, Local mode) calls them: ManagerUtenti
+    /// IdentityProviderLogin and RigeneraAssertion, which hand on to CymeDor's IdentityProviderManager.
+    /// </summary>
     public class CohesionTests : IClassFixture<Service>
     {
+        private const string Unreachable = "http://127.0.0.1:1/WSCohesionProxy.asmx";
         private readonly Service service;
+        private readonly ManagerUtenti manager;
 
         public CohesionTests(Service service)
         {
             this.service = service;
+            // Settings given, so the manager reads none from a database: these calls use none.
+            if (DatiStaticiServer.Instance.Settings == null)
+                DatiStaticiServer.Instance.Settings = new DbSettings { MesiValiditaPassword = 6, PasswordSalt = 0 };
+            manager = new ManagerUtenti("Data Source=127.0.0.1:13306/melvetra;User ID=melvetra;Password=melvetra;", 2);
         }
 
-        private static IdentityProviderManager Cohesion()
+        private InputOperazioneAssertion Input(string password = Service.Password, string assertion = null, string url = null, bool useProxy = true)
         {
-            return new IdentityProviderManager("COHESION");
+            return new InputOperazioneAssertion
+            {
+                UserName = Service.User, Password = password, PinCode = Service.Pin, AssertionBase64 = assertion, IdLogin = 7,
+                UrlWsProxyService = url ?? service.Url, UseWsProxyService = useProxy, IdentityProvider = "COHESION"
+            };
         }
 
-        private EsitoOperazione Login(string password = Service.Password)
+        private EsitoOperazioneAssertion Login(InputOperazioneAssertion input)
         {
-            return Cohesion().Login(Service.Pin, password, Service.User, service.Url, true);
+            ServiceResult<EsitoOperazioneAssertion> result = manager.IdentityProviderLogin(input);
+            Assert.Equal(Status.Ok, result.Status);
+            return result.Result;
+        }
+
+        private EsitoOperazioneAssertion Rigenera(InputOperazioneAssertion input)
+        {
+            ServiceResult<EsitoOperazioneAssertion> result = manager.RigeneraAssertion(input);
+            Assert.Equal(Status.Ok, result.Status);
+            return result.Result;
+        }
+
+        private EsitoOperazione Validate(string assertion)
+        {
+            return new IdentityProviderManager("COHESION").ValidateSAMLAssertion(assertion, service.Url, true);
         }
 
         [Fact]
-        public void Login_GivesAssertionForTheUser()
+        public void IdentityProviderLogin_GivesAssertionForTheUser()
         {
-            EsitoOperazione esito = Login();
+            EsitoOperazioneAssertion esito = Login(Input());
 
             Assert.True(esito.IsOK, esito.Errore);
-            Assert.Contains(">mrossi</saml:NameID>", Encoding.UTF8.GetString(Convert.FromBase64String(esito.SAMLAssertion)));
-            Assert.True(Cohesion().ValidateSAMLAssertion(esito.SAMLAssertion, service.Url, true).IsOK);
+            Assert.Contains(">mrossi</saml:NameID>", Encoding.UTF8.GetString(Convert.FromBase64String(esito.SAMLAssertionBase64)));
+            Assert.True(Validate(esito.SAMLAssertionBase64).IsOK);
         }
 
         [Fact]
         public void RigeneraAssertion_RenewsTheAssertion()
         {
-            string old = Login().SAMLAssertion;
+            string old = Login(Input()).SAMLAssertionBase64;
 
-            EsitoOperazione esito = Cohesion().RigeneraAssertion(new UserDati(Service.Pin, Service.Password, Service.User, old, 7), service.Url, true);
+            EsitoOperazioneAssertion esito = Rigenera(Input(assertion: old));
 
             Assert.True(esito.IsOK, esito.Errore);
-            Assert.NotEqual(old, esito.SAMLAssertion);
-            Assert.True(Cohesion().ValidateSAMLAssertion(esito.SAMLAssertion, service.Url, true).IsOK);
-            EsitoOperazione oldValid = Cohesion().ValidateSAMLAssertion(old, service.Url, true);
+            Assert.NotEqual(old, esito.SAMLAssertionBase64);
+            Assert.True(Validate(esito.SAMLAssertionBase64).IsOK);
+            EsitoOperazione oldValid = Validate(old);
             Assert.False(oldValid.IsOK);
             Assert.Equal("E02 Assertion non valida o scaduta", oldValid.Errore);
         }
@@ -80,39 +112,42 @@ namespace Cohesion.Tests
         [Theory]
         [InlineData(Service.Password, true, null)]
         [InlineData("sbagliata", false, "E01 Credenziali utente non valide")]
-        public void RigeneraAssertion_NotRenewable_LogsInAgainWithTheStoredCredentials(string password, bool ok, string errore)
+        public void RigeneraAssertion_NotRenewable_LogsInAgainWithTheCredentials(string password, bool ok, string errore)
         {
-            UserDati userDati = new UserDati(Service.Pin, password, Service.User, "bm9uIHJpbm5vdmFiaWxl", 7);
-
-            EsitoOperazione esito = Cohesion().RigeneraAssertion(userDati, service.Url, true);
+            EsitoOperazioneAssertion esito = Rigenera(Input(password, "bm9uIHJpbm5vdmFiaWxl"));
 
             Assert.Equal(ok, esito.IsOK);
             Assert.Equal(errore, esito.Errore);
-            Assert.Equal(ok, esito.SAMLAssertion != null);
+            Assert.Equal(ok, esito.SAMLAssertionBase64 != null);
         }
 
         [Fact]
         public void ServiceFailure_ComesBackInTheResult()
         {
-            EsitoOperazione refused = Login("sbagliata");
-            EsitoOperazione unreachable = Cohesion().Login(Service.Pin, Service.Password, Service.User, "http://127.0.0.1:1/WSCohesionProxy.asmx", true);
-            EsitoOperazione renewUnreachable = Cohesion().RigeneraAssertion(new UserDati(Service.Pin, Service.Password, Service.User, "eA==", 7), "http://127.0.0.1:1/WSCohesionProxy.asmx", true);
+            EsitoOperazioneAssertion refused = Login(Input("sbagliata"));
+            EsitoOperazioneAssertion unreachable = Login(Input(url: Unreachable));
+            EsitoOperazioneAssertion renewUnreachable = Rigenera(Input(assertion: "eA==", url: Unreachable));
+            InputOperazioneAssertion otherProvider = Input();
+            otherProvider.IdentityProvider = "ALTRO";
+            EsitoOperazioneAssertion unknown = Login(otherProvider);
 
             Assert.False(refused.IsOK);
             Assert.Equal("E01 Credenziali utente non valide", refused.Errore);
-            Assert.Null(refused.SAMLAssertion);
+            Assert.Null(refused.SAMLAssertionBase64);
             Assert.False(unreachable.IsOK);
             Assert.StartsWith("[Procedura Login CohesionManager]", unreachable.Errore);
             Assert.False(renewUnreachable.IsOK);
             Assert.StartsWith("[Procedura Login CohesionManager]", renewUnreachable.Errore);
+            Assert.False(unknown.IsOK);
+            Assert.StartsWith("Errore nella procedura di login con l'identity provider aziendale: ", unknown.Errore);
         }
 
         [Fact]
         public void WithoutProxyService_NothingIsCalled_AndWithItTheUrlIsRequired()
         {
-            EsitoOperazione off = Cohesion().Login(Service.Pin, Service.Password, Service.User, service.Url, false);
-            EsitoOperazione renewOff = Cohesion().RigeneraAssertion(new UserDati(Service.Pin, Service.Password, Service.User, Login().SAMLAssertion, 7), service.Url, false);
-            EsitoOperazione noUrl = Cohesion().Login(Service.Pin, Service.Password, Service.User, " ", true);
+            EsitoOperazioneAssertion off = Login(Input(useProxy: false));
+            EsitoOperazioneAssertion renewOff = Rigenera(Input(assertion: Login(Input()).SAMLAssertionBase64, useProxy: false));
+            EsitoOperazioneAssertion noUrl = Login(Input(url: " "));
 
             Assert.False(off.IsOK);
             Assert.Equal("Il servizio proxy cohesion non è abilitato", off.Errore);

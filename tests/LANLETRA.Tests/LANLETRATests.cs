@@ -49,7 +49,7 @@ namespace LANLETRA.Tests
         }
 
         /// <summary>Follows the extraction with GetStatoEstrazioneLANLETRA until it is no longer running.</summary>
-        private static StatoEstrazione FinoAllaFine()
+        internal static StatoEstrazione FinoAllaFine()
         {
             var sw = Stopwatch.StartNew();
             while (true)

@@ -188,7 +188,7 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
             string cleanedSerialization = string.Empty;
             if (fileDatiLANLETRA.Dati_Anagrafici.Count > 0)
             {
-                int tagExcisionIndex = serializedFileDatiLANLETRA.LastIndexOf('<') - Environment.NewLine.Length;
+                int tagExcisionIndex = serializedFileDatiLANLETRA.LastIndexOf('<') - 2;
                 cleanedSerialization = serializedFileDatiLANLETRA.Remove(tagExcisionIndex);
             }
             else

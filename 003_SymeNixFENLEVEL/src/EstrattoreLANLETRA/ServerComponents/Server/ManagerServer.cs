@@ -703,8 +703,8 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
             finally
             {
                 _ADOServer.CloseConnection();
-                // The source is disposed here, so a later Stop that reaches Cancel before a new
-                // start would act on a disposed source.
+                // The source is disposed here; Stop cancels only a running extraction, so it does
+                // not act on a disposed source.
                 ExtractionManager.TokenSource.Dispose();
 
                 // The log is written whatever the outcome, except after a cancellation, whose log
