@@ -25,6 +25,7 @@ using System.Reflection;
 using System.Configuration;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Common;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Common;
+using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.ScoreQ;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Validation;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.NotifyControl;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti.Properties;

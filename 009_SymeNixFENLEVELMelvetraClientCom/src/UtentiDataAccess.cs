@@ -7,11 +7,13 @@ using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.BaseClasses;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Common;
+using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.ScoreQ;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Exceptions;
 using Newtonsoft.Json.Linq;
 using SymeNix.FENLEVEL.Melvetra.ServerComponents.ServerInstances;
 using SymeNix.FENLEVEL.Melvetra.ServerComponents.Utenti;
 using Newtonsoft.Json;
+using Core = SymeNix.FENLEVEL.Melvetra.CommonComponents.Core;
 
 namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Common;
-using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Interfaces;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.MessageBox;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Validation;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti.Properties;

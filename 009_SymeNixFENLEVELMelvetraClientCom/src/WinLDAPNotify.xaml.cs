@@ -2,10 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows;
-using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.FileDownloader;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.MessageBox;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti.LocalEntry;
-using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.CoreManager;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Exceptions;
 
 namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti

@@ -1,8 +1,6 @@
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.BaseClasses;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.MessageBox;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.NotifyControl;
-using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.ObservableObjects;
-using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Utils;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Validation;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti.Common;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.BaseClasses;

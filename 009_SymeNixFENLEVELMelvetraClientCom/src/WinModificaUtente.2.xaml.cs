@@ -2,9 +2,7 @@ using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Utilities;
 using static SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Instances;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.MessageBox;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Exceptions;
-using SymeNix.FENLEVEL.Melvetra.CommonComponents.Interfaces.EntriesHistory.Utenti;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Utenti;
-using SymeNix.FENLEVEL.Melvetra.ServerComponents.EntriesHistory.Utenti;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.NotifyControl;
 using System;
 using System.Windows;
@@ -13,7 +11,6 @@ using System.Windows.Input;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.BaseClasses;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Common;
-using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Logs;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Validation;
 
 namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti

@@ -1,6 +1,5 @@
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.MessageBox;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti.LocalEntry;
-using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Crittografo;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Exceptions;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Utenti;
 using Microsoft.Win32;

@@ -838,7 +838,7 @@ namespace SymeNix.OneClick.ServerManager
 
                 // On a faulted result the service status message is combined with every non-blank
                 // exception message, and null is returned with the error.
-                if (result.Status == Status.Error /*TEMP*/)
+                if (result.Status == Status.Faulted)
                 {
 
                     errore = result.StatusMessage;

@@ -32,26 +32,36 @@ namespace CommonControls.Tests
         }
 
         /// <summary>
-        /// Sets an appSettings value for the code under test: written to this assembly's config file
-        /// and the section reloaded. Mono ignores RefreshSection, so its cached configuration is
-        /// dropped as well.
+        /// Sets an appSettings value for the code under test. Mono keeps the loaded configuration in
+        /// its config system and rebuilds AppSettings from it on every read, so the value is set
+        /// there; elsewhere it is written to this assembly's config file and the section reloaded.
         /// </summary>
         public static void SetAppSetting(string key, string value)
         {
-            var map = new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile };
-            var config = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
-            var setting = config.AppSettings.Settings[key];
-            if (setting == null)
-                config.AppSettings.Settings.Add(key, value);
-            else
-                setting.Value = value;
-            config.Save(ConfigurationSaveMode.Full);
-            ConfigurationManager.RefreshSection("appSettings");
-
             var system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic)?.GetValue(null);
             var cached = system?.GetType().GetField("cfg", BindingFlags.Instance | BindingFlags.NonPublic);
             if (cached != null && cached.FieldType == typeof(Configuration))
-                cached.SetValue(system, null);
+            {
+                var loaded = ConfigurationManager.AppSettings[key];
+                var configuration = (Configuration)cached.GetValue(system);
+                SetIn(configuration, key, value);
+                return;
+            }
+
+            var map = new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile };
+            var config = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
+            SetIn(config, key, value);
+            config.Save(ConfigurationSaveMode.Modified);
+            ConfigurationManager.RefreshSection("appSettings");
+        }
+
+        private static void SetIn(Configuration configuration, string key, string value)
+        {
+            var setting = configuration.AppSettings.Settings[key];
+            if (setting == null)
+                configuration.AppSettings.Settings.Add(key, value);
+            else
+                setting.Value = value;
         }
 
         /// <summary>Signs the current user out of the application-wide store (after Register).</summary>

@@ -127,7 +127,7 @@ namespace CommonControls.Tests
         public void OAuth_login_gets_the_token_then_the_user_and_turns_the_server_flags_into_actions()
         {
             MonoWpf.UseOAuth(true);
-            using (var server = new LoopbackServer(r => r.Path == "/token"
+            using (var server = new LoopbackServer(r => r.Path.TrimStart('/') == "token"
                 ? new Reply { Body = "{\"access_token\":\"A1\",\"refresh_token\":\"R1\",\"forzaCambioPassword\":\"true\",\"passwordScaduta\":\"false\"}" }
                 : new Reply { Body = "{\"Status\":0,\"Result\":{\"Utente\":{\"Login\":\"mario\"}}}" }))
             {
@@ -136,11 +136,12 @@ namespace CommonControls.Tests
                 var result = rest.Login("mario", "pw&1", 3, "");
                 rest.ExecuteRequest<object>("Utenti", "GetCentri");
 
-                Assert.Equal(new[] { PostLoginAction.ForzaCambiaPassword }, result.Actions);
+                Assert.Equal(PostLoginAction.ForzaCambiaPassword, Assert.Single(result.Actions));
                 Assert.Equal("A1", result.Result.Token);
                 Assert.Equal("R1", result.Result.Utente.OAuth.refresh_token);
                 var seen = server.Requests.ToArray();
-                Assert.Equal("/token", seen[0].Path);
+                // Controller "" gives ".../" + "/token"; .NET Framework's Uri folds the two slashes, Mono's keeps them.
+                Assert.Equal("token", seen[0].Path.TrimStart('/'));
                 Assert.StartsWith("Basic ", seen[0].Authorization);
                 Assert.StartsWith("grant_type=password&username=mario&password=pw%261&scope=3+", seen[0].Body);
                 Assert.Equal("/utenti/getloginutente", seen[1].Path);
@@ -153,7 +154,7 @@ namespace CommonControls.Tests
         public void Token_refresh_sends_the_refresh_token_and_uses_the_new_access_token()
         {
             MonoWpf.UseOAuth(true);
-            using (var server = new LoopbackServer(r => r.Path == "/token" ? new Reply { Body = "{\"access_token\":\"NEW\",\"refresh_token\":\"R2\"}" } : new Reply { Body = "1" }))
+            using (var server = new LoopbackServer(r => r.Path.TrimStart('/') == "token" ? new Reply { Body = "{\"access_token\":\"NEW\",\"refresh_token\":\"R2\"}" } : new Reply { Body = "1" }))
             {
                 var rest = new RestManager(server.Address);
                 rest.SetToken("OLD");

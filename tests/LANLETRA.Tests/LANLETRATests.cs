@@ -230,6 +230,8 @@ namespace LANLETRA.Tests
         {
             Avvia(Dati.CentroInErrore, 0);
             Assert.Equal(-1, FinoAllaFine().statoProgresso);
+            // A status read marks the failure as soon as it is logged: let the worker end.
+            Thread.Sleep(500);
             // The client stops a failed extraction, which makes the plug-in idle again.
             Assert.Equal("1", Db.Manager().StopEstrazioneLANLETRA("NULLA"));
             Assert.Equal(0, Stato().statoProgresso);

@@ -782,6 +782,24 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra.Prope
             }
         }
         
+        public static string LANLETRA_MESSAGE_3 {
+            get {
+                return ResourceManager.GetString("LANLETRA_MESSAGE_3", resourceCulture);
+            }
+        }
+        
+        public static string LANLETRA_MESSAGE_4 {
+            get {
+                return ResourceManager.GetString("LANLETRA_MESSAGE_4", resourceCulture);
+            }
+        }
+        
+        public static string LANLETRA_MESSAGE_5 {
+            get {
+                return ResourceManager.GetString("LANLETRA_MESSAGE_5", resourceCulture);
+            }
+        }
+        
         public static string LARGE {
             get {
                 return ResourceManager.GetString("LARGE", resourceCulture);

@@ -17,7 +17,7 @@ using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.MessageBox;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Dao;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Exceptions;
-using SymeNix.OneClick.Common;
+using SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra.Common;
 using SymeNix.OneClick.Properties;
 using Microsoft.Win32;
 using Newtonsoft.Json;

@@ -52,10 +52,10 @@ namespace SymeNix.OneClick
       Instance.ContentNavigator.OnDispatchChanges += this.ContentNavigator_OnDispatchChanges;
       Instance.WindowsContainer = WindowsContainer;
       Loaded += MainWindow_Loaded;
-      if (!Instance.ExternalRun)
+      if (Instance.ExternalRun)
       {
-        // An external run starts at the login page, while a normal run goes straight to the main
-        // page.
+        // An external run (user and token given by the host) goes straight to the main page, while
+        // a normal run starts at the login page.
         _contentNavigator.GotoPage(null, Pages.MainPage, Pages.None, Pages.None);
       }
       else

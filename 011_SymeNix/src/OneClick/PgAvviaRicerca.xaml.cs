@@ -10,6 +10,7 @@ using SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.BaseClasses;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Anagrafica;
 using SymeNix.OneClick.ServerManager.Componenti;
+using Stato = SymeNix.OneClick.ServerManager.Componenti.Stato;
 using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
 using System;
@@ -298,7 +299,7 @@ namespace SymeNix.OneClick
                                 StatusPercentage = 0;
                                 StatoProcesso = StatoProcesso.NessunaAzione;
                                 Instance.STATOPROGRESSO = 0;
-                                configSettings.writeCustomKey(propName: "STATOPROGRESSO", key: "STATOPROGRESSO", value: "0");
+                                configSettings.writeCustomKey(sectionName: "STATOPROGRESSO", keyName: "STATOPROGRESSO", keyValue: "0");
                                 configSettings.SaveConfiguration();
 
                                 // Stop della elaborazione
@@ -326,7 +327,7 @@ namespace SymeNix.OneClick
                             Trovati = statoProgresso.Trovati;
                             Instance.ListaAnagraficaOneClick = statoProgresso.ListaAnagraficaOneClick;
                             Instance.STATOPROGRESSO = 0;
-                            configSettings.writeCustomKey(propName: "STATOPROGRESSO", key: "STATOPROGRESSO", value: "0");
+                            configSettings.writeCustomKey(sectionName: "STATOPROGRESSO", keyName: "STATOPROGRESSO", keyValue: "0");
                             configSettings.SaveConfiguration();
 
                             // Restoring a minimized window makes the result page visible when the
@@ -348,7 +349,7 @@ namespace SymeNix.OneClick
                             configSettings.openConfiguration();
                             StatusPercentage = 0;
                             Instance.STATOPROGRESSO = statoProgresso.StatusProgresso;
-                            configSettings.writeCustomKey(propName: "STATOPROGRESSO", key: "STATOPROGRESSO", value: statoProgresso.StatusProgresso.ToString());
+                            configSettings.writeCustomKey(sectionName: "STATOPROGRESSO", keyName: "STATOPROGRESSO", keyValue: statoProgresso.StatusProgresso.ToString());
                             configSettings.SaveConfiguration();
                             _timer.Stop();
 
@@ -359,7 +360,7 @@ namespace SymeNix.OneClick
                             Messaggio = statoProgresso.Messaggio;
                             StatusPercentage = statoProgresso.StatusPercentage;
                             configSettings.openConfiguration();
-                            configSettings.writeCustomKey(propName: "STATOPROGRESSO", key: "STATOPROGRESSO", value: statoProgresso.StatusProgresso.ToString());
+                            configSettings.writeCustomKey(sectionName: "STATOPROGRESSO", keyName: "STATOPROGRESSO", keyValue: statoProgresso.StatusProgresso.ToString());
                             configSettings.SaveConfiguration();
                             Instance.STATOPROGRESSO = statoProgresso.StatusProgresso;
                         }
@@ -426,7 +427,7 @@ namespace SymeNix.OneClick
                     configSettings.openConfiguration();
                     // State 1 is persisted before polling starts, so a restart during the search
                     // resumes through the load path.
-                    configSettings.writeCustomKey(propName: "STATOPROGRESSO", key: "STATOPROGRESSO", value: "1");
+                    configSettings.writeCustomKey(sectionName: "STATOPROGRESSO", keyName: "STATOPROGRESSO", keyValue: "1");
                     configSettings.SaveConfiguration();
                     Instance.STATOPROGRESSO = 1;
                     GetStatus();
@@ -475,7 +476,7 @@ namespace SymeNix.OneClick
                             SymeNix.FENLEVEL.Melvetra.ClientComponents.Impostazioni.ConfigurationSettings configSettings = new SymeNix.FENLEVEL.Melvetra.ClientComponents.Impostazioni.ConfigurationSettings();
                             configSettings.openConfiguration();
                             Instance.STATOPROGRESSO = 0;
-                            configSettings.writeCustomKey(propName: "STATOPROGRESSO", key: "STATOPROGRESSO", value: "0");
+                            configSettings.writeCustomKey(sectionName: "STATOPROGRESSO", keyName: "STATOPROGRESSO", keyValue: "0");
                             configSettings.SaveConfiguration();
                           }
                     }

@@ -14,7 +14,8 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.BaseClasses
         AndWarnings = 1,
         Error = 2,
         ERROR = Error,
-        KO = Error
+        KO = Error,
+        Faulted = Error
     }
 
     /// <summary>

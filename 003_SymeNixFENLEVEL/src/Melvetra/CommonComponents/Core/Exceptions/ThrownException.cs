@@ -15,6 +15,12 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Exceptions
 
         public object Parameters { get; set; }
 
+        /// <summary>The message to show the user (MessageBoxEx).</summary>
+        public string ErrorMessage
+        {
+            get { return Message; }
+        }
+
         public ThrownException() : this(null, null, null) { }
 
         public ThrownException(string message) : this(message, null, null) { }
@@ -66,6 +72,16 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Exceptions
     public class LoginException : ThrownException
     {
         public LoginException(string code) : base(code, new Exception(code)) { }
+
+        /// <summary>The code given to the constructor; null when it names no LoginExceptionCodeEnum value.</summary>
+        public LoginExceptionCodeEnum? LoginExceptionCode
+        {
+            get
+            {
+                LoginExceptionCodeEnum code;
+                return Enum.TryParse(Message, out code) && Enum.IsDefined(typeof(LoginExceptionCodeEnum), code) ? code : (LoginExceptionCodeEnum?)null;
+            }
+        }
 
         protected LoginException(SerializationInfo info, StreamingContext context) : base(info, context) { }
     }

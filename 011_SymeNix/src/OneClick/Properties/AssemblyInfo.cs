@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// The Excel test (tests/OneClickClient.Tests) calls DataAccess.ScriviExcel.
+[assembly: InternalsVisibleTo("OneClickClient.Tests")]
