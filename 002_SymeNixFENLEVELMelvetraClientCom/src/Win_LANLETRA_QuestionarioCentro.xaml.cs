@@ -51,7 +51,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
         {
             // Other-type text is cleared only when a type is chosen and it is not Altro. With no
             // type chosen, any text entered is kept.
-            if (this.Survay.StructureType.HasValue && this.Survay.StructureType != StructureTypeEnum.Altro)
+            if (this.Survay.StructureType.HasValue && this.Survay.StructureType != StructureTypeEnum.Other)
                 this.Survay.OtherStructureType = string.Empty;
 
             // A null answer counts as "no", so its numbers and hours are saved as null, whatever
@@ -169,26 +169,26 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
     {
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            // Non-bool input also yields null here and shows the NonDefinito entry.
+            // Non-bool input also yields null here and shows the None entry.
             bool? src = value as bool?;
 
             if (src == null)
-                return ((object[])LANLETRAHelper.GetValuesAndDescriptions(typeof(NullableBooleanEnum)))[(int)NullableBooleanEnum.NonDefinito];
+                return ((object[])LANLETRAHelper.GetValuesAndDescriptions(typeof(NullableBooleanEnum)))[(int)NullableBooleanEnum.None];
             else if (src.Value)
-                return ((object[])LANLETRAHelper.GetValuesAndDescriptions(typeof(NullableBooleanEnum)))[(int)NullableBooleanEnum.si];
+                return ((object[])LANLETRAHelper.GetValuesAndDescriptions(typeof(NullableBooleanEnum)))[(int)NullableBooleanEnum.Yes];
             else
-                return ((object[])LANLETRAHelper.GetValuesAndDescriptions(typeof(NullableBooleanEnum)))[(int)NullableBooleanEnum.no];
+                return ((object[])LANLETRAHelper.GetValuesAndDescriptions(typeof(NullableBooleanEnum)))[(int)NullableBooleanEnum.No];
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            // Any item other than si or no, including NonDefinito, converts back to null.
+            // Any item other than Yes or No, including None, converts back to null.
             NullableBooleanEnum idx = (NullableBooleanEnum)((int)value.GetType().GetProperty("Value").GetValue(value, null));
 
-            if (idx == NullableBooleanEnum.si)
+            if (idx == NullableBooleanEnum.Yes)
                 return true;
 
-            if (idx == NullableBooleanEnum.no)
+            if (idx == NullableBooleanEnum.No)
                 return false;
 
             return null;

@@ -29,6 +29,16 @@ namespace CommonControls.Tests
             var shim = typeof(monowpfshim::System.Windows.WindowState).Assembly;
             AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
                 e.Name.StartsWith("PresentationFramework,", StringComparison.Ordinal) ? shim : null;
+
+            // Mono's System.Web puts its own configuration system in place the first time HttpUtility
+            // is used (RestManager.Login does), after which appSettings of this assembly are no longer
+            // read. Let that happen now and put the client one back.
+            var systemField = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
+            var unused = ConfigurationManager.AppSettings["Version"];
+            var clientSystem = systemField?.GetValue(null);
+            System.Web.HttpUtility.UrlEncode("x");
+            if (clientSystem != null)
+                systemField.SetValue(null, clientSystem);
         }
 
         /// <summary>
