@@ -29,6 +29,7 @@ using System.Windows.Threading;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
+using ConfigurationSettings = SymeNix.FENLEVEL.Melvetra.ClientComponents.Impostazioni.ConfigurationSettings;
 
 namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
 {

@@ -16,6 +16,9 @@ using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.EstrattoreLANLET
 using SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server.Classes;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.BaseClasses;
+using Status = SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.BaseClasses.Status;
+using ConfigurationSettings = SymeNix.FENLEVEL.Melvetra.ClientComponents.Impostazioni.ConfigurationSettings;
 
 namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
 {
@@ -315,7 +318,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
 
                 // The status is checked only after the copy, so a file may already be written when
                 // this exception is thrown.
-                if (fileLANLETRA.Status == Status.E)
+                if (fileLANLETRA.Status == Status.KO)
                 {
                     throw new ThrownException(fileLANLETRA.StatusMessage, new Exception(), new { Manager = "ManagerLANLETRAEstrattore", Method = "GetFile" });
                 }
@@ -483,9 +486,9 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
                 byte[] B = Encoding.UTF8.GetBytes(json_input);
                 string response = server.StartEstrazioneLANLETRA(Convert.ToBase64String(B));
 
-                // In local mode the reply serves both as the instance id and as the numeric state,
-                // so it must be an integer string or Convert.ToInt32 throws.
-                Instances.Instance.INSTANCEID = response;
+                // In local mode no plug-in instance is loaded, so INSTANCEID stays empty; the reply
+                // ("1" started, "0" not) is only the numeric state.
+                Instances.Instance.INSTANCEID = string.Empty;
                 Instances.Instance.STATOPROGRESSO = 1;
                 _configurationSettings.writeCustomKey("INSTANCEID", "INSTANCEID", Instances.Instance.INSTANCEID);
                 _configurationSettings.writeCustomKey("STATOPROGRESSO", "STATOPROGRESSO", "1");

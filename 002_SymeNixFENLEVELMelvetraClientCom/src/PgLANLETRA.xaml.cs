@@ -130,9 +130,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
 			}
 			else
 			{
-				// If the Local key is missing, Convert.ToBoolean(null) gives false. Any other
-				// non-boolean text throws a FormatException.
-				if (!Convert.ToBoolean(ConfigurationManager.AppSettings["Local"]))
+				// The same Local flag the data access reads (set at start for local installations).
+				if (!LocalDataAccess.Local)
 				{
 					LANLETRAEstrattoreDataAccess.InizializzaIstanza();
 				}
@@ -166,7 +165,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
 		    LANLETRA_StartDate = DateTime.Today.AddYears(-1);
 			LANLETRA_EndDate = DateTime.Now;
 
-			if (Convert.ToBoolean(ConfigurationManager.AppSettings["Local"]))
+			if (LocalDataAccess.Local)
 			{
 				lblCS.Visibility = Visibility.Visible;
 				lblSDC.Visibility = Visibility.Collapsed;
@@ -238,7 +237,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
 				}
 				// A finished download unloads the library and sets unloaded, so a new extraction
 				// has to initialise the instance again. In Local mode it is never initialised.
-				if (Instance.unloaded && !Convert.ToBoolean(ConfigurationManager.AppSettings["Local"]))
+				if (Instance.unloaded && !LocalDataAccess.Local)
 				{
 					LANLETRAEstrattoreDataAccess.InizializzaIstanza();
 				}
@@ -279,12 +278,13 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
 
 						// statoProgresso values: -1 means the server failed, 2 means finished, 0
 						// means idle, and anything else means running. Failure resets the same
-						// persisted keys as a user cancel, but only if the stop call reports 0.
+						// persisted keys as a user cancel, but only if the stop call reports it
+						// accepted the stop (stato 1).
 						if (StatoEstrazione.statoProgresso == -1)
 						{
 							Instance.STATOPROGRESSO = StatoEstrazione.statoProgresso;
 
-							if (LANLETRAEstrattoreDataAccess.StopEstrazioneLANLETRA(Instance.LoggedUser.IdCentro.Value).statoProgresso == 0)
+							if (LANLETRAEstrattoreDataAccess.StopEstrazioneLANLETRA(Instance.LoggedUser.IdCentro.Value).stato == 1)
 							{
 								_timer.Stop();
 
@@ -373,8 +373,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
 							return;
 						}
 
-						// While running, stato is shown as a fraction: the progress bar runs from
-						// 0 to 1, so 0.25 draws a quarter-filled bar.
+						// While running, stato is the server's percentage: the progress bar runs
+						// from 0 to 100.
 						ExtractionStatusPercentage = StatoEstrazione.stato;
 						conf.openConfiguration();
 						conf.writeCustomKey("STATOPROGRESSO", "STATOPROGRESSO", StatoEstrazione.statoProgresso.ToString());

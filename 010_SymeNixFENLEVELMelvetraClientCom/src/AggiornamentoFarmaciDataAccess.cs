@@ -220,7 +220,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
             {
                 int tipoDB = 0;
                 Int32.TryParse(ConfigurationManager.AppSettings["Tipodb"], out tipoDB);
-                var man = new META::ServerManager(ConnectionString, tipoDB);
+                var man = new META::ServerManager(ConnectionString, tipoDB, AppDomain.CurrentDomain.BaseDirectory, "LOCAL");
                 man.Local = true;
                 man.NotificaMessaggio += Man_NotificaMessaggio;
                 man.NotificaErrore += Man_NotificaErrore;
@@ -286,7 +286,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
             {
                 int tipoDB = 0;
                 Int32.TryParse(ConfigurationManager.AppSettings["Tipodb"], out tipoDB);
-                var man = new META::ServerManager(ConnectionString, tipoDB);
+                var man = new META::ServerManager(ConnectionString, tipoDB, AppDomain.CurrentDomain.BaseDirectory, "LOCAL");
                 man.Local = true;
                 man.NotificaMessaggio += Man_NotificaMessaggio;
                 man.NotificaErrore += Man_NotificaErrore;
@@ -321,7 +321,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
                 Int32.TryParse(ConfigurationManager.AppSettings["Tipodb"], out tipoDB);
                 // Here no events are wired and Local is not set on the manager, unlike the other
                 // local calls.
-                var man = new META::ServerManager(ConnectionString, tipoDB);
+                var man = new META::ServerManager(ConnectionString, tipoDB, AppDomain.CurrentDomain.BaseDirectory, "LOCAL");
                 retVal = man.GetStatoAggiornamento(inputBase64);
             }
             else
@@ -348,7 +348,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
             {
                 int tipoDB = 0;
                 Int32.TryParse(ConfigurationManager.AppSettings["Tipodb"], out tipoDB);
-                var man = new META::ServerManager(ConnectionString, tipoDB);
+                var man = new META::ServerManager(ConnectionString, tipoDB, AppDomain.CurrentDomain.BaseDirectory, "LOCAL");
                 man.Local = true;
                 man.NotificaMessaggio += Man_NotificaMessaggio;
                 man.NotificaErrore += Man_NotificaErrore;
@@ -385,7 +385,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
             {
                 int tipoDB = 0;
                 Int32.TryParse(ConfigurationManager.AppSettings["Tipodb"], out tipoDB);
-                var man = new META::ServerManager(ConnectionString, tipoDB);
+                var man = new META::ServerManager(ConnectionString, tipoDB, AppDomain.CurrentDomain.BaseDirectory, "LOCAL");
                 man.Local = true;
                 man.NotificaMessaggio += Man_NotificaMessaggio;
                 man.NotificaErrore += Man_NotificaErrore;
@@ -420,7 +420,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
             {
                 int tipoDB = 0;
                 Int32.TryParse(ConfigurationManager.AppSettings["Tipodb"], out tipoDB);
-                var man = new META::ServerManager(ConnectionString, tipoDB);
+                var man = new META::ServerManager(ConnectionString, tipoDB, AppDomain.CurrentDomain.BaseDirectory, "LOCAL");
                 man.Local = true;
                 man.NotificaMessaggio += Man_NotificaMessaggio;
                 man.NotificaErrore += Man_NotificaErrore;

@@ -20,7 +20,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
     public partial class PgAggiornamentoFarmaci
     {
         private Timer _timer;
-        private int _isDiabetologia;
+        private bool _isDiabetologia;
 
         public double StatusPercentage
         {
@@ -403,8 +403,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
                             SubStatusPercentage = statoAggionamento.SubStatusPercentage;
                             SubStatusPercentageDescription = statoAggionamento.SubStatusPercentageDescription;
 
-                            // The server state overwrites Start here. Later ticks then skip their
-                            // work unless the state is Start again.
+                            // The server state overwrites Start here; the server's running state
+                            // (InEsecuzione) is the same value as Start, so polling goes on.
                             Instance.STATOPROGRESSO = (int)statoAggionamento.StatusProgresso;
                             Instance.STATUSPERCENTAGE = statoAggionamento.StatusPercentage;
                             Instance.SUBSTATUSPERCENTAGE = statoAggionamento.SubStatusPercentage;

@@ -16,6 +16,8 @@ namespace CommonControls.Tests
     internal static class MonoWpf
     {
         private static bool s_Registered;
+        private static readonly FieldInfo s_SystemField = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
+        private static object s_ClientSystem;
 
         /// <summary>
         /// Called first by every test class constructor. The constructors must not name Instances
@@ -30,15 +32,11 @@ namespace CommonControls.Tests
             AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
                 e.Name.StartsWith("PresentationFramework,", StringComparison.Ordinal) ? shim : null;
 
-            // Mono's System.Web puts its own configuration system in place the first time HttpUtility
-            // is used (RestManager.Login does), after which appSettings of this assembly are no longer
-            // read. Let that happen now and put the client one back.
-            var systemField = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
+            // Mono's System.Web puts its own configuration system in place whenever HttpUtility is
+            // used (RestManager.Login does); appSettings of this assembly are then no longer read.
+            // SetAppSetting puts the client one, kept here, back.
             var unused = ConfigurationManager.AppSettings["Version"];
-            var clientSystem = systemField?.GetValue(null);
-            System.Web.HttpUtility.UrlEncode("x");
-            if (clientSystem != null)
-                systemField.SetValue(null, clientSystem);
+            s_ClientSystem = s_SystemField?.GetValue(null);
         }
 
         /// <summary>
@@ -48,11 +46,13 @@ namespace CommonControls.Tests
         /// </summary>
         public static void SetAppSetting(string key, string value)
         {
-            var system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic)?.GetValue(null);
+            if (s_ClientSystem != null)
+                s_SystemField.SetValue(null, s_ClientSystem);
+            var system = s_SystemField?.GetValue(null);
             var cached = system?.GetType().GetField("cfg", BindingFlags.Instance | BindingFlags.NonPublic);
             if (cached != null && cached.FieldType == typeof(Configuration))
             {
-                var loaded = ConfigurationManager.AppSettings[key];
+                var load = ConfigurationManager.AppSettings[key]; // makes sure the configuration is loaded
                 var configuration = (Configuration)cached.GetValue(system);
                 SetIn(configuration, key, value);
                 return;

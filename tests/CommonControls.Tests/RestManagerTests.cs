@@ -134,6 +134,7 @@ namespace CommonControls.Tests
                 var rest = new RestManager(server.Address);
 
                 var result = rest.Login("mario", "pw&1", 3, "");
+                MonoWpf.UseOAuth(true); // under Mono, Login's HttpUtility swaps the configuration system
                 rest.ExecuteRequest<object>("Utenti", "GetCentri");
 
                 Assert.Equal(PostLoginAction.ForzaCambiaPassword, Assert.Single(result.Actions));

@@ -40,8 +40,9 @@ namespace OneClickClient.Tests
                     Assert.Equal("01/7/1960", ws.Cells["C2"].Text);
                     Assert.Equal("01/1/1971", ws.Cells["C3"].Text);
                     Assert.Equal(27.4.ToString("F1"), ws.Cells["D2"].Text);
-                    Assert.Equal("Metformina\r\nGlargine", ws.Cells["F2"].Text);
-                    Assert.Equal("Colazione: 4" + Environment.NewLine + "Cena: 6" + Environment.NewLine + "-------------\r\nTotale: 10", ws.Cells["H2"].Text);
+                    // line breaks come back as \n from the saved file
+                    Assert.Equal("Metformina\nGlargine", ws.Cells["F2"].Text.Replace("\r", ""));
+                    Assert.Equal("Colazione: 4\nCena: 6\n-------------\nTotale: 10", ws.Cells["H2"].Text.Replace("\r", ""));
                     Assert.Equal("", ws.Cells["H3"].Text);
                     Assert.Equal(lista[0].ColesteroloLDLDescrizione, ws.Cells["S2"].Text);
                     Assert.Equal(lista[0].ColesteroloLDLTooltip, ws.Cells["T2"].Text);

@@ -1,5 +1,10 @@
+using System;
+using System.Linq;
+using System.Windows;
 using System.Windows.Controls;
+using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.MessageBox;
 using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.NotifyControl;
+using SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Validation;
 
 namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.BaseClasses
 {
@@ -35,6 +40,18 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.BaseClasses
         /// <summary>Called with the changes another page dispatched; pages override it to react.</summary>
         public virtual void OnReceiveChanges(object sender, DispatchChangesEventArgs e)
         {
+        }
+
+        /// <summary>
+        /// Runs the validation rules of the marked fields on the page; with ShowErrors the messages
+        /// are shown together. True when every field passed.
+        /// </summary>
+        public bool Validate(bool ShowErrors = false)
+        {
+            var errors = ValidationBehaviour.Validate(this);
+            if (errors.Any() && ShowErrors)
+                MessageBoxEx.Show(string.Join(Environment.NewLine, errors), null, MessageBoxButton.OK, MessageBoxImage.Warning);
+            return !errors.Any();
         }
 
         /// <summary>Shows a message in the main window's notification area.</summary>

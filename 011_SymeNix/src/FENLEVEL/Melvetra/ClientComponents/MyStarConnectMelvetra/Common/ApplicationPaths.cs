@@ -34,14 +34,14 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra.Commo
         public static string CompanySettingsPath
         {
             get
-            { return Path.Combine(CommonPaths.CommonApplicationData, SymeNix.OneClick.Common.ApplicationSettings.CompanyName); }
+            { return Path.Combine(CommonPaths.CommonApplicationData, ApplicationSettings.CompanyName); }
         }
 
         public static string ApplicationSettingsPath
         {
             get
             {
-                return Path.Combine( CompanySettingsPath,  SymeNix.OneClick.Common.ApplicationSettings.ShortApplicationName);
+                return Path.Combine( CompanySettingsPath,  ApplicationSettings.ShortApplicationName);
             }
         }
 
