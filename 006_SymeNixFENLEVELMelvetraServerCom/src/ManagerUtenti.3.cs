@@ -275,6 +275,12 @@ namespace SymeNix.FENLEVEL.Melvetra.ServerComponents.Utenti
             return Esegui("Errore nella lettura dei centri.", () => m_ADOUtenti.GetCentri());
         }
 
+        /// <summary>The health authorities (the client reads them at start, as the centres).</summary>
+        public ServiceResult<List<EnteSanitario>> GetEntiSanitari()
+        {
+            return Esegui("Errore nella lettura degli enti sanitari.", () => m_ADOUtenti.GetEntiSanitari());
+        }
+
         /// <summary>
         /// The permission groups whose description holds the text: of the centre (and those of every
         /// centre) when idCentro is given, of all centres when it is null, none when it is below 0.

@@ -113,6 +113,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
                 // Result keep their default values and only StatusMessage and Status.ERROR are
                 // set.
                 serviceResult.Actions = login.Actions;
+                // With WARNING_TO_SHOW_FROM_LDAP the message PgLogin shows travels here.
+                serviceResult.StatusMessage = login.StatusMessage;
             }
             else
             {
@@ -194,19 +196,24 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
                 var intTipodb = 0;
                 int.TryParse(System.Configuration.ConfigurationManager.AppSettings["Tipodb"], out intTipodb);
                 var objManagerUtenti = new ManagerUtenti(ConnectionString, intTipodb);
-                var x = objManagerUtenti.GetListaUtenti(descrizione, idCentro);
+                // This overload calls the same manager method, GetListaLoginTipo, as
+                // GetListaLoginTipo above, with the same arguments. The results are identical.
+                var x = objManagerUtenti.GetListaLoginTipo(descrizione, idCentro);
                 if (x.Status == Core.BaseClasses.Status.ERROR)
-                    throw new ThrownException(x.StatusMessage, x.ThrownException, new { DAL = "ManagerUtenti", Method = "GetListaUtenti", descrizione, idCentro });
+                    throw new ThrownException(x.StatusMessage, x.ThrownException, new { DAL = "ManagerUtenti", Method = "GetListaLoginTipo", descrizione, idCentro });
                 return x.Result;
             }
-            // The keys are written with an upper-case first letter, as GetListaLoginTipo sends
-            // them, even though the parameters here are lower case.
+            // The keys are written with an upper-case first letter so the body matches the one
+            // sent by GetListaLoginTipo to the same endpoint, even though the parameters here are
+            // lower case.
             var paramsObject = JObject.FromObject(new
             {
                 Descrizione = descrizione,
                 IdCentro = idCentro
             });
-            return CallService<JObject, List<LoginTipoLista>>("Utenti", "GetListaUtenti", paramsObject, false, "POST");
+            // This uses the same "GetListaLoginTipo" service action, not a "GetListaUtenti"
+            // action. Only the filter overload below calls GetListaUtenti.
+            return CallService<JObject, List<LoginTipoLista>>("Utenti", "GetListaLoginTipo", paramsObject, false, "POST");
         }
 
         /// <summary>

@@ -315,6 +315,18 @@ namespace Utenti.Tests
         }
 
         [Fact]
+        public void EntiSanitari_ReadAtStart()
+        {
+            Db.Exec("DELETE FROM EntiSanitari WHERE IdEnteSanitario = 901");
+            Db.Exec("INSERT INTO EntiSanitari (IdEnteSanitario, Descrizione) VALUES (901, 'Ente test')");
+
+            var result = Db.Manager().GetEntiSanitari();
+
+            Assert.Equal(Status.Ok, result.Status);
+            Assert.Contains(result.Result, e => e.IdEnteSanitario == 901 && e.Descrizione == "Ente test");
+        }
+
+        [Fact]
         public void Settings_ReadFromTheDatabase()
         {
             var result = new ManagerServerInstances(Db.ConnectionString, DBEngineType.ORACLE).GetSettings(Db.ConnectionString);

@@ -297,6 +297,12 @@ namespace SymeNix.FENLEVEL.Melvetra.ServerComponents.Utenti.ADOModels
             return Read<Centro>();
         }
 
+        internal List<EnteSanitario> GetEntiSanitari()
+        {
+            Load("GetEntiSanitari");
+            return Read<EnteSanitario>();
+        }
+
         internal int UpdateIntestazioneCentro(int idCentro, string intestazioneRtf, string intestazioneText)
         {
             Load("UpdateIntestazioneCentro");

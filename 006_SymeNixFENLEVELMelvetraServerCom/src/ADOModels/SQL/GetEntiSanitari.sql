@@ -1,0 +1,3 @@
+SELECT e.IdEnteSanitario, e.Descrizione
+FROM EntiSanitari e
+ORDER BY e.Descrizione
