@@ -2,7 +2,7 @@
 # The database the tests run on: Oracle, played by MariaDB (Debian's mariadbd) in sql_mode=ORACLE.
 #   db/server.sh start   fresh data folder .db/, server on 127.0.0.1:$PORT, database + user, db/schema/*.sql
 #   db/server.sh stop    stops it
-# Connection (see notes/DB.md): Server=127.0.0.1:13306/melvetra, user melvetra, password melvetra.
+# Connection (see README.md): Server=127.0.0.1:13306/melvetra, user melvetra, password melvetra.
 set -e
 cd "$(dirname "$0")/.."
 DIR="$PWD/.db"

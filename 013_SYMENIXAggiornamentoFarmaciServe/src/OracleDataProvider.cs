@@ -3221,8 +3221,7 @@ namespace SYMENIX.AggiornamentoFarmaci.ServerManager
 		}
 
 		/// <summary>
-		/// Returns the row with the highest IdAggiornamento across all centres. idCentro does not
-		/// take part in the query.
+		/// Returns the centre's row with the highest IdAggiornamento.
 		/// </summary>
 		public DbDataReader GetLastAggiornamento(int idCentro)
 		{

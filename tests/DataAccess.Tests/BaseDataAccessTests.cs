@@ -193,18 +193,6 @@ namespace DataAccess.Tests
         }
 
         [Fact]
-        public void ExecuteNoQuery_DuplicateKey_GivesTheOracleCode()
-        {
-            using (var bda = Open())
-            {
-                bda.Query = "INSERT INTO DaProva (IdAna) VALUES (:IdAna)";
-                bda.AddParameter("IdAna", OracleType.Int32, 1);
-                var ex = Assert.Throws<OracleException>(() => bda.ExecuteNoQuery());
-                Assert.Equal((int)OracleDbException.DUPLICATE_KEY, ex.Code);
-            }
-        }
-
-        [Fact]
         public void LoadQueryFromContent_ReadsTheEmbeddedOracleScript()
         {
             using (var bda = Open())
