@@ -29,12 +29,6 @@ namespace System.DirectoryServices.Protocols
             this.server = server;
         }
 
-        // Like the framework class, a connection nobody disposes is closed when it is collected.
-        ~LdapConnection()
-        {
-            try { connection?.Disconnect(); } catch { }
-        }
-
         public LdapSessionOptions SessionOptions { get; } = new LdapSessionOptions();
 
         public AuthType AuthType { get; set; }
@@ -53,8 +47,17 @@ namespace System.DirectoryServices.Protocols
 
             connection = new Ldap.LdapConnection();
             connection.SecureSocketLayer = SessionOptions.SecureSocketLayer;
-            connection.Connect(host, port);
-            connection.Bind(SessionOptions.ProtocolVersion, newCredential.UserName, newCredential.Password);
+            // Its callers ask nothing but the bind, so the connection is closed once it is done:
+            // a reader thread left open can abort Mono when the process exits.
+            try
+            {
+                connection.Connect(host, port);
+                connection.Bind(SessionOptions.ProtocolVersion, newCredential.UserName, newCredential.Password);
+            }
+            finally
+            {
+                try { connection.Disconnect(); } catch { }
+            }
         }
     }
 }
