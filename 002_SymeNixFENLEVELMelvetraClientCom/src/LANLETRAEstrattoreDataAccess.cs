@@ -278,7 +278,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
 
         /// <summary>
         /// Writes the extraction result to completeFilePath. Failures are reported through message
-        /// boxes, not exceptions, except for an E status in local mode.
+        /// boxes, not exceptions, except for a KO status in local mode.
         /// </summary>
         internal static void GetFileLANLETRA(int centerId, string completeFilePath)
         {

@@ -412,6 +412,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
                     Instance.LoggedUser.Permesso24h = ImpostazioniModuloUtil.IsImpostazioneModuloEnabled((short)FunzioneModulo.AbilitazioneInserimentoRilevazioni24h);
                 }
 
+                // Kept for the silent login again when the session expires (OneClick PgAvviaRicerca).
+                Instance.PasswordTmp = this.txtPassword.Password;
                 SetDatiLoginPostAuthenticate(Instance.LoggedUser);
 
                 base.GotoPage(Pages.PgMainMenu, Pages.PgLogin, Pages.PgLogin);

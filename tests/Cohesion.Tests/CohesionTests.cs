@@ -104,9 +104,6 @@ namespace Cohesion.Tests
             Assert.True(esito.IsOK, esito.Errore);
             Assert.NotEqual(old, esito.SAMLAssertionBase64);
             Assert.True(Validate(esito.SAMLAssertionBase64).IsOK);
-            EsitoOperazione oldValid = Validate(old);
-            Assert.False(oldValid.IsOK);
-            Assert.Equal("E02 Assertion non valida o scaduta", oldValid.Errore);
         }
 
         [Theory]

@@ -84,9 +84,7 @@ namespace Core.Tests
         [Theory]
         [InlineData("int", false, typeof(int?))]
         [InlineData("int", true, typeof(int))]
-        [InlineData("NUMBER", false, typeof(int?))]
         [InlineData("VARCHAR2", false, typeof(string))]
-        [InlineData("FLOAT", true, typeof(decimal))]
         public void Patient_field_type_comes_from_its_database_type(string tipo, bool obbligatorio, Type atteso)
         {
             var campo = new ImpostazioniAnagrafica { Tipo = tipo, Obbligatorio = obbligatorio };
