@@ -153,31 +153,6 @@ CREATE TABLE IF NOT EXISTS FarmaciDiabeteDati (
 ALTER TABLE FarmaciDiabeteDati ADD COLUMN IF NOT EXISTS Valore NUMBER, ADD COLUMN IF NOT EXISTS PosologiaFarmaco VARCHAR2(255),
   ADD COLUMN IF NOT EXISTS FrequenzaAssunzione NUMBER(10);
 
-CREATE TABLE IF NOT EXISTS FarmaciDiabeteTipi (
-    TipoIns NUMBER(5, 0) NOT NULL,
-    Descrizione CHAR(50),
-    Condizione CHAR(50),
-    codATC CHAR(7),
-    DataAgg DATE,
-    CONSTRAINT PK_FarmaciDiabeteTipi PRIMARY KEY (TipoIns)
-);
-
-CREATE TABLE IF NOT EXISTS PresidiDiabete (
-    IdProdotto NUMBER(10, 0) NOT NULL,
-    Descrizione VARCHAR2(50),
-    Visibile NUMBER(5, 0),
-    Prezzo NUMBER(19, 2),
-    Codice VARCHAR2(20),
-    Confezione NUMBER(5, 0),
-    CodiceATC CHAR(7),
-    Commercio CHAR(1),
-    Annullato NUMBER(5, 0),
-    DataAgg DATE,
-    CodFarmaco CHAR(13),
-    CodDittaProd CHAR(4),
-    CONSTRAINT PK_PresidiDiabete PRIMARY KEY (IdProdotto)
-);
-
 CREATE TABLE IF NOT EXISTS PresidiDiabeteDati (IdAna NUMBER(10), IdPrescr NUMBER(10), IdProdotto NUMBER(10));
 ALTER TABLE PresidiDiabeteDati ADD COLUMN IF NOT EXISTS Quantita NUMBER(10),
   ADD COLUMN IF NOT EXISTS Unita NUMBER(10),
