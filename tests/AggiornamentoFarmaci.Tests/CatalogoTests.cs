@@ -16,7 +16,7 @@ namespace AggiornamentoFarmaci.Tests
         {
             Db.With((man, db) =>
             {
-                Db.Exec("DELETE FROM FarmaciATC WHERE CodiceATC = 'Z99ZZ01'", "DELETE FROM FarmaciDitte WHERE CodDitta = 'Z991'",
+                Db.ExecAll("DELETE FROM FarmaciATC WHERE CodiceATC = 'Z99ZZ01'", "DELETE FROM FarmaciDitte WHERE CodDitta = 'Z991'",
                         "DELETE FROM FarmaciNote WHERE CodNota = 'Z9'", "DELETE FROM FarmaciPA WHERE CodPA = 'Z99001'");
 
                 var atc = new FarmaciATC { CodiceATC = "Z99ZZ01", Descrizione = "UNO", DataAgg = D1 };
@@ -119,7 +119,7 @@ namespace AggiornamentoFarmaci.Tests
         {
             Db.With((man, db) =>
             {
-                Db.Exec("DELETE FROM FarmaciDiabeteTipi WHERE TipoIns = 9931", "DELETE FROM PresidiDiabete WHERE IdProdotto = 990031",
+                Db.ExecAll("DELETE FROM FarmaciDiabeteTipi WHERE TipoIns = 9931", "DELETE FROM PresidiDiabete WHERE IdProdotto = 990031",
                         "DELETE FROM FarmaciGE WHERE CodGE = 'ZGE9931'");
 
                 var tipo = new FarmaciDiabeteTipi { TipoIns = 9931, Descrizione = "RAPIDA", Condizione = "C", codATC = "A10AB01", DataAgg = D1 };

@@ -1,98 +1,67 @@
 using System;
 using System.Collections.Generic;
-using System.Data.OracleClient;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
-using System.Text;
-using Newtonsoft.Json;
 using SYMENIX.AggiornamentoFarmaci.ServerManager;
 using Xunit;
 
 // The update state is one per process (a static class in ServerManager): the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-namespace AggiornamentoFarmaci.Tests
+/// <summary>The ways into 013 the host and the program use (the database and the host's calls in tests/Shared).</summary>
+internal static partial class Db
 {
-    /// <summary>The database of db/server.sh (MariaDB in Oracle mode) and the ways into 013 the host and the program use.</summary>
-    internal static class Db
+    /// <summary>The manager as the host creates it: Oracle (tipoDb 2).</summary>
+    public static ServerManager NewManager() => new ServerManager(ConnectionString, 2, null, null);
+
+    /// <summary>The target-database provider the manager works through.</summary>
+    public static IServerManagerDb Provider(ServerManager man) =>
+        (IServerManagerDb)typeof(ServerManager).GetField("dbInterface", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(man);
+
+    /// <summary>A private step of the update, as StartAggiornamentoInternal calls it.</summary>
+    public static object Step(ServerManager man, string name, params object[] args)
     {
-        public static readonly string ConnectionString = Environment.GetEnvironmentVariable("MELVETRA_ORACLE")
-            ?? "Data Source=127.0.0.1:13306/melvetra;User ID=melvetra;Password=melvetra";
-
-        /// <summary>The manager as the host creates it: Oracle (tipoDb 2).</summary>
-        public static ServerManager NewManager() => new ServerManager(ConnectionString, 2, null, null);
-
-        /// <summary>The target-database provider the manager works through.</summary>
-        public static IServerManagerDb Provider(ServerManager man) =>
-            (IServerManagerDb)typeof(ServerManager).GetField("dbInterface", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(man);
-
-        /// <summary>A private step of the update, as StartAggiornamentoInternal calls it.</summary>
-        public static object Step(ServerManager man, string name, params object[] args)
-        {
-            try { return typeof(ServerManager).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(man, args); }
-            catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
-        }
-
-        /// <summary>The self-migration steps that follow the licence gate in StartAggiornamentoInternal, in its order.</summary>
-        public static void Migrate(ServerManager man, int idCentro = 1, int idLogin = 1)
-        {
-            foreach (string step in new[] { "CheckTabellaFarmaciNote2", "CheckCampiDataInput", "CheckCampiCodGE", "CheckTabelleLogAggiornamento",
-                                            "CheckCampiDosaggioFisso_MultiDosaggio", "CheckTabellaAggFarmaciBonifica" })
-                Step(man, step);
-            Step(man, "CheckBonificaFarmaci", (short)1, idCentro, idLogin);
-            Step(man, "CheckBonificaFarmaci", (short)3, idCentro, idLogin);
-            foreach (string step in new[] { "CheckTabellaFarmaciAggLog", "CheckCampoIdLogin", "CheckCampoExtraInfo" })
-                Step(man, step);
-        }
-
-        /// <summary>Opens the manager's provider, migrates as the update does, runs the body, closes.</summary>
-        public static void With(Action<ServerManager, IServerManagerDb> body)
-        {
-            ServerManager man = NewManager();
-            IServerManagerDb db = Provider(man);
-            db.OpenConnection();
-            try
-            {
-                Migrate(man);
-                body(man, db);
-            }
-            finally { db.CloseConnection(); }
-        }
-
-        /// <summary>A plug-in call: input as Base64 of UTF-8 JSON, the answer decoded the same way.</summary>
-        public static T Call<T>(Func<string, string> method, object input = null)
-        {
-            string json = input == null ? "NULLA" : JsonConvert.SerializeObject(input);
-            string answer = method(Convert.ToBase64String(Encoding.UTF8.GetBytes(json)));
-            return JsonConvert.DeserializeObject<T>(Encoding.UTF8.GetString(Convert.FromBase64String(answer)));
-        }
-
-        /// <summary>An update header as StartAggiornamentoInternal fills it.</summary>
-        public static AggFarmaci Agg(int idCentro) =>
-            new AggFarmaci { IdCentro = idCentro, IdLoginInput = 1, VersioneAggiornamento = "T", DataUscitaAggiornamento = new DateTime(2024, 1, 1) };
-
-        public static object Scalar(string sql)
-        {
-            using (var cn = new OracleConnection(ConnectionString))
-            {
-                cn.Open();
-                using (var cmd = new OracleCommand(sql, cn))
-                    return cmd.ExecuteScalar();
-            }
-        }
-
-        public static void Exec(params string[] sqls)
-        {
-            using (var cn = new OracleConnection(ConnectionString))
-            {
-                cn.Open();
-                foreach (string sql in sqls)
-                    using (var cmd = new OracleCommand(sql, cn))
-                        cmd.ExecuteNonQuery();
-            }
-        }
-
-        public static string Text(string sql) => Convert.ToString(Scalar(sql)).Trim();
-        public static int Int(string sql) => Convert.ToInt32(Scalar(sql));
+        try { return typeof(ServerManager).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(man, args); }
+        catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
     }
+
+    /// <summary>The self-migration steps that follow the licence gate in StartAggiornamentoInternal, in its order.</summary>
+    public static void Migrate(ServerManager man, int idCentro = 1, int idLogin = 1)
+    {
+        foreach (string step in new[] { "CheckTabellaFarmaciNote2", "CheckCampiDataInput", "CheckCampiCodGE", "CheckTabelleLogAggiornamento",
+                                        "CheckCampiDosaggioFisso_MultiDosaggio", "CheckTabellaAggFarmaciBonifica" })
+            Step(man, step);
+        Step(man, "CheckBonificaFarmaci", (short)1, idCentro, idLogin);
+        Step(man, "CheckBonificaFarmaci", (short)3, idCentro, idLogin);
+        foreach (string step in new[] { "CheckTabellaFarmaciAggLog", "CheckCampoIdLogin", "CheckCampoExtraInfo" })
+            Step(man, step);
+    }
+
+    /// <summary>Opens the manager's provider, migrates as the update does, runs the body, closes.</summary>
+    public static void With(Action<ServerManager, IServerManagerDb> body)
+    {
+        ServerManager man = NewManager();
+        IServerManagerDb db = Provider(man);
+        db.OpenConnection();
+        try
+        {
+            Migrate(man);
+            body(man, db);
+        }
+        finally { db.CloseConnection(); }
+    }
+
+    /// <summary>An update header as StartAggiornamentoInternal fills it.</summary>
+    public static AggFarmaci Agg(int idCentro) =>
+        new AggFarmaci { IdCentro = idCentro, IdLoginInput = 1, VersioneAggiornamento = "T", DataUscitaAggiornamento = new DateTime(2024, 1, 1) };
+
+    /// <summary>Runs each statement in turn.</summary>
+    public static void ExecAll(params string[] sqls)
+    {
+        foreach (string sql in sqls)
+            Exec(sql);
+    }
+
+    public static string Text(string sql) => Convert.ToString(Scalar(sql)).Trim();
+    public static int Int(string sql) => Convert.ToInt32(Scalar(sql));
 }

@@ -14,7 +14,7 @@ namespace AggiornamentoFarmaci.Tests
             int ultimo = 0;
             Db.With((man, db) =>
             {
-                Db.Exec("DELETE FROM FarmaciDitte WHERE CodDitta = 'Z941'", "DELETE FROM Farmaci WHERE Codice = 'Z00000000042'");
+                Db.ExecAll("DELETE FROM FarmaciDitte WHERE CodDitta = 'Z941'", "DELETE FROM Farmaci WHERE Codice = 'Z00000000042'");
                 db.InserisciFarmaciDitte(new FarmaciDitte { IdDitta = db.GetMaxIdDitta() + 1, CodDitta = "Z941", Descrizione = "DITTA LOG" });
                 db.InserisciFarmaci(new Farmaci { Codice = "Z00000000042", Descrizione = "INSULINA LOG", IdFarm = -990042, CodiceATC = "A10AB01",
                                                   Classe = "A", Prezzo = 20m, CodDittaProd = "Z941" });
