@@ -1206,7 +1206,7 @@ namespace SYMENIX.AggiornamentoFarmaci.ServerManager
 			{
 				string strSql = string.Empty;
 
-				strSql = "UPDATE FarmaciGE SET Descrizione = :Descrizione, DescrizioneEstesa = :DescrizioneEstesa, DataAgg = :DataAgg, Annullato = :Annullato WHERE (CodGE = :CodGE)";
+				strSql = "UPDATE FarmaciGE SET Descrizione = :Descrizione, DescrizioneEstesa = :DescrizioneEstesa, DataAgg = DataAgg, Annullato = :Annullato WHERE (CodGE = :CodGE)";
 
 				cmm.Connection = cn;
 				cmm.Transaction = transaction;
@@ -3221,7 +3221,8 @@ namespace SYMENIX.AggiornamentoFarmaci.ServerManager
 		}
 
 		/// <summary>
-		/// Returns the centre's row with the highest IdAggiornamento.
+		/// Returns the row with the highest IdAggiornamento across all centres. idCentro does not
+		/// take part in the query.
 		/// </summary>
 		public DbDataReader GetLastAggiornamento(int idCentro)
 		{
@@ -3232,7 +3233,6 @@ namespace SYMENIX.AggiornamentoFarmaci.ServerManager
 				strSql = "SELECT agg.IdAggiornamento, agg.DataUscitaAggiornamento, agg.DataInput FROM AggFarmaci agg WHERE (agg.IdAggiornamento = ( ";
 				strSql += "    SELECT MAX(IdAggiornamento) AS MaxId ";
 				strSql += "    FROM AggFarmaci ";
-				strSql += "    WHERE (IdCentro = :IdCentro) ";
 				strSql += "))";
 
 
@@ -3240,9 +3240,6 @@ namespace SYMENIX.AggiornamentoFarmaci.ServerManager
 				cmm.Transaction = transaction;
 				cmm.CommandType = CommandType.Text;
 				cmm.CommandText = strSql;
-
-				cmm.Parameters.Add(new OracleParameter(":IdCentro", OracleType.Int32, 4, "IdCentro"));
-				cmm.Parameters[":IdCentro"].Value = idCentro;
 
 				return cmm.ExecuteReader();
 			}

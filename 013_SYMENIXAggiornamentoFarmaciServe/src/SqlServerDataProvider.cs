@@ -1483,7 +1483,7 @@ namespace SYMENIX.AggiornamentoFarmaci.ServerManager
                 strSql = "UPDATE FarmaciGE " +
                          "SET Descrizione = @Descrizione, " +
                          "DescrizioneEstesa = @DescrizioneEstesa, " +
-                         "DataAgg = @DataAgg, " +
+                         "DataAgg = DataAgg, " +
                          "Annullato = @Annullato " +
                          "WHERE (CodGE = @CodGE)";
 
@@ -3849,8 +3849,8 @@ namespace SYMENIX.AggiornamentoFarmaci.ServerManager
 
 
         /// <summary>
-        /// Returns the centre's run with the highest IdAggiornamento. The
-        /// reader is empty when the centre has no rows.
+        /// Ignores idCentro and returns the run with the highest IdAggiornamento overall. The
+        /// reader is empty when the table has no rows.
         /// </summary>
         public DbDataReader GetLastAggiornamento(int idCentro)
         {
@@ -3862,7 +3862,6 @@ namespace SYMENIX.AggiornamentoFarmaci.ServerManager
                          "WHERE (agg.IdAggiornamento = ( " +
                          "     SELECT MAX(IdAggiornamento) AS MaxId " +
                          "     FROM AggFarmaci " +
-                         "     WHERE (IdCentro = @IdCentro) " +
                          "))";
 
                 cmd.Connection = cn;
@@ -3870,9 +3869,6 @@ namespace SYMENIX.AggiornamentoFarmaci.ServerManager
 
                 cmd.CommandType = CommandType.Text;
                 cmd.CommandText = strSql;
-
-                cmd.Parameters.Add(new SqlParameter("@IdCentro", SqlDbType.Int, 4, "IdCentro"));
-                cmd.Parameters["@IdCentro"].Value = idCentro;
 
                 return cmd.ExecuteReader();
             }

@@ -13,8 +13,6 @@ namespace System.Data.OracleClient
         internal readonly MySqlConnection Inner = new MySqlConnection();
         private string connectionString = string.Empty;
 
-        public OracleConnection() { }
-
         public OracleConnection(string connectionString)
         {
             ConnectionString = connectionString;
@@ -55,9 +53,7 @@ namespace System.Data.OracleClient
             return new OracleTransaction(this, Inner.BeginTransaction(isolationLevel));
         }
 
-        public new OracleCommand CreateCommand() { return new OracleCommand(string.Empty, this); }
-
-        protected override DbCommand CreateDbCommand() { return CreateCommand(); }
+        protected override DbCommand CreateDbCommand() { return new OracleCommand(string.Empty, this); }
 
         protected override void Dispose(bool disposing)
         {

@@ -71,8 +71,6 @@ namespace System.Data.OracleClient
 
     public sealed class OracleDataAdapter : DbDataAdapter
     {
-        public OracleDataAdapter() { }
-
         public OracleDataAdapter(OracleCommand selectCommand)
         {
             SelectCommand = selectCommand;

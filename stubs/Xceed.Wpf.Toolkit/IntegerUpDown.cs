@@ -1,11 +1,9 @@
 // Stand-in for Xceed.Wpf.Toolkit.IntegerUpDown (Extended WPF Toolkit), which no package registry
-// here serves. A small working replacement: an integer text box with Value, Minimum, Maximum and
-// Increment, the inner TextBox and the OnTextChanged hook that the project's IntegerUpDownEx uses.
-using System;
+// here serves. A small working replacement: an integer text box with Value, the inner TextBox and
+// the OnTextChanged hook that the project's IntegerUpDownEx uses.
 using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Input;
 
 namespace Xceed.Wpf.Toolkit
 {
@@ -18,15 +16,8 @@ namespace Xceed.Wpf.Toolkit
         public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(IntegerUpDown),
             new FrameworkPropertyMetadata(string.Empty, (d, e) => ((IntegerUpDown)d).OnTextChanged((string)e.OldValue, (string)e.NewValue)));
 
-        public static readonly DependencyProperty MinimumProperty = DependencyProperty.Register("Minimum", typeof(int), typeof(IntegerUpDown), new PropertyMetadata(int.MinValue));
-        public static readonly DependencyProperty MaximumProperty = DependencyProperty.Register("Maximum", typeof(int), typeof(IntegerUpDown), new PropertyMetadata(int.MaxValue));
-        public static readonly DependencyProperty IncrementProperty = DependencyProperty.Register("Increment", typeof(int), typeof(IntegerUpDown), new PropertyMetadata(1));
-
         public int? Value { get { return (int?)GetValue(ValueProperty); } set { SetValue(ValueProperty, value); } }
         public string Text { get { return (string)GetValue(TextProperty); } set { SetValue(TextProperty, value); } }
-        public int Minimum { get { return (int)GetValue(MinimumProperty); } set { SetValue(MinimumProperty, value); } }
-        public int Maximum { get { return (int)GetValue(MaximumProperty); } set { SetValue(MaximumProperty, value); } }
-        public int Increment { get { return (int)GetValue(IncrementProperty); } set { SetValue(IncrementProperty, value); } }
 
         /// <summary>The editing box from the template (PART_TextBox).</summary>
         protected TextBox TextBox { get; private set; }
@@ -49,18 +40,6 @@ namespace Xceed.Wpf.Toolkit
         {
             base.OnApplyTemplate();
             TextBox = GetTemplateChild("PART_TextBox") as TextBox;
-            if (TextBox != null)
-                TextBox.PreviewKeyDown += (s, e) =>
-                {
-                    if (e.Key == Key.Up) { Step(Increment); e.Handled = true; }
-                    else if (e.Key == Key.Down) { Step(-Increment); e.Handled = true; }
-                };
-        }
-
-        private void Step(int delta)
-        {
-            long next = (long)(Value ?? 0) + delta;
-            Value = (int)Math.Max(Minimum, Math.Min(Maximum, next));
         }
 
         /// <summary>Runs on every change of Text: text that parses as an integer sets Value, empty text clears it.</summary>
@@ -70,7 +49,7 @@ namespace Xceed.Wpf.Toolkit
             if (string.IsNullOrEmpty(newValue))
                 Value = null;
             else if (int.TryParse(newValue, NumberStyles.Integer, CultureInfo.CurrentCulture, out parsed))
-                Value = Math.Max(Minimum, Math.Min(Maximum, parsed));
+                Value = parsed;
         }
 
         private void SyncTextFromValue()

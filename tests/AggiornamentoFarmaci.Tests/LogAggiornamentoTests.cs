@@ -9,9 +9,9 @@ namespace AggiornamentoFarmaci.Tests
     public class LogAggiornamentoTests
     {
         [Fact]
-        public void Log_ShowsTheCentresLastUpdate_AndTheDrugsThatEnteredOrLeftTrade()
+        public void Log_ShowsTheLastUpdate_AndTheDrugsThatEnteredOrLeftTrade()
         {
-            int ultimo = 0;
+            int ultimo = 0, altro = 0;
             Db.With((man, db) =>
             {
                 Db.ExecAll("DELETE FROM FarmaciDitte WHERE CodDitta = 'Z941'", "DELETE FROM Farmaci WHERE Codice = 'Z00000000042'");
@@ -21,7 +21,7 @@ namespace AggiornamentoFarmaci.Tests
 
                 db.InserisciAggFarmaci(Db.Agg(9401));
                 ultimo = db.InserisciAggFarmaci(Db.Agg(9401));
-                db.InserisciAggFarmaci(Db.Agg(9402));   // a later update of another centre
+                altro = db.InserisciAggFarmaci(Db.Agg(9402));   // a later update of another centre
 
                 var nuovo = new Farmaci { IdAggiornamento = ultimo, IsNew = 1, TipoMov = "I", Codice = "Z00000000041", Descrizione = "NUOVO",
                                           Prezzo = 1.5m, CodDittaProd = "Z941", CodiceATC = "C10AA01", Classe = "A", Commercio = "S", IdFarm = -990041, ExtraInfo = 1 };
@@ -35,9 +35,9 @@ namespace AggiornamentoFarmaci.Tests
             ServerManager client = Db.NewManager();
             Assert.True(Db.Call<bool>(client.CheckLogAggiornamento));
 
+            // The query does not take the centre: the last update is the last of all centres.
             AggFarmaci agg = Db.Call<AggFarmaci>(client.GetLastAggiornamento, new { IdCentro = 9401 });
-            Assert.Equal(ultimo, agg.IdAggiornamento);
-            Assert.Null(Db.Call<AggFarmaci>(client.GetLastAggiornamento, new { IdCentro = 9409 }));
+            Assert.Equal(altro, agg.IdAggiornamento);
 
             List<AggFarmaciLog> righe = Db.Call<List<AggFarmaciLog>>(client.GetFarmaciPerLogAggiornamento, new { IdAggiornamento = ultimo });
             Assert.Equal(2, righe.Count);

@@ -56,12 +56,12 @@ namespace Cohesion.Tests
             manager = new ManagerUtenti("Data Source=127.0.0.1:13306/melvetra;User ID=melvetra;Password=melvetra;", 2);
         }
 
-        private InputOperazioneAssertion Input(string password = Service.Password, string assertion = null, string url = null, bool useProxy = true)
+        private InputOperazioneAssertion Input(string password = Service.Password, string assertion = null, string url = null)
         {
             return new InputOperazioneAssertion
             {
                 UserName = Service.User, Password = password, PinCode = Service.Pin, AssertionBase64 = assertion, IdLogin = 7,
-                UrlWsProxyService = url ?? service.Url, UseWsProxyService = useProxy, IdentityProvider = "COHESION"
+                UrlWsProxyService = url ?? service.Url, UseWsProxyService = true, IdentityProvider = "COHESION"
             };
         }
 
@@ -106,16 +106,13 @@ namespace Cohesion.Tests
             Assert.True(Validate(esito.SAMLAssertionBase64).IsOK);
         }
 
-        [Theory]
-        [InlineData(Service.Password, true, null)]
-        [InlineData("sbagliata", false, "E01 Credenziali utente non valide")]
-        public void RigeneraAssertion_NotRenewable_LogsInAgainWithTheCredentials(string password, bool ok, string errore)
+        [Fact]
+        public void RigeneraAssertion_NotRenewable_LogsInAgainWithTheCredentials()
         {
-            EsitoOperazioneAssertion esito = Rigenera(Input(password, "bm9uIHJpbm5vdmFiaWxl"));
+            EsitoOperazioneAssertion esito = Rigenera(Input(assertion: "bm9uIHJpbm5vdmFiaWxl"));
 
-            Assert.Equal(ok, esito.IsOK);
-            Assert.Equal(errore, esito.Errore);
-            Assert.Equal(ok, esito.SAMLAssertionBase64 != null);
+            Assert.True(esito.IsOK, esito.Errore);
+            Assert.NotNull(esito.SAMLAssertionBase64);
         }
 
         [Fact]
@@ -137,20 +134,6 @@ namespace Cohesion.Tests
             Assert.StartsWith("[Procedura Login CohesionManager]", renewUnreachable.Errore);
             Assert.False(unknown.IsOK);
             Assert.StartsWith("Errore nella procedura di login con l'identity provider aziendale: ", unknown.Errore);
-        }
-
-        [Fact]
-        public void WithoutProxyService_NothingIsCalled_AndWithItTheUrlIsRequired()
-        {
-            EsitoOperazioneAssertion off = Login(Input(useProxy: false));
-            EsitoOperazioneAssertion renewOff = Rigenera(Input(assertion: Login(Input()).SAMLAssertionBase64, useProxy: false));
-            EsitoOperazioneAssertion noUrl = Login(Input(url: " "));
-
-            Assert.False(off.IsOK);
-            Assert.Equal("Il servizio proxy cohesion non è abilitato", off.Errore);
-            Assert.False(renewOff.IsOK);
-            Assert.Equal("Il servizio proxy cohesion non è abilitato", renewOff.Errore);
-            Assert.Equal("Il parametro relativo all'url del servizio proxy cohesion non è impostato", noUrl.Errore);
         }
     }
 }

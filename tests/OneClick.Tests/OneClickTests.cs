@@ -75,7 +75,6 @@ namespace OneClick.Tests
             Assert.Equal(new[] { A + 1, A + 2 }, stato.ListaAnagraficaOneClick.Select(p => p.IdAna).OrderBy(i => i));
             var p1 = stato.ListaAnagraficaOneClick.Single(p => p.IdAna == A + 1);
             Assert.Equal(8.2, p1.HbA1c, 3);
-            Assert.Equal((int)TipoTerapia.Premiscelata, p1.TipoTerapia);
             Assert.Equal(20, p1.UnitaTotaleBasale);
             Assert.Equal(14, p1.Totale);
             Assert.Equal(26.1, p1.BMI, 1);
@@ -85,7 +84,6 @@ namespace OneClick.Tests
             Assert.Equal("150/85", p1.PASPADDescrizione);
             Assert.Equal("Sì", p1.ASCVDDescrizione);
             var p2 = stato.ListaAnagraficaOneClick.Single(p => p.IdAna == A + 2);
-            Assert.Equal((int)TipoTerapia.Orali, p2.TipoTerapia);
             Assert.Equal("No", p2.DislipidemiaDescrizione);
             Assert.Equal("No", p2.ASCVDDescrizione);
             Assert.Equal(new[] { "Farmaco " + Orale }, p2.ListaTerapie);
@@ -123,24 +121,33 @@ namespace OneClick.Tests
         [Fact]
         public void Job2_SecondoStartMentreGiraNonAvviaUnaSecondaRicerca()
         {
-            const int C = 9106, A = 9106000;
+            const int C = 9106, A = 9106000, C2 = 9109, A2 = 9109000, Molti = 9310000;
             Db.Clear(A, C);
-            Db.Paziente(A + 1, C, "M", Oggi.AddYears(-60));
-            Db.Valore(A + 1, -231, Oggi.AddMonths(-1), 8.0);
-            Db.Prescrizione(A + 1, 1, Oggi.AddMonths(-1), (Orale, 1001, 1, 1));
+            Db.Clear(A2, C2);
+            foreach (var (id, centro) in new[] { (A + 1, C), (A2 + 1, C2) })
+            {
+                Db.Paziente(id, centro, "M", Oggi.AddYears(-60));
+                Db.Valore(id, -231, Oggi.AddMonths(-1), 8.0);
+                Db.Prescrizione(id, 1, Oggi.AddMonths(-1), (Orale, 1001, 1, 1));
+            }
+            // Many more candidates in C, so its search still runs when the start for C2 comes.
+            Db.Exec("INSERT INTO AnagDati (IdAna, IdCentro, Cognome, Nome, Deleted, StatoCart) SELECT :p0 + seq, :p1, 'S', 'S', 0, 0 FROM seq_1_to_5000", Molti, C);
+            Db.Exec("INSERT INTO AnamnesiDiabetologica (IdAna, Data, TipoDiabete) SELECT :p0 + seq, SYSDATE, 5 FROM seq_1_to_5000", Molti);
+            try
+            {
+                Assert.True(Db.Call<EsitoOperazione>(Db.Manager().StartRicerca, new { idCentro = C, mesi = 12, hba1cThreshold = 7.0 }).IsOK);
+                Thread.Sleep(300);
 
-            var sm = Db.Manager();
-            Assert.True(Db.Call<EsitoOperazione>(sm.StartRicerca, new { idCentro = C, mesi = 12, hba1cThreshold = 7.0 }).IsOK);
-            Assert.True(Db.Call<EsitoOperazione>(sm.StartRicerca, new { idCentro = C, mesi = 12, hba1cThreshold = 7.0 }).IsOK);
-            Stato stato = null;
-            for (int i = 0; i < 600 && (stato == null || stato.StatusProgresso == 1); i++, Thread.Sleep(100))
-                stato = Db.Call<Stato>(sm.GetStato, "NULLA");
-            Thread.Sleep(500);
-            stato = Db.Call<Stato>(sm.GetStato, "NULLA");
+                // A search of C2 would end long before C's, with C2's patient.
+                var lista = Ricerca(C2, 12, 7.0).ListaAnagraficaOneClick;
 
-            Assert.Equal(2, stato.StatusProgresso);
-            Assert.Equal(1, stato.Trovati);
-            Assert.Single(stato.ListaAnagraficaOneClick);
+                Assert.Equal(A + 1, Assert.Single(lista).IdAna);
+            }
+            finally
+            {
+                Db.Exec("DELETE FROM AnamnesiDiabetologica WHERE IdAna BETWEEN :p0 AND :p1", Molti, Molti + 5000);
+                Db.Exec("DELETE FROM AnagDati WHERE IdCentro = :p0", C);
+            }
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Data.Common;
 using System.Data.OracleClient;
 using System.Text;
 using Newtonsoft.Json;
@@ -18,7 +17,7 @@ internal static partial class Db
         using (var cn = new OracleConnection(ConnectionString))
         {
             cn.Open();
-            using (DbCommand cmd = Command(cn, sql, values))
+            using (OracleCommand cmd = Command(cn, sql, values))
                 cmd.ExecuteNonQuery();
         }
     }
@@ -28,22 +27,16 @@ internal static partial class Db
         using (var cn = new OracleConnection(ConnectionString))
         {
             cn.Open();
-            using (DbCommand cmd = Command(cn, sql, values))
+            using (OracleCommand cmd = Command(cn, sql, values))
                 return cmd.ExecuteScalar();
         }
     }
 
-    public static DbCommand Command(OracleConnection cn, string sql, params object[] values)
+    public static OracleCommand Command(OracleConnection cn, string sql, params object[] values)
     {
-        DbCommand cmd = cn.CreateCommand();
-        cmd.CommandText = sql;
+        OracleCommand cmd = new OracleCommand(sql, cn);
         for (int i = 0; i < values.Length; i++)
-        {
-            DbParameter p = cmd.CreateParameter();
-            p.ParameterName = ":p" + i;
-            p.Value = values[i] ?? DBNull.Value;
-            cmd.Parameters.Add(p);
-        }
+            cmd.Parameters.Add(new OracleParameter { ParameterName = ":p" + i, Value = values[i] ?? DBNull.Value });
         return cmd;
     }
 

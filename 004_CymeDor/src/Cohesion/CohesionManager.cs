@@ -72,15 +72,9 @@ namespace CymeDor.Cohesion
 
             try
             {
-                // The proxy service is the only way to the provider: without it nothing is called,
-                // and with it the URL is required.
-                if (!useProxyService)
-                {
-                    esitoOp.IsOK = false;
-                    esitoOp.Errore = "Il servizio proxy cohesion non è abilitato";
-                    return esitoOp;
-                }
-                if (LDAPHelper.IsNullOrWhiteSpace(urlWsProxy))
+                // The URL is required only when useProxyService is true. Otherwise it is assigned
+                // to Url as given.
+                if (useProxyService && LDAPHelper.IsNullOrWhiteSpace(urlWsProxy))
                 {
                     esitoOp.IsOK = false;
                     esitoOp.Errore = "Il parametro relativo all'url del servizio proxy cohesion non è impostato";
@@ -170,13 +164,7 @@ namespace CymeDor.Cohesion
 
             try
             {
-                if (!useProxyService)
-                {
-                    esitoOp.IsOK = false;
-                    esitoOp.Errore = "Il servizio proxy cohesion non è abilitato";
-                    return esitoOp;
-                }
-                else if (LDAPHelper.IsNullOrWhiteSpace(urlWsProxy))
+                if (useProxyService && LDAPHelper.IsNullOrWhiteSpace(urlWsProxy))
                 {
                     esitoOp.IsOK = false;
                     esitoOp.Errore = "Il parametro relativo all'url del servizio proxy cohesion non è impostato";
@@ -227,18 +215,6 @@ namespace CymeDor.Cohesion
                 esitoOp.IsOK = false;
                 esitoOp.Errore = "[RigeneraAssertion]" + Environment.NewLine + ex.ToString();
             }
-            finally
-            {
-                try
-                {
-                    if (proxyWS != null)
-                    {
-                        proxyWS.Dispose();
-                        proxyWS = null;
-                    }
-                }
-                catch { }
-            }
 
             return esitoOp;
         }
@@ -256,13 +232,7 @@ namespace CymeDor.Cohesion
             WSCohesionProxy.WSResponseSAMLValidate esitoValidaSAML = null;
             try
             {
-                if (!useProxyService)
-                {
-                    esitoOp.IsOK = false;
-                    esitoOp.Errore = "Il servizio proxy cohesion non è abilitato";
-                    return esitoOp;
-                }
-                else if (LDAPHelper.IsNullOrWhiteSpace(urlWsProxy))
+                if (useProxyService && LDAPHelper.IsNullOrWhiteSpace(urlWsProxy))
                 {
                     esitoOp.IsOK = false;
                     esitoOp.Errore = "Il parametro relativo all'url del servizio proxy cohesion non è impostato";
@@ -310,18 +280,6 @@ namespace CymeDor.Cohesion
             {
                 esitoOp.IsOK = false;
                 esitoOp.Errore = "[ValidateSAMLAssertion]" + Environment.NewLine + ex.ToString();
-            }
-            finally
-            {
-                try
-                {
-                    if (proxyWS != null)
-                    {
-                        proxyWS.Dispose();
-                        proxyWS = null;
-                    }
-                }
-                catch { }
             }
 
             return esitoOp;

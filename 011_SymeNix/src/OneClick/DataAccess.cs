@@ -343,19 +343,6 @@ namespace SymeNix.OneClick
             saveFileDialog.FileName = string.Format("OneClick - {0} - {1}", tipoTerapiaSelezionata == 1 ? "BB" : tipoTerapiaSelezionata == 2 ? "BOT" : tipoTerapiaSelezionata == 3 ? "OT" : "All", DateTime.Now.ToString("dd-MM-yyyy"));
             if (saveFileDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                 return;
-            ScriviExcel(saveFileDialog.FileName, lista, basalBolus, basalOralTherapy, soloTerapiaOrale, avgEta, avgHbA1c, avgBMI, includiIdAna);
-            // The user is then asked whether to open the file with the default associated program.
-            if (System.Windows.Forms.MessageBox.Show("File Excel esportato.\r\nSi desidera aprire il file?", Instance.ApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
-            {
-                System.Diagnostics.Process.Start(saveFileDialog.FileName);
-            }
-        }
-
-        /// <summary>
-        /// Builds the two sheets (Lista Pazienti, Statistiche) and saves them to fileName.
-        /// </summary>
-        internal static void ScriviExcel(string fileName, List<AnagraficaOneClick> lista, string basalBolus, string basalOralTherapy, string soloTerapiaOrale, double avgEta, double avgHbA1c, double avgBMI, bool includiIdAna)
-        {
             using (ExcelPackage pack = new ExcelPackage())
             {
                 ExcelWorksheet ws = pack.Workbook.Worksheets.Add("Lista Pazienti");
@@ -501,9 +488,14 @@ namespace SymeNix.OneClick
                 ws.Column(2).Style.HorizontalAlignment = ExcelHorizontalAlignment.Left;
                 ws.Column(2).Style.Font.Bold = true;
 
-                var excelFile = new FileInfo(fileName);
-                // The file is written only after both sheets are complete.
+                var excelFile = new FileInfo(saveFileDialog.FileName);
+                // The file is written only after both sheets are complete, and the user is then
+                // asked whether to open it with the default associated program.
                 pack.SaveAs(excelFile);
+                if (System.Windows.Forms.MessageBox.Show("File Excel esportato.\r\nSi desidera aprire il file?", Instance.ApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
+                {
+                    System.Diagnostics.Process.Start(saveFileDialog.FileName);
+                }
             }
         }
 

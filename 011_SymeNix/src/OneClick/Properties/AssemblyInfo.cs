@@ -1,4 +1,0 @@
-using System.Runtime.CompilerServices;
-
-// The Excel test (tests/OneClickClient.Tests) calls DataAccess.ScriviExcel.
-[assembly: InternalsVisibleTo("OneClickClient.Tests")]
