@@ -29,6 +29,22 @@ namespace CommonControls.Tests
         }
 
         [Fact]
+        public void Settings_in_local_mode_on_oracle_come_from_the_database()
+        {
+            MonoWpf.SetAppSetting("Tipodb", "2");
+            LocalDataAccess.Local = true;
+            LocalDataAccess.ConnectionString = "Data Source=127.0.0.1:13306/melvetra;User ID=melvetra;Password=melvetra;";
+            try
+            {
+                Assert.Equal(6, CommonControlsDataAccess.GetSettings().MesiValiditaPassword);
+            }
+            finally
+            {
+                LocalDataAccess.Local = false;
+            }
+        }
+
+        [Fact]
         public void Remote_calls_go_through_the_signed_in_client_and_pre_login_calls_through_the_one_without_credentials()
         {
             LocalDataAccess.Local = false;

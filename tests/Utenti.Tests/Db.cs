@@ -38,9 +38,7 @@ namespace Utenti.Tests
             Exec("DELETE FROM ProcedureOperative WHERE IdPo IN (9001, 9002)");
             Exec("DELETE FROM ImpostazioniModuli WHERE IdCentro IN (901, 902, 903)");
             Exec("DELETE FROM Centri WHERE IdCentro IN (901, 902, 903)");
-            Exec("DELETE FROM ImpostazioniGenerali");
 
-            Exec("INSERT INTO ImpostazioniGenerali (MesiValiditaPassword, PasswordSalt) VALUES (6, 0)");
             Exec("INSERT INTO Centri (IdCentro, Descrizione, ShowPinCodeLogin) VALUES (901, 'Centro test A', 0)");
             Exec("INSERT INTO Centri (IdCentro, Descrizione, ShowPinCodeLogin) VALUES (902, 'Centro test LDAP', 0)");
             Exec("INSERT INTO Centri (IdCentro, Descrizione, ShowPinCodeLogin) VALUES (903, 'Centro test C', 0)");

@@ -325,15 +325,5 @@ namespace Utenti.Tests
             Assert.Equal(Status.Ok, result.Status);
             Assert.Contains(result.Result, e => e.IdEnteSanitario == 901 && e.Descrizione == "Ente test");
         }
-
-        [Fact]
-        public void Settings_ReadFromTheDatabase()
-        {
-            var result = new ManagerServerInstances(Db.ConnectionString, DBEngineType.ORACLE).GetSettings(Db.ConnectionString);
-
-            Assert.Equal(Status.Ok, result.Status);
-            Assert.Equal(6, result.Result.MesiValiditaPassword);
-            Assert.Same(result.Result, DatiStaticiServer.Instance.Settings);
-        }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
@@ -37,12 +36,13 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Common
         }
 
         /// <summary>
-        /// Runs Action on a worker thread. A failure is shown through MessageBoxEx on the element's
-        /// dispatcher at Priority, unless HideErrors is set (background checks).
+        /// Queues Action on the element's dispatcher at Priority, so it runs on the UI thread once
+        /// the caller returns. A failure is shown through MessageBoxEx, unless HideErrors is set
+        /// (background checks).
         /// </summary>
         public static void RunAsync(this DispatcherObject element, Action Action, DispatcherPriority Priority = DispatcherPriority.Normal, bool HideErrors = false)
         {
-            Task.Run(() =>
+            element.Dispatcher.BeginInvoke(Priority, new Action(() =>
             {
                 try
                 {
@@ -52,10 +52,9 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Common
                 {
                     if (HideErrors)
                         return;
-                    var thrown = ex as ThrownException ?? new ThrownException(ex.Message, ex);
-                    element.Dispatcher.BeginInvoke(Priority, new Action(() => MessageBoxEx.ShowError(thrown)));
+                    MessageBoxEx.ShowError(ex as ThrownException ?? new ThrownException(ex.Message, ex));
                 }
-            });
+            }));
         }
     }
 }

@@ -1,5 +1,5 @@
 using System;
-using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core;
+using System.Configuration;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.BaseClasses;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.Core.Exceptions;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.DataAccess;
@@ -9,8 +9,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ServerComponents.ServerInstances
 {
     /// <summary>
     /// Reads the installation's settings (table ImpostazioniGenerali, one row) for the client (Local mode)
-    /// and the server managers, and keeps them in DatiStaticiServer. Without an engine the process's
-    /// (Constants.CurrentDBEngineType) is used.
+    /// and the server managers, and keeps them in DatiStaticiServer. Without an engine the program's
+    /// Tipodb setting gives it (2 Oracle, else SQL Server), as for the client's other in-process managers.
     /// </summary>
     public class ManagerServerInstances
     {
@@ -19,7 +19,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ServerComponents.ServerInstances
 
         private readonly DBEngineType m_DBEngineType;
 
-        public ManagerServerInstances(string connectionString) : this(connectionString, Constants.CurrentDBEngineType)
+        public ManagerServerInstances(string connectionString)
+            : this(connectionString, ConfigurationManager.AppSettings["Tipodb"] == "2" ? DBEngineType.ORACLE : DBEngineType.SQL)
         { }
 
         public ManagerServerInstances(string connectionString, DBEngineType dbType)
