@@ -17,6 +17,20 @@ internal static partial class Db
         Exec("DELETE FROM AnagDati WHERE IdCentro = :p0", idCentro);
     }
 
+    /// <summary>5000 type-5 candidates from+1..from+5000 of the centre, none with a prescription: a search that takes a while.</summary>
+    public static void Candidati(int from, int idCentro)
+    {
+        Exec("INSERT INTO AnagDati (IdAna, IdCentro, Cognome, Nome, Deleted, StatoCart) SELECT :p0 + seq, :p1, 'S', 'S', 0, 0 FROM seq_1_to_5000", from, idCentro);
+        Exec("INSERT INTO AnamnesiDiabetologica (IdAna, Data, TipoDiabete) SELECT :p0 + seq, SYSDATE, 5 FROM seq_1_to_5000", from);
+    }
+
+    /// <summary>Removes what Candidati made, with the centre's other patients.</summary>
+    public static void RimuoviCandidati(int from, int idCentro)
+    {
+        Exec("DELETE FROM AnamnesiDiabetologica WHERE IdAna BETWEEN :p0 AND :p1", from, from + 5000);
+        Exec("DELETE FROM AnagDati WHERE IdCentro = :p0", idCentro);
+    }
+
     /// <summary>A type-5 diabetic patient of the centre, diabetic since ten years.</summary>
     public static void Paziente(int idAna, int idCentro, string sesso, DateTime ddn)
     {

@@ -95,8 +95,7 @@ namespace OneClick.Tests
             const int C = 9102, A = 9300000;
             Db.Clear(A, C);
             // Many candidates (none with a prescription), so the scan is still running when Stop comes.
-            Db.Exec("INSERT INTO AnagDati (IdAna, IdCentro, Cognome, Nome, Deleted, StatoCart) SELECT :p0 + seq, :p1, 'S', 'S', 0, 0 FROM seq_1_to_5000", A, C);
-            Db.Exec("INSERT INTO AnamnesiDiabetologica (IdAna, Data, TipoDiabete) SELECT :p0 + seq, SYSDATE, 5 FROM seq_1_to_5000", A);
+            Db.Candidati(A, C);
             try
             {
                 Assert.True(Db.Call<EsitoOperazione>(Db.Manager().StartRicerca, new { idCentro = C, mesi = 12, hba1cThreshold = 7.0 }).IsOK);
@@ -113,8 +112,7 @@ namespace OneClick.Tests
             }
             finally
             {
-                Db.Exec("DELETE FROM AnamnesiDiabetologica WHERE IdAna BETWEEN :p0 AND :p1", A, A + 5000);
-                Db.Exec("DELETE FROM AnagDati WHERE IdCentro = :p0", C);
+                Db.RimuoviCandidati(A, C);
             }
         }
 
@@ -131,8 +129,7 @@ namespace OneClick.Tests
                 Db.Prescrizione(id, 1, Oggi.AddMonths(-1), (Orale, 1001, 1, 1));
             }
             // Many more candidates in C, so its search still runs when the start for C2 comes.
-            Db.Exec("INSERT INTO AnagDati (IdAna, IdCentro, Cognome, Nome, Deleted, StatoCart) SELECT :p0 + seq, :p1, 'S', 'S', 0, 0 FROM seq_1_to_5000", Molti, C);
-            Db.Exec("INSERT INTO AnamnesiDiabetologica (IdAna, Data, TipoDiabete) SELECT :p0 + seq, SYSDATE, 5 FROM seq_1_to_5000", Molti);
+            Db.Candidati(Molti, C);
             try
             {
                 Assert.True(Db.Call<EsitoOperazione>(Db.Manager().StartRicerca, new { idCentro = C, mesi = 12, hba1cThreshold = 7.0 }).IsOK);
@@ -145,8 +142,7 @@ namespace OneClick.Tests
             }
             finally
             {
-                Db.Exec("DELETE FROM AnamnesiDiabetologica WHERE IdAna BETWEEN :p0 AND :p1", Molti, Molti + 5000);
-                Db.Exec("DELETE FROM AnagDati WHERE IdCentro = :p0", C);
+                Db.RimuoviCandidati(Molti, C);
             }
         }
 
