@@ -19,17 +19,18 @@ namespace AggiornamentoFarmaci.Tests
         }
 
         [Fact]
-        public void Start_HereEndsInItsErrorStatus_AndANewStartWaitsForTheStop()
+        public void Start_EndsAtTheLicenceGate_AndANewStartWaitsForTheStop()
         {
+            Db.DrugFile();
             ServerManager man = Db.NewManager();
             man.StopAggiornamento("NULLA");
 
             Assert.True(Db.Call<EsitoOperazione>(man.StartAggiornamento, new { IdLogin = 1, IdCentro = 1 }).IsOK);
             StatoAggiornamento stato = WaitWhileRunning(man);
 
-            // No Access source (DbFarmaci.mdb through the Windows-only OLE DB provider) on this machine.
+            // The drug file opens and is read; the installation is in no whitelist and has no unlock.
             Assert.Equal(StatusProgresso.Error, stato.StatusProgresso);
-            Assert.Contains("Errore in StartAggiornamentoInternal", stato.Errore);
+            Assert.StartsWith("Impossibile procedere con l'aggiornamento dei farmaci.", stato.Errore);
 
             // While in error a start is ignored: the client first calls StopAggiornamento.
             Assert.True(Db.Call<EsitoOperazione>(man.StartAggiornamento, new { IdLogin = 1, IdCentro = 1 }).IsOK);

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace AggiornamentoFarmaci.Tests
 {
-    /// <summary>Job 1 behind the licence gate: the provider's writes to each catalogue table do what their SQL says.</summary>
+    /// <summary>Job 1 behind the licence gate: the table steps read the drug file, and the provider's writes to each catalogue table do what their SQL says.</summary>
     public class CatalogoTests
     {
         private static readonly DateTime D1 = new DateTime(2024, 1, 10), D2 = new DateTime(2024, 2, 20);
@@ -81,6 +81,45 @@ namespace AggiornamentoFarmaci.Tests
 
                 Assert.Equal(1, db.AnnullaFarmaci(f));
                 Assert.Equal(0, db.AggiornaFarmaci(f));                     // a cancelled drug is not updated
+            });
+        }
+
+        [Fact]
+        public void DrugFile_DitteAndFarmaci_InsertChangeCancel()
+        {
+            Db.DrugFile(
+                "INSERT INTO TabDitte VALUES ('Z81', 'NUOVA', 'I', '2030-01-02 00:00:00', 0), ('Z82', 'CAMBIATA', 'V', '2030-01-02 00:00:00', 0), " +
+                "('Z83', 'ANNULLATA', 'A', '2030-01-02 00:00:00', -1)",
+                "INSERT INTO TabFarmaci (CodProdotto, Descrizione, PrezzoEuro, Commercio, Classe, DataAggFenlevel, IdEt, TipoMov, Annullato) VALUES " +
+                "('Z80000000081', 'NUOVO', 2.5, 'S', 'A', '2030-01-02 00:00:00', -990081, 'I', 0), " +
+                "('Z80000000082', 'CAMBIATO', 4.5, 'S', 'A', '2030-01-02 00:00:00', -990082, 'V', 0), " +
+                "('Z80000000083', 'ANNULLATO', 1, 'N', 'A', '2030-01-02 00:00:00', -990083, 'A', -1)");
+            Db.With((man, db) =>
+            {
+                Db.ExecAll("DELETE FROM FarmaciDitte WHERE CodDitta IN ('Z81', 'Z82', 'Z83')",
+                        "DELETE FROM Farmaci WHERE Codice IN ('Z80000000081', 'Z80000000082', 'Z80000000083')");
+                foreach (int n in new[] { 82, 83 })
+                {
+                    db.InserisciFarmaciDitte(new FarmaciDitte { IdDitta = db.GetMaxIdDitta() + 1, CodDitta = "Z" + n, Descrizione = "VECCHIA", DataAgg = D1 });
+                    db.InserisciFarmaci(new Farmaci { Codice = "Z800000000" + n, Descrizione = "VECCHIO", Prezzo = 1, Commercio = "N", Classe = "A",
+                                                      IdFarm = -990000 - n, DataAgg = D1 });
+                }
+
+                AccessDataProvider dbFarmaci = Db.OpenDrugFile(man);
+                try
+                {
+                    Assert.True((bool)Db.Step(man, "AggiornaFarmaciDitte"));
+                    Assert.True((bool)Db.Step(man, "AggiornaFarmaci", db.InserisciAggFarmaci(Db.Agg(1))));
+                }
+                finally { dbFarmaci.CloseConnection(); }
+
+                Assert.Equal("NUOVA", Db.Text("SELECT Descrizione FROM FarmaciDitte WHERE CodDitta = 'Z81'"));
+                Assert.Equal("CAMBIATA", Db.Text("SELECT Descrizione FROM FarmaciDitte WHERE CodDitta = 'Z82'"));
+                Assert.Equal(-1, Db.Int("SELECT Annullato FROM FarmaciDitte WHERE CodDitta = 'Z83'"));
+                Assert.Equal("NUOVO", Db.Text("SELECT Descrizione FROM Farmaci WHERE Codice = 'Z80000000081'"));
+                Assert.Equal("CAMBIATO", Db.Text("SELECT Descrizione FROM Farmaci WHERE Codice = 'Z80000000082'"));
+                Assert.Equal("S", Db.Text("SELECT Commercio FROM Farmaci WHERE Codice = 'Z80000000082'"));
+                Assert.Equal(-1, Db.Int("SELECT Annullato FROM Farmaci WHERE Codice = 'Z80000000083'"));
             });
         }
 

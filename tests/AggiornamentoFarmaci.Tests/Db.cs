@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Threading;
 using SYMENIX.AggiornamentoFarmaci.ServerManager;
 using Xunit;
 
@@ -54,6 +57,33 @@ internal static partial class Db
     /// <summary>An update header as StartAggiornamentoInternal fills it.</summary>
     public static AggFarmaci Agg(int idCentro) =>
         new AggFarmaci { IdCentro = idCentro, IdLoginInput = 1, VersioneAggiornamento = "T", DataUscitaAggiornamento = new DateTime(2024, 1, 1) };
+
+    /// <summary>The drug file DbFarmaci.mdb beside the plug-in, made anew from db/dbfarmaci.sql with sqlite3, then the statements run on it.</summary>
+    public static void DrugFile(params string[] sqls)
+    {
+        string dir = Path.GetDirectoryName(typeof(ServerManager).Assembly.Location);
+        File.Delete(Path.Combine(dir, "DbFarmaci.mdb"));
+        var info = new ProcessStartInfo("sqlite3", "-bail DbFarmaci.mdb") { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardInput = true };
+        using (Process sqlite = Process.Start(info))
+        {
+            sqlite.StandardInput.WriteLine(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dbfarmaci.sql")));
+            foreach (string sql in sqls)
+                sqlite.StandardInput.WriteLine(sql + ";");
+            sqlite.StandardInput.Close();
+            sqlite.WaitForExit();
+            Assert.Equal(0, sqlite.ExitCode);
+        }
+    }
+
+    /// <summary>The drug file opened for the manager's table steps as StartAggiornamentoInternal opens it, under a new cancellation token as StartAggiornamento gives.</summary>
+    public static AccessDataProvider OpenDrugFile(ServerManager man)
+    {
+        var dbFarmaci = new AccessDataProvider("Data Source=" + Path.Combine(Path.GetDirectoryName(typeof(ServerManager).Assembly.Location), "DbFarmaci.mdb"));
+        typeof(ServerManager).GetField("dbFarmaci", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(man, dbFarmaci);
+        typeof(ServerManager).GetNestedType("AggiornamentoManager", BindingFlags.NonPublic).GetField("TokenSource").SetValue(null, new CancellationTokenSource());
+        dbFarmaci.OpenConnection();
+        return dbFarmaci;
+    }
 
     /// <summary>Runs each statement in turn.</summary>
     public static void ExecAll(params string[] sqls)
