@@ -58,12 +58,14 @@ internal static partial class Db
     public static AggFarmaci Agg(int idCentro) =>
         new AggFarmaci { IdCentro = idCentro, IdLoginInput = 1, VersioneAggiornamento = "T", DataUscitaAggiornamento = new DateTime(2024, 1, 1) };
 
-    /// <summary>The drug file DbFarmaci.mdb beside the plug-in, made anew from db/dbfarmaci.sql with sqlite3, then the statements run on it.</summary>
+    /// <summary>The drug file the plug-in opens: DbFarmaci.mdb beside its dll.</summary>
+    private static string DrugFilePath => Path.Combine(Path.GetDirectoryName(typeof(ServerManager).Assembly.Location), "DbFarmaci.mdb");
+
+    /// <summary>The drug file made anew from db/dbfarmaci.sql with sqlite3, then the statements run on it.</summary>
     public static void DrugFile(params string[] sqls)
     {
-        string dir = Path.GetDirectoryName(typeof(ServerManager).Assembly.Location);
-        File.Delete(Path.Combine(dir, "DbFarmaci.mdb"));
-        var info = new ProcessStartInfo("sqlite3", "-bail DbFarmaci.mdb") { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardInput = true };
+        File.Delete(DrugFilePath);
+        var info = new ProcessStartInfo("sqlite3", "-bail \"" + DrugFilePath + "\"") { UseShellExecute = false, RedirectStandardInput = true };
         using (Process sqlite = Process.Start(info))
         {
             sqlite.StandardInput.WriteLine(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dbfarmaci.sql")));
@@ -78,7 +80,7 @@ internal static partial class Db
     /// <summary>The drug file opened for the manager's table steps as StartAggiornamentoInternal opens it, under a new cancellation token as StartAggiornamento gives.</summary>
     public static AccessDataProvider OpenDrugFile(ServerManager man)
     {
-        var dbFarmaci = new AccessDataProvider("Data Source=" + Path.Combine(Path.GetDirectoryName(typeof(ServerManager).Assembly.Location), "DbFarmaci.mdb"));
+        var dbFarmaci = new AccessDataProvider("Data Source=" + DrugFilePath);
         typeof(ServerManager).GetField("dbFarmaci", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(man, dbFarmaci);
         typeof(ServerManager).GetNestedType("AggiornamentoManager", BindingFlags.NonPublic).GetField("TokenSource").SetValue(null, new CancellationTokenSource());
         dbFarmaci.OpenConnection();
