@@ -36,7 +36,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Common
                 //init
                 string separator = parameter.ToString();
                 //stringa di ritorno
-                StringBuilder result = new StringBuilder(values[0].ToString());
+                StringBuilder result = new StringBuilder(System.Convert.ToString(values[0]));
                 #endregion //Init
 
                 for (int i = 1; i < values.Count(); i++)
@@ -44,8 +44,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Common
                     // Each value is compared only with the one just before it, so only repeats
                     // that sit next to each other are dropped. "A","A","B" gives "A,B", but
                     // "A","B","A" gives "A,B,A". The comparison uses values[i - 1] even when that
-                    // value was skipped or null, and a null there throws.
-                    if (values[i] != null && values[i] != DependencyProperty.UnsetValue && values[i].ToString() != values[i - 1].ToString())
+                    // value was skipped or null, and a null there compares as empty text.
+                    if (values[i] != null && values[i] != DependencyProperty.UnsetValue && values[i].ToString() != System.Convert.ToString(values[i - 1]))
                     {
                         result.Append(string.Format("{0}{1}", separator, values[i]));
                     }
