@@ -320,9 +320,10 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.CustomContro
             // the public methods wrap them in ThrownException and rethrow.
             try
             {
-                // The handler removes itself, so the template parts and the start date below are
-                // read on the first Loaded only.
+                // The handler removes itself until the next Unloaded, so the template parts and the
+                // start date below are read once per load.
                 Loaded -= new RoutedEventHandler(DatePickerEx_Loaded);
+                Unloaded -= new RoutedEventHandler(DatePickerEx_Unloaded);
                 Unloaded += new RoutedEventHandler(DatePickerEx_Unloaded);
 
                 //Bottone per cancellare la data
@@ -355,8 +356,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.CustomContro
                     PART_Border.BorderBrush = Brushes.Transparent;
                 }
 
-                // Applied only at first load and only when no DisplayDateStart was set. With no
-                // current Paziente, the start stays open.
+                // Applied at load only when no DisplayDateStart was set. With no current Paziente,
+                // the start stays open.
                 if (SetDefaultDisplayStartDDN)
                 {
                     if (!DisplayDateStart.HasValue)
@@ -460,7 +461,12 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.CustomContro
                     // Parsed with the current culture. Text with no time gives midnight, which
                     // matches the midnight bounds of the single-day blackout ranges.
                     bool pParseOk = DateTime.TryParse(PART_TextBox.Text, out pDateTime);
-                    if (pParseOk && IsDateValid(pDateTime))
+                    if (pParseOk && AddSelectedToBlockoutDates && pDateTime == SelectedDate)
+                    {
+                        // The shown date is the current selection, already blacked out, so it is kept.
+                        PART_Border.BorderBrush = Brushes.Transparent;
+                    }
+                    else if (pParseOk && IsDateValid(pDateTime))
                     {
                         SelectDate(pDateTime);
                     }
@@ -525,6 +531,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.CustomContro
                 {
                     PART_ButtonEmptyDate.Click -= new RoutedEventHandler(BtnEmptyDate_Click);
                 }
+                Loaded -= new RoutedEventHandler(DatePickerEx_Loaded);
+                Loaded += new RoutedEventHandler(DatePickerEx_Loaded);
             }
             catch (ThrownException ex)
             {
