@@ -94,6 +94,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.CustomContro
             if (e.NewValue is DateRange && picker != null)
             {
                 ((e.NewValue as DateRange)).PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(picker.Range_PropertyChanged);
+                RefreshTextCallback(picker, e);
             }
         }
         private void Range_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
@@ -220,8 +221,19 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.CustomContro
                 PART_ButtonAnnulla.Click += (ss, ee) => { PART_Popup.IsOpen = false; };
                 PART_ButtonApplica.Click += (ss, ee) =>
                 {
+                    if (PART_CalendarStart.SelectedDate.Value > PART_CalendarEnd.SelectedDate.Value)
+                    {
+                        if (PART_Border != null)
+                        {
+                            PART_Border.BorderBrush = Brushes.Red;
+                        }
+                        return;
+                    }
                     PART_Popup.IsOpen = false;
-                    PART_Border.BorderBrush = Brushes.Transparent;
+                    if (PART_Border != null)
+                    {
+                        PART_Border.BorderBrush = Brushes.Transparent;
+                    }
                     // Range is updated in place rather than replaced, so the subscription made in
                     // RangeCallback stays attached and the texts refresh.
                     Range.Minimum = PART_CalendarStart.SelectedDate.Value;
@@ -303,7 +315,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.CustomContro
                     {
                         // The event is raised after Range is updated, and its arguments carry the
                         // same Range instance.
-                        PART_Border.BorderBrush = Brushes.Transparent;
+                        if (PART_Border != null) PART_Border.BorderBrush = Brushes.Transparent;
                         Range.Minimum = dt1;
                         Range.Maximum = dt2;
                         if (OnDateRangeSelected != null)
@@ -324,7 +336,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.CustomContro
                         {
                             PART_TextBox2.Text = Range.Maximum.ToString(DateFormat);
                         }
-                        PART_Border.BorderBrush = Brushes.Red;
+                        if (PART_Border != null) PART_Border.BorderBrush = Brushes.Red;
                     }
                 }
             }
