@@ -254,7 +254,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.CustomContro
         {
             try
             {
-                Texts = Texts.Replace('.', ':').Replace(',', ':');
+                if (Texts != null) Texts = Texts.Replace('.', ':').Replace(',', ':');
             }
             catch (ThrownException ex)
             {
@@ -297,7 +297,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.CustomContro
                     else if (txtOra.Text.Count() == 3)
                     {
                         int intOra;
-                        if (!int.TryParse(oraString, out intOra))
+                        if (!int.TryParse(oraString, out intOra) && oraString.EndsWith(":"))
                         {
                             oraString = txtOra.Text + "00";
                         }
