@@ -104,7 +104,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.CustomContro
 		public void AddWindow(BaseStandardWindow Window)
 		{
 			m_OpenWindows.Add(Window);
-			if (Visibility != System.Windows.Visibility.Visible)
+			if (Visibility != System.Windows.Visibility.Visible || m_OpenWindows.Count == 1)
 			{
 				Visibility = System.Windows.Visibility.Visible;
 				FrameworkElementExtensions.FadeIn(m_MainCanvas, Instances.Instance.FadeDuration);
@@ -122,7 +122,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.CustomContro
 			{
 				FrameworkElementExtensions.FadeOut(m_MainCanvas, Instances.Instance.FadeDuration, () =>
 					{
-						Visibility = System.Windows.Visibility.Collapsed;
+						if (m_OpenWindows.Count == 0) Visibility = System.Windows.Visibility.Collapsed;
 					});
 			}
 		}
