@@ -349,6 +349,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls
                 catch (WebException e)
                 {
                     HttpWebResponse errorResponse = (HttpWebResponse)e.Response;
+                    if (errorResponse == null)
+                        throw new ThrownException(string.Format("Errore durante la richiesta al server {0}\\{1}", "Login", "Token"), e, new { Username = user, CurrentCentroID = idcentro, IsCheckingPassword = isCheckingPassword });
                     string responseText = GetContentFromResponse(errorResponse);
 
                     // On 401, subscribers are told first; then LoginException carries the raw
@@ -424,6 +426,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls
                 catch (WebException e)
                 {
                     HttpWebResponse errorResponse = (HttpWebResponse)e.Response;
+                    if (errorResponse == null)
+                        throw new ThrownException(string.Format("Errore durante la richiesta al server {0}\\{1}", "Access", "Authenticate"), e, new { Username = user, CurrentCentroID = idcentro, IsCheckingPassword = isCheckingPassword });
                     string responseText = GetContentFromResponse(errorResponse);
 
                     if (errorResponse.StatusCode == HttpStatusCode.Unauthorized && OnAuthenticationRequired != null && !isCheckingPassword)
@@ -531,6 +535,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls
             catch (WebException e)
             {
                 HttpWebResponse errorResponse = (HttpWebResponse)e.Response;
+                if (errorResponse == null)
+                    throw new ThrownException(string.Format("Errore durante la richiesta al server {0}\\{1}", Controller, Methodo), e, new { Controller, Methodo, Input });
                 string responseText = GetContentFromResponse(errorResponse);
 
                 // The server marks an expired session with this exact plain-text body.
