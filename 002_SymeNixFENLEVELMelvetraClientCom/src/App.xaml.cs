@@ -513,7 +513,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
             if (Convert.ToBoolean(ConfigurationManager.AppSettings["Local"])) return;
             if (args == null || args.Length == 0)
             {
-                if (Version.Parse(ConfigurationManager.AppSettings["Version"]) >= new Version(10, 19, 0, 0))
+                Version _version;
+                if (Version.TryParse(ConfigurationManager.AppSettings["Version"], out _version) && _version >= new Version(10, 19, 0, 0))
                 {
                     WinInfoEsecuzioneEsterna wInfo = new WinInfoEsecuzioneEsterna();
                     wInfo.ShowDialog();

@@ -264,8 +264,8 @@ namespace SymeNix.OneClick
 			}
 			if (args == null || args.Length == 0)
 			{
-				Version productVersion = Version.Parse(ConfigurationManager.AppSettings["Version"]);
-				if (productVersion >= new Version(10, 19, 0, 0))
+				Version productVersion;
+				if (Version.TryParse(ConfigurationManager.AppSettings["Version"], out productVersion) && productVersion >= new Version(10, 19, 0, 0))
 				{
 					WinInfoEsecuzioneEsterna info = new WinInfoEsecuzioneEsterna();
 					info.ShowDialog();
@@ -307,11 +307,11 @@ namespace SymeNix.OneClick
 
 		private void CheckVersioneMetaClinic()
 		{
-			Version productVersion = Version.Parse(ConfigurationManager.AppSettings["Version"]);
-			if (productVersion < new Version(10, 15, 0, 0))
+			Version productVersion;
+			if (!Version.TryParse(ConfigurationManager.AppSettings["Version"], out productVersion) || productVersion < new Version(10, 15, 0, 0))
 			{
 				StringBuilder msg = new StringBuilder();
-				msg.AppendFormat("Versione di MetaClinic: {0}", productVersion.ToString());
+				msg.AppendFormat("Versione di MetaClinic: {0}", productVersion);
 				msg.AppendLine();
 				msg.Append("Attenzione, la versione di MetaClinic è troppo vecchia per eseguire il tool. Aggiornare MetaClinic per poter procedere.");
 				MessageBoxEx.Show(msg.ToString(), "", MessageBoxButton.OK, MessageBoxImage.Information);
