@@ -334,6 +334,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
                                     // targets the same path.
                                     string filePath = Path.Combine(dlg.SelectedPath, "EstrazioneFileLANLETRA.lanletra");
 
+                                    try
+                                    {
                                     Mouse.OverrideCursor = Cursors.Wait;
                                     LANLETRAEstrattoreDataAccess.GetFileLANLETRA(Instance.LoggedUser.IdCentro.Value, filePath);
 
@@ -341,6 +343,12 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
                                     LANLETRA_FilePath = filePath;
                                     LANLETRA_Message = Properties.Resources.LANLETRA_MESSAGE_5;
                                     Mouse.OverrideCursor = null;
+                                    }
+                                    catch (Exception saveEx)
+                                    {
+                                        Mouse.OverrideCursor = null;
+                                        LANLETRA_Message = "Salvataggio non riuscito: " + saveEx.Message;
+                                    }
                                 }
                             }
 
