@@ -113,7 +113,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
                         // Restores the previous item with the handler detached, so putting the
                         // selection back does not raise another navigation request and ask
                         // listeners again.
-                        this.ucToolBarItems.SelectedItem = e.RemovedItems[0];
+                        this.ucToolBarItems.SelectedItem = e.RemovedItems.Count > 0 ? e.RemovedItems[0] : null;
                         this.ucToolBarItems.SelectionChanged += ListPages_SelectionChanged;
                     }
                 }
