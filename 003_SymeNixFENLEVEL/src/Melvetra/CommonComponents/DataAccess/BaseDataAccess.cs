@@ -1623,12 +1623,12 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.DataAccess
 
                 // Connection is dereferenced here before the null check below, so this line
                 // expects a non-null Connection whenever a transaction exists.
-                if (Transaction != null && Connection.State != ConnectionState.Closed)
+                if (!keepConnectionOpen && Transaction != null && Connection.State != ConnectionState.Closed)
                 {
                     Transaction.Commit();
                 }
 
-                if (Connection != null && Connection.State != ConnectionState.Closed)
+                if (!keepConnectionOpen && Connection != null && Connection.State != ConnectionState.Closed)
                 {
                     Connection.Close();
                 }
