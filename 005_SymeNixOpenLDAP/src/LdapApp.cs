@@ -308,6 +308,17 @@ namespace SymeNix.OpenLDAP
             return sb.ToString();
         }
         
+        /// <summary>
+        /// Verifica che tra le righe ciaAppGroup sia presente esattamente il gruppo richiesto
+        /// </summary>
+        private static bool ContieneGruppo(string Info, string Gruppo)
+        {
+            foreach (string riga in Info.Split(new string[] { Environment.NewLine }, StringSplitOptions.None))
+                if (string.Equals(riga, "ciaAppGroup:" + Gruppo, StringComparison.InvariantCultureIgnoreCase))
+                    return true;
+            return false;
+        }
+
         private int GetUserInfo(string ServerOpenLdap, string BaseDN, string User, string Password, string UserInfo, out string Info)
         {
             Info = "";
@@ -389,7 +400,7 @@ namespace SymeNix.OpenLDAP
             if (string.IsNullOrEmpty(Info))
                 return 2;
 
-            if (Info.IndexOf(Gruppo, StringComparison.InvariantCultureIgnoreCase) <= -1)
+            if (!ContieneGruppo(Info, Gruppo))
                 return 3;
 
             return CheckPassword(ServerOpenLdap, BaseDN, UserInfo, PasswordInfo);
@@ -411,7 +422,7 @@ namespace SymeNix.OpenLDAP
                 return 2;
             }
 
-            if (Info.IndexOf(Gruppo, StringComparison.InvariantCultureIgnoreCase) <= -1)
+            if (!ContieneGruppo(Info, Gruppo))
             {
                 UltimoErroreRilevato = this.UltimoErroreRilevato;
                 return 3;
