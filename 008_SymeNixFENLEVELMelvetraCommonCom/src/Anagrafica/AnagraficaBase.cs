@@ -847,7 +847,7 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Anagrafica {
 			tmp = this.CodFiscale.Substring(9, 2);
 			if (!int.TryParse(tmp, out giorno)) return null;
 			// Example: "52" for a woman becomes the 12th.
-			if (this.IsDonna) giorno -= 40;
+			if (this.Sesso == "F") giorno -= 40;
 			// An impossible date, such as 31 February or month 0, ends here as null instead of an
 			// exception.
 			try {
