@@ -124,10 +124,11 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Cardiologia
                 case -1286:
                     OnPropertyChanged("RadiceAortica_mmmq");
                     OnPropertyChanged("AtrioSn_mmmq");
-                    OnPropertyChanged("Setto_mm");
-                    OnPropertyChanged("ParetePosteriore_mm");
-                    // Massa_mmmq is stored, not computed on read. This notification only redraws
-                    // the stored value; it is recomputed only when the Massa getter runs.
+                    OnPropertyChanged("Setto_mmmq");
+                    OnPropertyChanged("ParetePosteriore_mmmq");
+                    // Massa_mmmq is stored, not computed on read. Reading Massa recomputes it
+                    // from the new BSA value and raises its notification.
+                    double? _massa = Massa;
                     OnPropertyChanged("Massa_mmmq");
 
                     OnPropertyChanged("VTDVSx_mlmq");
@@ -313,7 +314,7 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Cardiologia
         public double? Setto_mm
         {
             get { return m_Setto_mm; }
-            set { m_Setto_mm = value; OnPropertyChanged("Setto_mm"); OnPropertyChanged("Setto_mmmq"); }
+            set { m_Setto_mm = value; OnPropertyChanged("Setto_mm"); OnPropertyChanged("Massa"); OnPropertyChanged("Setto_mmmq"); }
         }
 
         private double? m_ParetePosteriore_mm;
@@ -321,9 +322,8 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Cardiologia
         public double? ParetePosteriore_mm
         {
             get { return m_ParetePosteriore_mm; }
-            // The setters for posterior wall and diastolic diameter notify "Massa", but Setto_mm
-            // does not. A change to the septum alone does not prompt a re-read of Massa or of the
-            // indexed mass.
+            // The setters for posterior wall, septum and diastolic diameter all notify "Massa",
+            // so a change to any of them prompts a re-read of Massa and of the indexed mass.
             set { m_ParetePosteriore_mm = value; OnPropertyChanged("ParetePosteriore_mm"); OnPropertyChanged("Massa"); OnPropertyChanged("ParetePosteriore_mmmq"); }
         }
 
@@ -385,8 +385,8 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Cardiologia
             }
         }
         /// <summary>
-        /// DTDVSx_mmmq and ParetePosteriore_mmmq are not in the BSA refresh list. Screens showing
-        /// them are not told when BSA changes.
+        /// DTDVSx_mmmq is not in the BSA refresh list. Screens showing it are not told when BSA
+        /// changes.
         /// </summary>
         public double? DTDVSx_mmmq
         {
