@@ -20,7 +20,7 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.OSDI
             set
             {
                 m_FollowUpCentriPercorsi = value;
-                OnPropertyChanged("Percorsi");
+                OnPropertyChanged("FollowUpCentriPercorsi");
             }
         }
 
