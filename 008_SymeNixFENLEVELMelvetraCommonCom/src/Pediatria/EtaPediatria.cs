@@ -42,9 +42,11 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria
             //Correzione a causa dei MESI (28 o 29 - 30 - 31)
             if (this.EtaGiorni < 0)
             {
-                // A negative day count borrows the length of the visit month. Born Jan 31 with a
-                // visit on Mar 1 of a non-leap year: 1 - 31 + 31 = 1 day, 0 months.
-                this.EtaGiorni = this.EtaGiorni + DateTime.DaysInMonth(DataVisita.Year, DataVisita.Month);
+                // A negative day count borrows the length of the month before the visit month, or the
+                // birth day when that month is shorter. Born Jan 15 with a visit on Mar 10 of a non-leap
+                // year: 10 - 15 + 28 = 23 days, 1 month; born Jan 31, visit Mar 1: 1 - 31 + 31 = 1 day.
+                DateTime mesePrecedente = DataVisita.AddMonths(-1);
+                this.EtaGiorni = this.EtaGiorni + Math.Max(DateTime.DaysInMonth(mesePrecedente.Year, mesePrecedente.Month), DDN.Day);
                 this.EtaMesi -= 1;
             }
 
@@ -64,7 +66,7 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria
             //Vado al calcolo delle età "totali"
             this.EtaTotaleSettimane = (DataVisita.Subtract(DDN).Days / 7f);
             // Fractional months divide the days by the length of the visit month. In the example
-            // that is 29/31 ≈ 0.94.
+            // that is 23/31 ≈ 0.74.
             this.EtaTotaleMesi = (((float)this.EtaAnni * 12f) +
                                   (float)this.EtaMesi +
                                   ((float)this.EtaGiorni / (float)DateTime.DaysInMonth(DataVisita.Year, DataVisita.Month)));
