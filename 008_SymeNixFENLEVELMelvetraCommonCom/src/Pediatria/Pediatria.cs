@@ -282,7 +282,7 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria
                 else
                 {
                     // The linear case writes its single root into x[0], while the two-root case
-                    // below writes into x[1] and x[2].
+                    // below writes into x[0] and x[1].
                     x[0] = -c / b;
                     j = 1;
                 }
@@ -291,8 +291,8 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria
                 del = (b * b) - (4 * a * c);
                 if (del > 0)
                 {
-                    x[1] = (-b + Math.Sqrt(del)) / 2 / a;
-                    x[2] = (-b - Math.Sqrt(del)) / 2 / a;
+                    x[0] = (-b + Math.Sqrt(del)) / 2 / a;
+                    x[1] = (-b - Math.Sqrt(del)) / 2 / a;
                     j = 2;
                 } else
                 {
