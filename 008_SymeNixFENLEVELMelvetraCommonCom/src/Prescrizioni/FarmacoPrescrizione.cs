@@ -177,6 +177,8 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Prescrizioni
                             e.OldItems.Cast<FarmacoValore>().ToList().ForEach(t => t.PropertyChanged -=
                                 new System.ComponentModel.PropertyChangedEventHandler(UpdateUnitaGiornaliereValue));
                         }
+
+                        OnPropertyChanged("UnitaGiornaliere");
                     });
 
                 // Items already in the assigned collection get the handler here, since
