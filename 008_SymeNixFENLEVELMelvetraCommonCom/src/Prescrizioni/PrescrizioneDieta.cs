@@ -287,6 +287,8 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Prescrizioni
                                         t.PropertyChanged -= new PropertyChangedEventHandler(SommaTotale);
                                     });
                                 }
+                                OnPropertyChanged("CalSum");
+                                OnPropertyChanged("CarbSum");
                             });
                 // Items already present before the assignment get their handler here, since
                 // CollectionChanged only reports later additions.
