@@ -173,6 +173,8 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Questionari
             else
                     if (Eta >= 75 && Eta < 110)
                 Punteggio = -2;
+            else
+                Punteggio = 0;
 
             // All flags carry the same weight. For example, age 80 with diabetes, recent smoking
             // and a venous stent gives -2 + 3 = 1, which is Basso, while the same flags under age
