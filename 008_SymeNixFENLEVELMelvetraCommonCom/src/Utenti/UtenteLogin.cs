@@ -314,7 +314,7 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Utenti
 			if (GetPermesso(idPO, "U"))
 			{
                 // verifico se la data input è odierna
-                return Permesso24h ? baseModel.IsDataInputToday : true;
+                return Permesso24h ? (baseModel == null || baseModel.IsDataInputToday) : true;
             }
 
 			// Insert-only users may edit when there is no model, when the caller allows a null
