@@ -57,34 +57,33 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.VSEndocrinol
 			}
 		}
 		/// <summary>
-		/// Reading this property always recomputes it as the stored MBq divided by 37 and writes
-		/// the result back into the mCi field. For example, 3700 MBq reads as 100 mCi. If the MBq
-		/// field is null, the read returns null and the mCi field becomes null.
+		/// Setting this property also stores the MBq field as the mCi value times 37. For example,
+		/// 100 mCi sets 3700 MBq. A null value makes the MBq field null as well.
 		/// </summary>
 		public double? DoseMCI {
 			get {
-				return m_DoseMCI = m_DoseMBQ / 37;
+				return m_DoseMCI;
 			}
-			// Both notices are raised so that screens re-read the other unit, which is derived
-			// through its getter.
+			// Both notices are raised so that screens re-read the other unit, which the setter
+			// also updates.
 			set {
 				m_DoseMCI = value;
+				m_DoseMBQ = value * 37;
 				OnPropertyChanged("DoseMCI");
 				OnPropertyChanged("DoseMBQ");
 			}
 		}
 		/// <summary>
-		/// Reading this property always recomputes it as the stored mCi times 37 and writes the
-		/// result into the MBq field. For example, 100 mCi reads as 3700 MBq. A null mCi field
-		/// gives null. Because each getter writes the field the other one reads, the order of reads
-		/// changes what is stored.
+		/// Setting this property also stores the mCi field as the MBq value divided by 37. For
+		/// example, 3700 MBq sets 100 mCi. A null value makes the mCi field null as well.
 		/// </summary>
 		public double? DoseMBQ {
 			get {
-				return m_DoseMBQ = m_DoseMCI * 37;
+				return m_DoseMBQ;
 			}
 			set {
 				m_DoseMBQ = value;
+				m_DoseMCI = value / 37;
 				OnPropertyChanged("DoseMBQ");
 				OnPropertyChanged("DoseMCI");
 			}
