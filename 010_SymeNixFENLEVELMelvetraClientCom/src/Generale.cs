@@ -14,16 +14,16 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
         }
 
         [DllImport("kernel32.dll", EntryPoint = "GetCurrentProcess", CharSet = CharSet.Auto)]
-        private static extern int GetCurrentProcess();
+        private static extern IntPtr GetCurrentProcess();
 
         [DllImport("advapi32.dll", EntryPoint = "OpenProcessToken", CharSet = CharSet.Auto)]
         private static extern int OpenProcessToken(
-        int ProcessHandle,
+        IntPtr ProcessHandle,
         int DesiredAccess,
-        ref int TokenHandle);
+        ref IntPtr TokenHandle);
 
         [DllImport("userenv.dll", EntryPoint = "GetUserProfileDirectory", CharSet = CharSet.Auto)]
-        private static extern int GetUserProfileDirectory(int hToken, string lpProfileDir, ref int lpcchSize);
+        private static extern int GetUserProfileDirectory(IntPtr hToken, string lpProfileDir, ref int lpcchSize);
 
         [DllImport("kernel32.dll", EntryPoint = "GetWindowsDirectory", CharSet = CharSet.Auto, SetLastError = true)]
         private static extern uint GetWindowsDirectory(StringBuilder lpBuffer, uint uSize);
@@ -114,7 +114,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
                 // The profile path is written into this prefilled string's memory, so it must be
                 // stripped of trailing NULs afterwards.
                 string buffer = new string('\0', 255);
-                int hAccToken = 0;
+                IntPtr hAccToken = IntPtr.Zero;
                 int iBufferSize = 255;
 
                 if (OpenProcessToken(GetCurrentProcess(), TOKEN_QUERY, ref hAccToken) == 0)
