@@ -184,7 +184,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
                 streamReader.Close();
 
                 // Se impostazioni di connessione presenti in ETCS.INI (sovrascritte)
-                _sQLSecurity = int.Parse(Generale.LeggiIni("General", "SQLSecurity", "1", _iniFile));
+                _sQLSecurity = int.Parse(Generale.LeggiIni("General", "SQLSecurity", _sQLSecurity.ToString(), _iniFile));
                 _ultimoLogin = Generale.LeggiIni("LastUser", "User", "admin", _iniFile);
                 _ultimoCentro = int.Parse(Generale.LeggiIni("LastUser", "Center", "1", _iniFile));
 
