@@ -102,22 +102,25 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
             {
                 // Siccome la propagazione è entro la UI thread,
                 // possibili crash su reentrance della gerarchia degli oggetti.                                
+                object mainContent = MainFrame.Content;
                 this.Dispatcher.BeginInvoke(
-                    new Action(() => { (MainFrame.Content as BasePage).OnReceiveChanges(sender, e); }), DispatcherPriority.ContextIdle);
+                    new Action(() => { (mainContent as BasePage).OnReceiveChanges(sender, e); }), DispatcherPriority.ContextIdle);
             }
             if (RightFrame.Content != null && RightFrame.Content != sender)
             {
                 // Siccome la propagazione è entro la UI thread,
                 // possibili crash su reentrance della gerarchia degli oggetti.                                
+                object rightContent = RightFrame.Content;
                 this.Dispatcher.BeginInvoke(
-                    new Action(() => { (RightFrame.Content as BasePage).OnReceiveChanges(sender, e); }), DispatcherPriority.ContextIdle);
+                    new Action(() => { (rightContent as BasePage).OnReceiveChanges(sender, e); }), DispatcherPriority.ContextIdle);
             }
             if (LeftFrame.Content != null && LeftFrame.Content != sender)
             {
                 // Siccome la propagazione è entro la UI thread,
                 // possibili crash su reentrance della gerarchia degli oggetti.                                
+                object leftContent = LeftFrame.Content;
                 this.Dispatcher.BeginInvoke(
-                    new Action(() => { (LeftFrame.Content as BasePage).OnReceiveChanges(sender, e); }), DispatcherPriority.ContextIdle);
+                    new Action(() => { (leftContent as BasePage).OnReceiveChanges(sender, e); }), DispatcherPriority.ContextIdle);
             }
         }
 

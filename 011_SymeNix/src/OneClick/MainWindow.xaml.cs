@@ -141,25 +141,28 @@ namespace SymeNix.OneClick
       // work. The cast assumes any frame content is a BasePage.
       if (MainFrame.Content != null && MainFrame.Content != sender)
       {
+        object mainContent = MainFrame.Content;
         Dispatcher.BeginInvoke((Action)(() =>
         {
-          (MainFrame.Content as BasePage).OnReceiveChanges(sender, e);
+          (mainContent as BasePage).OnReceiveChanges(sender, e);
         }), DispatcherPriority.ContextIdle);
       }
 
       if (RightFrame.Content != null && RightFrame.Content != sender)
       {
+        object rightContent = RightFrame.Content;
         Dispatcher.BeginInvoke((Action)(() =>
         {
-          (RightFrame.Content as BasePage).OnReceiveChanges(sender, e);
+          (rightContent as BasePage).OnReceiveChanges(sender, e);
         }), DispatcherPriority.ContextIdle);
       }
 
       if (LeftFrame.Content != null && LeftFrame.Content != sender)
       {
+        object leftContent = LeftFrame.Content;
         Dispatcher.BeginInvoke((Action)(() =>
         {
-          (LeftFrame.Content as BasePage).OnReceiveChanges(sender, e);
+          (leftContent as BasePage).OnReceiveChanges(sender, e);
         }), DispatcherPriority.ContextIdle);
       }
     }
