@@ -47,6 +47,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
             // Only an accepted request becomes the new baseline, so a cancelled one leaves the
             // pages seen by NotifyChanges and by the next KeepCurrent unchanged.
             m_LastRequest = eArgs;
+            if (MainPage == Pages.Login || LeftPage == Pages.Login || RightPage == Pages.Login)
+                ResetStaticModuleValues();
             CurrentPageType = eArgs.MainPage;
             OnNavigateToChanged(SourcePage, eArgs);
 
@@ -85,9 +87,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
                     return CurrentPage;
 
                 case Pages.Login:  // Se richiedeno la pagina di login
-                    // Session user data is cleared on every Login request, even when the login
-                    // page already shown is kept, so returning to login always logs the user out.
-                    ResetStaticModuleValues();
+                    // Session user data is cleared in GotoPage once a Login request is accepted,
+                    // even when the login page already shown is kept.
                     if (!(CurrentPage is Utenti.PgLogin))
                         return new Utenti.PgLogin(this);
                     else
