@@ -1206,7 +1206,7 @@ namespace SYMENIX.AggiornamentoFarmaci.ServerManager
 			{
 				string strSql = string.Empty;
 
-				strSql = "UPDATE FarmaciGE SET Descrizione = :Descrizione, DescrizioneEstesa = :DescrizioneEstesa, DataAgg = DataAgg, Annullato = :Annullato WHERE (CodGE = :CodGE)";
+				strSql = "UPDATE FarmaciGE SET Descrizione = :Descrizione, DescrizioneEstesa = :DescrizioneEstesa, DataAgg = :DataAgg, Annullato = :Annullato, IdGE = :IdGE WHERE (CodGE = :CodGE)";
 
 				cmm.Connection = cn;
 				cmm.Transaction = transaction;

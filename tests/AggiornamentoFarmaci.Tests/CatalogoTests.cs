@@ -183,7 +183,7 @@ namespace AggiornamentoFarmaci.Tests
                 ge.Descrizione = "GRUPPO 2"; ge.DataAgg = D2;
                 Assert.Equal(1, db.AggiornaFarmaciGE(ge));
                 Assert.Equal("GRUPPO 2", Db.Text("SELECT Descrizione FROM FarmaciGE WHERE CodGE = 'ZGE9931'"));
-                Assert.Equal(D1, Date("SELECT DataAgg FROM FarmaciGE WHERE CodGE = 'ZGE9931'"));   // the update keeps DataAgg
+                Assert.Equal(D2, Date("SELECT DataAgg FROM FarmaciGE WHERE CodGE = 'ZGE9931'"));
                 Assert.Equal(1, db.AnnullaFarmaciGE(ge));
                 Assert.Equal(1, db.EliminaFarmaciGE("ZGE9931"));
             });
