@@ -230,14 +230,15 @@ namespace SYMENIX.AggiornamentoFarmaci.ServerManager
 
                 lock (AggiornamentoManager.StatusLock)
                 {
-                    //se in stato di errore viene ignorata la chiamata
-                    if (AggiornamentoManager.StatusProgresso != StatusProgresso.Errore)
+                    //se in stato di errore o già in esecuzione viene ignorata la chiamata
+                    bool avvia = AggiornamentoManager.StatusProgresso != StatusProgresso.Errore && AggiornamentoManager.StatusProgresso != StatusProgresso.InEsecuzione;
+                    if (avvia)
                     {
                         AggiornamentoManager.StatusProgresso = StatusProgresso.InEsecuzione;
                     }
 
                     //se non c'è stato errore, o l'errore è stato resettato, viene fatto partire l'aggiornamento
-                    if (AggiornamentoManager.StatusProgresso == StatusProgresso.InEsecuzione)
+                    if (avvia)
                     {
                         if (Local) { OnNotificaStatusProgresso(StatusProgresso.InEsecuzione); }
 
@@ -3301,7 +3302,7 @@ namespace SYMENIX.AggiornamentoFarmaci.ServerManager
             for (int i = 0; i < elencoNote.Count; i++)
             {
                 en = elencoNote[i];
-                if (en.Nota1.Trim() == nota.Trim())
+                if (en.Nota1 != null && en.Nota1.Trim() == nota.Trim())
                 {
                     if (!string.IsNullOrWhiteSpace(en.NotaEstesa))
                     {
