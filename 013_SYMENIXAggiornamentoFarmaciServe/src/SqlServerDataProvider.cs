@@ -1483,7 +1483,7 @@ namespace SYMENIX.AggiornamentoFarmaci.ServerManager
                 strSql = "UPDATE FarmaciGE " +
                          "SET Descrizione = @Descrizione, " +
                          "DescrizioneEstesa = @DescrizioneEstesa, " +
-                         "DataAgg = DataAgg, " +
+                         "DataAgg = @DataAgg, " +
                          "Annullato = @Annullato " +
                          "WHERE (CodGE = @CodGE)";
 
