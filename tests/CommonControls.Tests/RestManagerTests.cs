@@ -124,6 +124,20 @@ namespace CommonControls.Tests
             }
         }
         [Fact]
+        public void A_server_that_does_not_answer_is_a_server_error()
+        {
+            MonoWpf.UseOAuth(true);
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+
+            var rest = new RestManager("http://127.0.0.1:" + port);
+            var error = Assert.Throws<ThrownException>(() => rest.ExecuteRequest<object, int>("Utenti", "GetCentri", null));
+            Assert.IsType<System.Net.WebException>(error.InnerException);
+        }
+
+        [Fact]
         public void OAuth_login_gets_the_token_then_the_user_and_turns_the_server_flags_into_actions()
         {
             MonoWpf.UseOAuth(true);

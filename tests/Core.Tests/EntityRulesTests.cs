@@ -7,6 +7,7 @@ using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Anagrafica;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Anamnesi;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Esami;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.EstrattoreLANLETRA;
+using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Utenti;
 using Newtonsoft.Json;
 using Xunit;
@@ -121,6 +122,7 @@ namespace Core.Tests
             Assert.True(Utente(1, 1, false).CanInsertOrEdit(10, ieri));
             Assert.False(Utente(1, 1, true).CanEdit(10, ieri));
             Assert.False(Utente(1, 1, true).CanInsertOrEdit(11, oggi));
+            Assert.True(Utente(1, 1, true).CanInsertOrEdit(10, null));
         }
 
         [Fact]
@@ -133,6 +135,22 @@ namespace Core.Tests
             Assert.False(utente.CanInsertOrEdit(10, new Esame { DataInput = DateTime.Now, IdLoginInput = 6, IdCentro = 2 }));
             Assert.False(utente.CanInsertOrEdit(10, new Esame { DataInput = DateTime.Today.AddDays(-1), IdLoginInput = 5 }));
             Assert.True(utente.CanInsertOrEdit(10, new Esame(), allowEditIfDataInputIsNull: true));
+        }
+
+        [Fact]
+        public void A_girls_birth_date_is_read_from_her_tax_code()
+        {
+            var bambina = new AnagraficaBase { Sesso = "F", DDN = new DateTime(2020, 3, 12), CodFiscale = "RSSMRA20C52H501X" };
+            Assert.Equal(new DateTime(2020, 3, 12), bambina.GetDataDiNascitaDaCodiceFiscale());
+        }
+
+        [Fact]
+        public void A_childs_age_in_days_counts_from_the_monthly_birthday()
+        {
+            var eta = new EtaPediatria(new DateTime(2025, 3, 10), new DateTime(2025, 1, 15));
+            Assert.Equal(new[] { 0, 1, 23 }, new[] { eta.EtaAnni, eta.EtaMesi, eta.EtaGiorni });
+            eta = new EtaPediatria(new DateTime(2025, 3, 1), new DateTime(2025, 1, 31));
+            Assert.Equal(new[] { 0, 1, 1 }, new[] { eta.EtaAnni, eta.EtaMesi, eta.EtaGiorni });
         }
     }
 }

@@ -56,6 +56,13 @@ namespace OpenLDAP.Tests
             Assert.Equal(error, lastError?.Split('\r')[0]);
         }
 
+        // gverdi's group is FARMACIA: a group whose name is only part of it is another group.
+        [Fact]
+        public void UserLookup_GroupMustMatchWhole()
+        {
+            Assert.Equal("OK|3", new LdapManager().GetUserInfo("PRIVINIA", Server, People, Reader, ReaderPassword, "gverdi", "FARMACI", out string lastError));
+        }
+
         [Fact]
         public void UserLookup_WrongReaderPassword_IsError()
         {
