@@ -371,13 +371,11 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Utenti
 					switch (permesso)
 					{
 						case "R":
-							//Vedi issue 3437
 							if (PazienteSoloLettura && p.IdPo == (int)Enumerators.ProceduraOperativa.MODELLOGENERALEPAZIENTE)
 								return false;
 							else
 								return p.Lettura == 0 ? false : true;
 						case "I":
-							//Vedi issue 5238
 							if (p.Inserimento == 0 || PazienteSoloLettura)
 								return false;
 							else if (!IsAdmin)
