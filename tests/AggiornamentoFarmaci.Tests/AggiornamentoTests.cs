@@ -5,7 +5,7 @@ using Xunit;
 
 namespace AggiornamentoFarmaci.Tests
 {
-    /// <summary>Jobs 1 and 2: start an update, follow its status, stop it.</summary>
+    /// <summary>Start an update, follow its status, stop it.</summary>
     public class AggiornamentoTests
     {
         private static StatoAggiornamento WaitWhileRunning(ServerManager man)

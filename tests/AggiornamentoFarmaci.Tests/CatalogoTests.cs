@@ -4,7 +4,7 @@ using Xunit;
 
 namespace AggiornamentoFarmaci.Tests
 {
-    /// <summary>Job 1 behind the licence gate: the table steps read the drug file, and the provider's writes to each catalogue table do what their SQL says.</summary>
+    /// <summary>Behind the licence gate: the table steps read the drug file, and the provider's writes to each catalogue table do what their SQL says.</summary>
     public class CatalogoTests
     {
         private static readonly DateTime D1 = new DateTime(2024, 1, 10), D2 = new DateTime(2024, 2, 20);

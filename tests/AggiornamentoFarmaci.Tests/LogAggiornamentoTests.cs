@@ -5,7 +5,7 @@ using Xunit;
 
 namespace AggiornamentoFarmaci.Tests
 {
-    /// <summary>Job 3: view the update log (WinLogAggiornamenti) through the plug-in calls.</summary>
+    /// <summary>View the update log (WinLogAggiornamenti) through the plug-in calls.</summary>
     public class LogAggiornamentoTests
     {
         [Fact]

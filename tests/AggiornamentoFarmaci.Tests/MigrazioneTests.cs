@@ -4,7 +4,7 @@ using Xunit;
 
 namespace AggiornamentoFarmaci.Tests
 {
-    /// <summary>Job 1 behind the licence gate: the steps that bring the database to the update's shape.</summary>
+    /// <summary>Behind the licence gate: the steps that bring the database to the update's shape.</summary>
     public class MigrazioneTests
     {
         [Fact]

@@ -83,7 +83,7 @@ namespace LANLETRA.Tests
         }
 
         [Fact]
-        public void Job1_GetProtocolli_ListaIProtocolli()
+        public void GetProtocolli_ListaIProtocolli()
         {
             var protocolli = Db.Call<List<CodificaAnagrafica>>(Db.Manager().GetProtocolli, "NULLA");
 
@@ -93,7 +93,7 @@ namespace LANLETRA.Tests
         }
 
         [Fact]
-        public void Job2_SetGetQuestionarioLANLETRA_SalvaERileggeConIMedici()
+        public void SetGetQuestionarioLANLETRA_SalvaERileggeConIMedici()
         {
             const int centro = 9204;
             var survay = new LANLETRASurvay(centro) { DiabActHours = 36, StructureType = StructureTypeEnum.Complex, IsDayHospital = true, Other = "Podologo" };
@@ -127,7 +127,7 @@ namespace LANLETRA.Tests
         }
 
         [Fact]
-        public void Job3_SetGetCodiceLANLETRA_ConLeChiaviDelClient()
+        public void SetGetCodiceLANLETRA_ConLeChiaviDelClient()
         {
             Assert.Equal(1, Db.Call<int>(Db.Manager().SetCodiceLANLETRA, new { centerid = 9203, amdcode = "ZZ9203" }));
             Assert.Equal("ZZ9203", Db.Call<string>(Db.Manager().GetCodiceLANLETRA, new { centerid = 9203 }));
@@ -135,7 +135,7 @@ namespace LANLETRA.Tests
         }
 
         [Fact]
-        public void Job4_Estrazione_CentroProtocolloPeriodo_FileConIPazienti()
+        public void Estrazione_CentroProtocolloPeriodo_FileConIPazienti()
         {
             var (header, lunghezza, xml) = Estrai(Dati.Centro, Dati.Protocollo);
 
@@ -166,7 +166,7 @@ namespace LANLETRA.Tests
         }
 
         [Fact]
-        public void Job4_StopEstrazione_TerminaComeAnnullata()
+        public void StopEstrazione_TerminaComeAnnullata()
         {
             string log = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LogUltimaEstrazioneLANLETRA.txt");
             File.Delete(log);

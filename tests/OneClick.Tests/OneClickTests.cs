@@ -38,7 +38,7 @@ namespace OneClick.Tests
         }
 
         [Fact]
-        public void Job1_Ricerca_ListaPazientiConValoriCalcolati()
+        public void Ricerca_ListaPazientiConValoriCalcolati()
         {
             const int C = 9101, A = 9101000;
             Db.Clear(A, C);
@@ -90,7 +90,7 @@ namespace OneClick.Tests
         }
 
         [Fact]
-        public void Job2_Stop_InterrompeLaRicerca()
+        public void Stop_InterrompeLaRicerca()
         {
             const int C = 9102, A = 9300000;
             Db.Clear(A, C);
@@ -117,7 +117,7 @@ namespace OneClick.Tests
         }
 
         [Fact]
-        public void Job2_SecondoStartMentreGiraNonAvviaUnaSecondaRicerca()
+        public void SecondoStartMentreGiraNonAvviaUnaSecondaRicerca()
         {
             const int C = 9106, A = 9106000, C2 = 9109, A2 = 9109000, Molti = 9310000;
             Db.Clear(A, C);
@@ -147,7 +147,7 @@ namespace OneClick.Tests
         }
 
         [Fact]
-        public void Job3_ApplicaTag_SostituisceLaSelezioneOneClick()
+        public void ApplicaTag_SostituisceLaSelezioneOneClick()
         {
             const int C = 9103, A = 9103000, IdAltro = 9103001;
             Db.Clear(A, C);
@@ -176,7 +176,7 @@ namespace OneClick.Tests
         }
 
         [Fact]
-        public void Job4_GetCampoOneClick_LeggeIlCampoProtocolliDesc()
+        public void GetCampoOneClick_LeggeIlCampoProtocolliDesc()
         {
             if (Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM AnagCampiDinamici WHERE Nome = 'ProtocolliDesc'")) == 0)
                 Db.Exec("INSERT INTO AnagCampiDinamici (IdCampo, Nome, Tipo, Grandezza, Posizione) VALUES (9104, 'ProtocolliDesc', 'varchar', 255, 12)");
