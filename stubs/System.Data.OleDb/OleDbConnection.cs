@@ -1,5 +1,5 @@
-// Stand-in for the OLE DB provider of Access (ACE/Jet), which this machine lacks. Compiled into 013
-// where UseStubClients is true (off Windows): only the members AccessDataProvider calls, handing on
+// Stand-in for the OLE DB provider of Access (ACE/Jet), which this machine lacks. Compiled into the
+// drug-update plug-in where UseStubClients is true (off Windows): only the members AccessDataProvider calls, handing on
 // to SQLite through Mono's Mono.Data.Sqlite. The connection string's Data Source is the SQLite file;
 // Provider and the Jet password are ignored.
 using System.Data.Common;

@@ -11,7 +11,7 @@ using Xunit;
 // The update state is one per process (a static class in ServerManager): the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>The ways into 013 the host and the program use (the database and the host's calls in tests/Shared).</summary>
+/// <summary>The ways into the drug-update plug-in the host and the program use (the database and the host's calls in tests/Shared).</summary>
 internal static partial class Db
 {
     /// <summary>The manager as the host creates it: Oracle (tipoDb 2).</summary>

@@ -38,7 +38,7 @@ namespace Cohesion.Tests
     }
 
     /// <summary>
-    /// The single sign-on jobs as the client (009 UtentiDataAccess, Local mode) calls them: ManagerUtenti
+    /// The single sign-on jobs as the client (UtentiDataAccess, Local mode) calls them: ManagerUtenti
     /// IdentityProviderLogin and RigeneraAssertion, which hand on to CymeDor's IdentityProviderManager.
     /// </summary>
     public class CohesionTests : IClassFixture<Service>

@@ -28,7 +28,7 @@ namespace DataAccess.Tests
     {
         public DbFixture()
         {
-            // As the host does for tipoDb 2 (003 ManagerServer.InitConnections).
+            // As the host does for tipoDb 2 (ManagerServer.InitConnections).
             Constants.CurrentDBEngineType = DBEngineType.ORACLE;
             using (var bda = BaseDataAccessTests.Open())
             {

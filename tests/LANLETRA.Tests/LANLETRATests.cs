@@ -19,7 +19,7 @@ using GenderEnum = SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Est
 namespace LANLETRA.Tests
 {
     /// <summary>
-    /// The LANLETRA jobs called as the host calls the plug-in for the client (002 LANLETRAEstrattoreDataAccess):
+    /// The LANLETRA jobs called as the host calls the plug-in for the client (LANLETRAEstrattoreDataAccess):
     /// Base64 of the client's JSON in and out; the file through the typed GetFileLANLETRA.
     /// </summary>
     public class LANLETRATests

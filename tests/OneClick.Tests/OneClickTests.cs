@@ -11,7 +11,7 @@ namespace OneClick.Tests
 {
     /// <summary>
     /// The OneClick jobs called as the host and the client's remote branch call them: Base64 of the JSON
-    /// the client sends (011 OneClick/DataAccess.cs), on patients each test makes in its own centre.
+    /// the client sends (SymeNix.OneClick/DataAccess.cs), on patients each test makes in its own centre.
     /// </summary>
     public class OneClickTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Utenti.Tests
 {
-    /// <summary>The jobs of ManagerUtenti as the client (009 UtentiDataAccess, Local mode) calls them.</summary>
+    /// <summary>The jobs of ManagerUtenti as the client (UtentiDataAccess, Local mode) calls them.</summary>
     public class ManagerUtentiTests : IClassFixture<Db>
     {
         public ManagerUtentiTests(Db db)
