@@ -309,35 +309,35 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls
                     requestLogged.Headers["Authorization"] = "Bearer " + oAuth.access_token;
                     requestLogged.ContentType = "application/json";
 
-                    ServiceResultWithAction<UtenteLoginResult, PostLoginAction> fog = JsonConvert.DeserializeObject<ServiceResultWithAction<UtenteLoginResult, PostLoginAction>>(GetContentFromResponse((HttpWebResponse)requestLogged.GetResponse()));
-                    fog.Result.Token = oAuth.access_token;
-                    fog.Result.Utente.OAuth = oAuth;
+                    ServiceResultWithAction<UtenteLoginResult, PostLoginAction> result = JsonConvert.DeserializeObject<ServiceResultWithAction<UtenteLoginResult, PostLoginAction>>(GetContentFromResponse((HttpWebResponse)requestLogged.GetResponse()));
+                    result.Result.Token = oAuth.access_token;
+                    result.Result.Utente.OAuth = oAuth;
 
-                    fog.Actions = actions;
+                    result.Actions = actions;
 
                     // Thrown from inside the try so that the ThrownException handler below passes
                     // it on unwrapped.
-                    if (fog.Status == Status.Error)
+                    if (result.Status == Status.Error)
                     {
-                        throw new ThrownException(fog.StatusMessage, fog.ThrownException, new { Username = user, CurrentCentroID = idcentro, IsCheckingPassword = isCheckingPassword });
+                        throw new ThrownException(result.StatusMessage, result.ThrownException, new { Username = user, CurrentCentroID = idcentro, IsCheckingPassword = isCheckingPassword });
                     }
 
                     // The LDAP status message replaces the server's StatusMessage only after the
                     // error check, so it never hides a failure.
                     if (!string.IsNullOrWhiteSpace(serverMessage))
                     {
-                        fog.StatusMessage = serverMessage;
+                        result.StatusMessage = serverMessage;
                     }
 
                     if (isCheckingPassword == false)
                     {
                         lock (m_LockObj)
                         {
-                            _token = fog.Result.Token;
+                            _token = result.Result.Token;
                         }
                     }
 
-                    return fog;
+                    return result;
 
                 }
                 catch (ThrownException ex)
