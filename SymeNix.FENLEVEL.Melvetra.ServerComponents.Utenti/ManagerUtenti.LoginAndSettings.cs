@@ -392,7 +392,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ServerComponents.Utenti
             if (userName.Trim().ToLower() != "admin" && userName.Trim().ToLower() != "_mdc4")
                 {
                 //prelevo impostazione LDAP per centro, se esiste avvio il tentativo di autenticazione con autentificazione esterna
-                impostazioneLDAP = this.m_ADOUtenti.GetImpostazioneModulo(idCentro, 203);
+                impostazioneLDAP = this.m_ADOUtenti.GetImpostazioneModulo(idCentro, FunzioneLDAP);
                 // LDAP is used only when the module setting exists and its IdScelta is non-zero. A
                 // missing setting or a zero choice means the standard login.
                 if (impostazioneLDAP != null && impostazioneLDAP.IdScelta != 0)
