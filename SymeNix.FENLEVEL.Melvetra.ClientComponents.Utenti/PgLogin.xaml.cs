@@ -223,32 +223,32 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
                     // below.
                     int TipoVersioneCloud = Convert.ToInt32(ConfigurationManager.AppSettings["TipoVersione"]);
 
-                    Image xxx = (Image)Application.Current.MainWindow.FindName("logoSmall");
-                    Image xxx2 = (Image)Application.Current.MainWindow.FindName("logoSmall2");
-                    DockPanel dpxxx = (DockPanel)Application.Current.MainWindow.FindName("panel_logo");
+                    Image logoSmall = (Image)Application.Current.MainWindow.FindName("logoSmall");
+                    Image logoSmall2 = (Image)Application.Current.MainWindow.FindName("logoSmall2");
+                    DockPanel panelLogo = (DockPanel)Application.Current.MainWindow.FindName("panel_logo");
                     Uri resLogoSymenixIcon = new Uri("pack://application:,,,/Images/LogoSYMENIXIcon.ico", UriKind.RelativeOrAbsolute);
 
                     // Every logo is reset to hidden before the branch for the edition shows its
                     // own. Without this, branding left from an earlier state could stay on screen.
-                    xxx.Visibility = Visibility.Hidden;
-                    xxx2.Visibility = Visibility.Hidden;
-                    dpxxx.Background = Brushes.Transparent;
+                    logoSmall.Visibility = Visibility.Hidden;
+                    logoSmall2.Visibility = Visibility.Hidden;
+                    panelLogo.Background = Brushes.Transparent;
                     this.loghi_sid_smd.Visibility = Visibility.Hidden;
 
                     if (TipoVersioneCloud == 1)
                     {
                         // SID + MEDICO 
-                        xxx.Visibility = Visibility.Visible;
+                        logoSmall.Visibility = Visibility.Visible;
                         Instance.ApplicationName = "Smart Digital Clinic";
                         resLogoSymenixIcon = new Uri("pack://application:,,,/Images/Smart_Digital_Clinic_40x40.jpg", UriKind.RelativeOrAbsolute);
-                        dpxxx.Background = Brushes.White;
+                        panelLogo.Background = Brushes.White;
                         this.loghi_sid_smd.Visibility = Visibility.Visible;
                     }
                     else if (TipoVersioneCloud == 2)
                     {
                         // METACLINIC
-                        xxx2.Visibility = Visibility.Visible;
-                        dpxxx.Background = Brushes.Transparent;
+                        logoSmall2.Visibility = Visibility.Visible;
+                        panelLogo.Background = Brushes.Transparent;
                         Instance.ApplicationName = "MètaClinic";
                     }
 
@@ -259,17 +259,17 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
                 // logos, the icon and ApplicationName set there.
                 if (Instance.DiaWatch)
                 {
-                    Image xxx = (Image)Application.Current.MainWindow.FindName("logoSmall");
-                    Image xxx2 = (Image)Application.Current.MainWindow.FindName("logoSmall2");
-                    DockPanel dpxxx = (DockPanel)Application.Current.MainWindow.FindName("panel_logo");
+                    Image logoSmall = (Image)Application.Current.MainWindow.FindName("logoSmall");
+                    Image logoSmall2 = (Image)Application.Current.MainWindow.FindName("logoSmall2");
+                    DockPanel panelLogo = (DockPanel)Application.Current.MainWindow.FindName("panel_logo");
                     Uri resLogoSymenixIcon = new Uri("pack://application:,,,/Images/LogoSYMENIXIcon.ico", UriKind.RelativeOrAbsolute);
 
-                    xxx.Visibility = Visibility.Hidden;
-                    xxx2.Visibility = Visibility.Hidden;
-                    dpxxx.Background = Brushes.Transparent;
+                    logoSmall.Visibility = Visibility.Hidden;
+                    logoSmall2.Visibility = Visibility.Hidden;
+                    panelLogo.Background = Brushes.Transparent;
                     this.loghi_sid_smd.Visibility = Visibility.Hidden;
-                    xxx2.Visibility = Visibility.Visible;
-                    dpxxx.Background = Brushes.Transparent;
+                    logoSmall2.Visibility = Visibility.Visible;
+                    panelLogo.Background = Brushes.Transparent;
                     Application.Current.MainWindow.Icon = BitmapFrame.Create(resLogoSymenixIcon);
 
                     Instance.ApplicationName = "MètaClinic DiaWatch Edition";

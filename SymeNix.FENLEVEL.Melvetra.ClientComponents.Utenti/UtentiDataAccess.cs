@@ -83,7 +83,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
         /// <param name="idcentro">Il centro selezionato dall'utente</param>
         /// <param name="pinCode">Il suo pinCode, può anche essere vuoto, dipende dalle opzioni del centro</param>
         /// <returns>Un informazioni utente validato ed eventuali azioni, oppure un messaggio di errore di accesso con lista vuota</returns>
-        internal static ServiceResultWithAction<UtenteLoginResult, PostLoginAction> IsPasswordValid(string userName, string password, int idcentro, string pinCode)
+        internal static ServiceResultWithAction<UtenteLoginResult, PostLoginAction> LoginLocale(string userName, string password, int idcentro, string pinCode)
         {
             // This method always works on the local database and never checks Local. Login only
             // calls it when Local is true.
@@ -139,7 +139,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
             // In local mode isCheckingPassword is ignored and the full login runs. That includes
             // replacing LocalUser on success.
             if (Local)
-                return IsPasswordValid(user, password, idcentro, pinCode);
+                return LoginLocale(user, password, idcentro, pinCode);
             // In remote mode the dedicated RestManager.Login is used instead of CallService. The
             // empty string and 0d are passed as fixed values for its last two arguments.
             return CommonControls.Instances.Instance.RestManager.Login(user, password, idcentro, pinCode, isCheckingPassword, "", 0d);
@@ -964,7 +964,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
                 var intTipodb = 0;
                 int.TryParse(System.Configuration.ConfigurationManager.AppSettings["Tipodb"], out intTipodb);
                 var objManagerUtenti = new ManagerUtenti(ConnectionString, intTipodb);
-                // In local mode the assertion is processed in process. Unlike IsPasswordValid,
+                // In local mode the assertion is processed in process. Unlike LoginLocale,
                 // this method does not set LocalUser.
                 var x = objManagerUtenti.IdentityProviderLogin(inputOperazioneAssertion);
                 if (x.Status == Core.BaseClasses.Status.ERROR)

@@ -177,13 +177,13 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
                 // The wait cursor is reset in finally so it never stays on after an error or an
                 // early return.
                 Mouse.OverrideCursor = Cursors.Wait;
-                var resultResult = UtentiDataAccess.Login(this.InputParameter.Login, this.txtNewPassword.Password,
+                var loginResult = UtentiDataAccess.Login(this.InputParameter.Login, this.txtNewPassword.Password,
                                                           Instance.LoggedUser.IdCentro.Value, this.txtPinCode.Password, IsLockScreen);
-                if (resultResult.Status == CommonComponents.Core.BaseClasses.Status.Ok)
+                if (loginResult.Status == CommonComponents.Core.BaseClasses.Status.Ok)
                 {
                     // Runs only on success, while the typed password and PIN are still in the
                     // boxes, since the Cohesion session data needs them.
-                    this.SetDatiLoginPostAuthenticate(resultResult.Result.Utente);
+                    this.SetDatiLoginPostAuthenticate(loginResult.Result.Utente);
                     return true;
                 }
                 else

@@ -216,8 +216,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
                     // the save is attempted. A failed check is reported as invalid credentials.
                     if (parOutRichiediPassword.IsLDAP)
                     {
-                        var perEseguireComunque = UtentiDataAccess.VerifyLogin(Instance.LoggedUser.Login, parOutRichiediPassword.Password, Instance.LoggedUser.IdCentro.Value, parOutRichiediPassword.PinCode);
-                        if (perEseguireComunque)
+                        var credenzialiValide = UtentiDataAccess.VerifyLogin(Instance.LoggedUser.Login, parOutRichiediPassword.Password, Instance.LoggedUser.IdCentro.Value, parOutRichiediPassword.PinCode);
+                        if (credenzialiValide)
                         {
                             result = UtentiDataAccess.EditLoginUtenteWithLDAP(Login);
                         }
