@@ -641,7 +641,7 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
                         if (anagrafica.pazienteAttivo)
                         {
                             // The index order is fixed by DataExtraction: 0 retinopathy/nephro
-                            // screening, 1 myocardial, 2 stroke, 3 HbA1c codes, 4 is always set
+                            // screening, 1 myocardial, 2 stroke, 3 microalbumin codes, 4 is always set
                             // false for active patients.
                             if (anagrafica.isIndicatori[3])
                                 numeroPzAttiviUnAnno_Microalbuminuria++;
@@ -1005,7 +1005,7 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
                 bool[] indicatori = EsamiXML(lstEsami, output, endDate);
 
                 bool hbGlicIndicatore = indicatori[0];
-                bool hbGlicCodifica = indicatori[1];
+                bool microalbuminuriaIndicatore = indicatori[1];
 
                 lstEsamiWinsor = _ADOServer.EsportaIndiceWinsor(anagrafica.IdAna, startDate, endDate);
                 if (lstEsamiWinsor.Any())
@@ -1128,10 +1128,10 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
                 }
 
                 #region Indicatori
-                bool xglicData = false;
+                bool conDataDiabete = false;
 
                 if (anagrafica.DiabData != null)
-                    xglicData = true;
+                    conDataDiabete = true;
 
                 dati = output;
 
@@ -1141,13 +1141,13 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
                 bool pazCoerentiTipoDiabete = hbGlicIndicatore && (dietaOmicroInfusori || pazconTerapiaValida) && anagrafica.TipoDiabete == 5;
 
                 // Also requires a known diabetes onset date on DiabData.
-                if (pazCoerentiTipoDiabete && xglicData)
+                if (pazCoerentiTipoDiabete && conDataDiabete)
                 {
                     dati.pazienteAttivo = true;
                     dati.isIndicatori[0] = lastNefroScreening || pazconPatologie[0];
                     dati.isIndicatori[1] = pazconPatologie[1];
                     dati.isIndicatori[2] = pazconPatologie[2];
-                    dati.isIndicatori[3] = hbGlicCodifica;
+                    dati.isIndicatori[3] = microalbuminuriaIndicatore;
                     dati.isIndicatori[4] = false;
                 }
                 #endregion
@@ -2143,10 +2143,10 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
                 // The codes in _classificazioniNonPerm are period-bound. When a period is supplied
                 // they are valued only if dated inside [dataDa, dataA]. Other codes are valued
                 // whatever their date.
-                string isPermanente = _classificazioniNonPerm.FirstOrDefault(x => x == row.CodiceLANLETRA);
+                string codiceNonPermanente = _classificazioniNonPerm.FirstOrDefault(x => x == row.CodiceLANLETRA);
                 bool daValorizzare = true;
 
-                if (isPermanente != null && (dataDa != null || dataA != null))
+                if (codiceNonPermanente != null && (dataDa != null || dataA != null))
                 {
                     // When a non-permanent code falls outside the period it is still added below,
                     // with a null value.
@@ -2728,16 +2728,16 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
             int i;
             // All these flags and scores keep their values across rows. A row with missing data
             // inherits results from the previous row.
-            int m_RischioLesione = -1;
-            string m_retVal1 = "";
-            string m_retVal2 = "";
-            string m_retVal3 = "";
-            string m_flag1 = "";
-            string m_flag2 = "";
-            double sid1 = 0.0;
-            double sid2 = 0.0;
-            double sid3 = 0.0;
-            double sid4 = 0.0;
+            int rischioLesione = -1;
+            string esitoVpt = "";
+            string esitoMonofilamento = "";
+            string esitoSensibilita = "";
+            string monofilamentoSx = "";
+            string monofilamentoDx = "";
+            double vptDx = 0.0;
+            double vptSx = 0.0;
+            double vptMaggiore = 0.0;
+            double vptMinore = 0.0;
 
 
             for (i = 0; i < piededati.Count; i++)
@@ -2749,23 +2749,23 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
                 if (row.MONIFILAMENTO_SX != null)
                 {
                     if (row.MONIFILAMENTO_SX == 2)
-                        m_flag1 = "P";
+                        monofilamentoSx = "P";
                     else
-                        m_flag1 = "N";
+                        monofilamentoSx = "N";
 
                     // The right monofilament is checked only when the left one is present.
                     if (row.MONIFILAMENTO_DX == 2)
-                        m_flag2 = "P";
+                        monofilamentoDx = "P";
                     else
-                        m_flag2 = "N";
+                        monofilamentoDx = "N";
                 }
 
-                if (m_flag1 == "P" || m_flag2 == "P")
-                    m_retVal2 = "P";
-                else if (m_flag1 == "" || m_flag2 == "")
-                    m_retVal2 = "";
-                else if (m_flag1 == "N" || m_flag2 == "N")
-                    m_retVal2 = "";
+                if (monofilamentoSx == "P" || monofilamentoDx == "P")
+                    esitoMonofilamento = "P";
+                else if (monofilamentoSx == "" || monofilamentoDx == "")
+                    esitoMonofilamento = "";
+                else if (monofilamentoSx == "N" || monofilamentoDx == "N")
+                    esitoMonofilamento = "";
 
                 if (row.VPTALLUCE_DX != null)
                 { 
@@ -2774,8 +2774,8 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
                         // The sensitivity score is the mean of the hallux and malleolus readings.
                         // For example, 22 and 28 give 25. A score of 0 is treated as "not
                         // measured".
-                        sid1 = (row.VPTALLUCE_DX.Value) + (row.VPTMALLEOLO_DX.Value);
-                        sid1 /= 2.0;
+                        vptDx = (row.VPTALLUCE_DX.Value) + (row.VPTMALLEOLO_DX.Value);
+                        vptDx /= 2.0;
                     }
                 }
 
@@ -2783,8 +2783,8 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
                 {
                     if(row.VPTMALLEOLO_SX != null)
                     {
-                        sid2 = (row.VPTALLUCE_SX.Value) + (row.VPTMALLEOLO_SX.Value);
-                        sid2 /= 2.0;
+                        vptSx = (row.VPTALLUCE_SX.Value) + (row.VPTMALLEOLO_SX.Value);
+                        vptSx /= 2.0;
                     }
                 }
 
@@ -2793,72 +2793,72 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
                     if (row.PIEDE_DX != null)
                     {
                         if (row.PIEDE_SX.Value > row.PIEDE_DX.Value)
-                            m_RischioLesione = row.PIEDE_SX.Value;
+                            rischioLesione = row.PIEDE_SX.Value;
                         else
-                            m_RischioLesione = row.PIEDE_DX.Value;
+                            rischioLesione = row.PIEDE_DX.Value;
                     }
                 }
 
                 // At risk level 4, either foot scoring 25 or more marks the result positive. The
                 // right-foot result is overwritten by the left-foot result.
-                if (m_RischioLesione == 4 && (sid1 != 0 || sid2 != 0))
+                if (rischioLesione == 4 && (vptDx != 0 || vptSx != 0))
                 {
-                    if (sid1 != 0)
+                    if (vptDx != 0)
                     {
-                        if (sid1 >= 25)
-                            m_retVal1 = "P";
-                        else if (sid1 >= 20 && sid1 < 25)
-                            m_retVal1 = "N";
-                        else if (sid1 < 20)
-                            m_retVal1 = "N";
+                        if (vptDx >= 25)
+                            esitoVpt = "P";
+                        else if (vptDx >= 20 && vptDx < 25)
+                            esitoVpt = "N";
+                        else if (vptDx < 20)
+                            esitoVpt = "N";
                     }
-                    if (sid2 != 0)
+                    if (vptSx != 0)
                     {
-                        if (sid2 >= 25)
-                            m_retVal1 = "P";
-                        else if (sid2 >= 20 && sid2 < 25)
-                            m_retVal1 = "N";
-                        else if (sid2 < 20)
-                            m_retVal1 = "N";
+                        if (vptSx >= 25)
+                            esitoVpt = "P";
+                        else if (vptSx >= 20 && vptSx < 25)
+                            esitoVpt = "N";
+                        else if (vptSx < 20)
+                            esitoVpt = "N";
                     }
                 }
                 else
                 {
-                    if (sid1 != 0 && sid2 != 0)
-                        m_retVal1 = "N";
+                    if (vptDx != 0 && vptSx != 0)
+                        esitoVpt = "N";
 
-                    if (sid1 >= sid2)
+                    if (vptDx >= vptSx)
                     {
-                        sid3 = sid1;
-                        sid4 = sid2;
+                        vptMaggiore = vptDx;
+                        vptMinore = vptSx;
                     }
                     else
                     {
-                        sid3 = sid2;
-                        sid4 = sid1;
+                        vptMaggiore = vptSx;
+                        vptMinore = vptDx;
                     }
 
                     // At other levels the result is positive when the higher score is 25 or more
                     // and the lower score is 20 or more. For example, 26 and 21 give "P", and 26
                     // and 15 give "N" when both are measured.
-                    if (sid3 >= 25 && sid4 >= 20)
-                        m_retVal1 = "P";
+                    if (vptMaggiore >= 25 && vptMinore >= 20)
+                        esitoVpt = "P";
 
-                    if (sid1 >= 20 && sid1 < 25 && sid2 >= 20 && sid2 < 25)
-                        m_retVal1 = "N";
+                    if (vptDx >= 20 && vptDx < 25 && vptSx >= 20 && vptSx < 25)
+                        esitoVpt = "N";
                 }
 
                 // The combined result is positive when either test is positive. It is negative
                 // only when exactly one test gave "N" and the other gave nothing.
-                if (m_retVal1 == "P" || m_retVal2 == "P")
-                    m_retVal3 = "P";
-                else if ((m_retVal1 == "N" && m_retVal2 == "") || (m_retVal1 == "" && m_retVal2 == "N"))
-                    m_retVal3 = "N";
-                else if ((m_retVal1 == "" && m_retVal2 == ""))
-                    m_retVal3 = "";
+                if (esitoVpt == "P" || esitoMonofilamento == "P")
+                    esitoSensibilita = "P";
+                else if ((esitoVpt == "N" && esitoMonofilamento == "") || (esitoVpt == "" && esitoMonofilamento == "N"))
+                    esitoSensibilita = "N";
+                else if ((esitoVpt == "" && esitoMonofilamento == ""))
+                    esitoSensibilita = "";
 
                 dati.CodiceLANLETRA = "LANLETRA125";
-                dati.Valore = m_retVal3;
+                dati.Valore = esitoSensibilita;
                 dati.Data = row.Data;
                 anagrafica.Dati.Add(dati);
             }
@@ -2935,8 +2935,8 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
             bool autoNonSpec = false;
             DateTime dat = DateTime.MinValue;
             DateTime dat2 = DateTime.MinValue;
-            int presidioAperea = 0;
-            int presidiAlboritmo = 0;
+            int totaleStrisce = 0;
+            int totaleUnitaPeriodo = 0;
             for (int i = 0; i < presidi.Count; i++)
             {
                 var row = presidi[i];
@@ -2977,8 +2977,8 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
                             // period. The division is integer division, so 90/100 exports as 0.
                             // Confezione.Value throws if it is null, because only Unita and
                             // IdPeriodo are checked.
-                            presidioAperea = presidioAperea + row.Confezione.Value * row.Quantita;
-                            presidiAlboritmo = presidiAlboritmo + row.Unita.Value * row.IdPeriodo.Value;
+                            totaleStrisce = totaleStrisce + row.Confezione.Value * row.Quantita;
+                            totaleUnitaPeriodo = totaleUnitaPeriodo + row.Unita.Value * row.IdPeriodo.Value;
                         }
                         break;
                 }
@@ -2986,11 +2986,11 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
 
             // The output is written only when the numerator is non-zero, which keeps zero cases
             // out. The denominator is not checked.
-            if (presidioAperea != 0)
+            if (totaleStrisce != 0)
             {
                 dati = new Dati_Testo();
                 dati.CodiceLANLETRA = "LANLETRA215";
-                dati.Valore = (presidioAperea / presidiAlboritmo).ToString();
+                dati.Valore = (totaleStrisce / totaleUnitaPeriodo).ToString();
                 anagrafica.Dati.Add(dati);
             }
 
