@@ -63,9 +63,9 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
 
         public MainWindow()
         {
-            int rr;
+            int tipoVersione;
 
-            rr = Convert.ToInt32(ConfigurationManager.AppSettings["TipoVersione"]);
+            tipoVersione = Convert.ToInt32(ConfigurationManager.AppSettings["TipoVersione"]);
 
             InitializeComponent();
 

@@ -337,14 +337,14 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Common
 
                 //init
                 System.Windows.FrameworkElement fwEle = new System.Windows.FrameworkElement();
-                double weight = 0;
+                double valore = 0;
                 double min = 0;
                 double max = 0;
 
                 // Text that cannot be parsed leaves the value at 0. A missing value, such as
                 // values[0], compares as 0.
                 if (values[0] != null)
-                    double.TryParse(values[0].ToString(), out weight);
+                    double.TryParse(values[0].ToString(), out valore);
                 if (values[1] != null)
                     double.TryParse(values[1].ToString(), out min);
                 if (values[2] != null)
@@ -354,7 +354,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.Common
                 // A null limit turns that side of the check off. A limit that is present but
                 // cannot be parsed still counts as 0. Example: min=10, max=null, value 12 is not
                 // out of range, but value 8 is.
-                if ((values[1] != null && weight < min) || (values[2] != null && weight > max))
+                if ((values[1] != null && valore < min) || (values[2] != null && valore > max))
                 {
                     return (System.Windows.Media.SolidColorBrush)fwEle.FindResource("FENLEVEL_StandardRed");
                 }

@@ -545,9 +545,7 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria
                 // division gives infinity rather than an exception.
                 if (Altezza == null || Peso == null)
                     return null;
-                var density = Peso / Math.Pow((Altezza.Value / 100), 2);
-
-                return density;
+                return Peso / Math.Pow((Altezza.Value / 100), 2);
             }
         }
 

@@ -68,11 +68,11 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Statistiche
 		/// </summary>
 		public override string ToString()
 		{
-			var statement = Descrizione.Split(',');
+			var parti = Descrizione.Split(',');
 			string result = "";
-			if (statement.Count() > 0)
+			if (parti.Count() > 0)
 			{
-				for (int i = 0; i < statement.Count(); i++)
+				for (int i = 0; i < parti.Count(); i++)
                 {
 					if (i > 0) 
                     {                        
@@ -81,7 +81,7 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Statistiche
 							if (i > 1) 
 								result += ",";
 
-							result += statement[i];
+							result += parti[i];
                     }
 				}
 			}

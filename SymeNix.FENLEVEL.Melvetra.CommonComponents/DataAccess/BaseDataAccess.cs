@@ -988,7 +988,7 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.DataAccess
             }
         }
 
-        private void CheckReader()
+        private void CloseOpenReader()
         {
             if (m_Reader != null && !m_Reader.IsClosed)
             {
@@ -1280,7 +1280,7 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.DataAccess
                     }
                 }
 
-                CheckReader();
+                CloseOpenReader();
 
                 return Entities;
             }
@@ -1326,7 +1326,7 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.DataAccess
                     Entities.Add(GetEntity(Reader, Activator.CreateInstance(EntityType), Properties, PropertiesToRead));
                 }
 
-                CheckReader();
+                CloseOpenReader();
 
                 return Entities;
             }
@@ -1385,13 +1385,13 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.DataAccess
                         Reader.Read();
                         GetEntity<T>(Reader, (T)Entity, Properties, PropertiesToRead);
 
-                        CheckReader();
+                        CloseOpenReader();
                     }
                     else
                     {
                         Reader.Read();
                         Entity = GetEntity<T>(Reader, Activator.CreateInstance<T>(), type);
-                        CheckReader();
+                        CloseOpenReader();
                     }
                 }
 
@@ -1433,7 +1433,7 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.DataAccess
             }
             finally
             {
-                CheckReader();
+                CloseOpenReader();
             }
         }
 
@@ -1463,7 +1463,7 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.DataAccess
                     Reader.Read();
                     GetEntity(Reader, Entity, Properties, PropertiesToRead);
 
-                    CheckReader();
+                    CloseOpenReader();
                 }
 
                 return Entity;
