@@ -128,7 +128,7 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Cardiologia
                     OnPropertyChanged("ParetePosteriore_mmmq");
                     // Massa_mmmq is stored, not computed on read. Reading Massa recomputes it
                     // from the new BSA value and raises its notification.
-                    double? _massa = Massa;
+                    _ = Massa;
                     OnPropertyChanged("Massa_mmmq");
 
                     OnPropertyChanged("VTDVSx_mlmq");
