@@ -7,4 +7,5 @@ for s in db/server.sh ldap/server.sh; do
   if [ -x "$s" ]; then trap 'for t in db/server.sh ldap/server.sh; do [ -x "$t" ] && "$t" stop; done' EXIT; "$s" start; fi
 done
 dotnet build Melvetra.slnx
-dotnet test Melvetra.slnx --no-build "$@"
+# Mono finds the test directory's ldaps certificate in the user store that ldap/server.sh made.
+XDG_CONFIG_HOME="$PWD/.ldap/config" dotnet test Melvetra.slnx --no-build "$@"

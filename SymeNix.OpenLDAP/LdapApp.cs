@@ -188,6 +188,7 @@ namespace SymeNix.OpenLDAP
                 string login = string.Format("uid={0},{1}", EscapeDnValue(User), BaseDN);
 
                 LdapConnection ldapConnection = new LdapConnection(ServerOpenLdap);
+                ldapConnection.SessionOptions.SecureSocketLayer = true;
                 NetworkCredential netWorkCredential = new NetworkCredential(login, Password);
 
                 ldapConnection.AuthType = AuthType.Basic;
@@ -327,7 +328,7 @@ namespace SymeNix.OpenLDAP
             {
                 string path = string.Format("LDAP://{0}/{1}", ServerOpenLdap, BaseDN);
 
-                DirectoryEntry entry = new DirectoryEntry(path, User, Password, AuthenticationTypes.None);
+                DirectoryEntry entry = new DirectoryEntry(path, User, Password, AuthenticationTypes.SecureSocketsLayer);
 
                 DirectorySearcher searcher = new DirectorySearcher(entry);
 
@@ -374,6 +375,7 @@ namespace SymeNix.OpenLDAP
                 string login = string.Format("uid={0},{1}", EscapeDnValue(User), BaseDN);
 
                 LdapConnection ldapConnection = new LdapConnection(ServerOpenLdap);
+                ldapConnection.SessionOptions.SecureSocketLayer = true;
                 NetworkCredential netWorkCredential = new NetworkCredential(login, Password);
 
                 ldapConnection.AuthType = AuthType.Basic;

@@ -5,13 +5,13 @@ using Xunit;
 namespace OpenLDAP.Tests
 {
     /// <summary>
-    /// LdapManager against the test directory of ldap/data.ldif, served by ldap/server.sh on
-    /// 127.0.0.1:$LDAP_PORT (10389). The settings string is the code's own:
+    /// LdapManager against the test directory of ldap/data.ldif, served by ldap/server.sh over ldaps on
+    /// localhost:$LDAPS_PORT (10636). The settings string is the code's own:
     /// Server|BaseDN|UserInfo|PasswordInfo|User|Password|Gruppo|Cliente.
     /// </summary>
     public class LdapManagerTests
     {
-        private static readonly string Server = "127.0.0.1:" + (Environment.GetEnvironmentVariable("LDAP_PORT") ?? "10389");
+        private static readonly string Server = "localhost:" + (Environment.GetEnvironmentVariable("LDAPS_PORT") ?? "10636");
         private const string People = "ou=people,dc=melvetra,dc=test";
         private const string Reader = "cn=ldapreader,dc=melvetra,dc=test";
         private const string ReaderPassword = "Reader1!";

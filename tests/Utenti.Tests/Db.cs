@@ -23,7 +23,7 @@ namespace Utenti.Tests
         public const int Tipodb = 2;
         public const int CentroA = 901, CentroLdap = 902, CentroC = 903, Gruppo = 901, Po1 = 9001, Po2 = 9002;
         public const string Password = "Password1";
-        private static readonly string LdapServer = "127.0.0.1:" + (Environment.GetEnvironmentVariable("LDAP_PORT") ?? "10389");
+        private static readonly string LdapServer = "localhost:" + (Environment.GetEnvironmentVariable("LDAPS_PORT") ?? "10636");
 
         public Db()
         {
