@@ -458,19 +458,19 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
             {
                 // The check and the switch to 1 happen under one lock, so two concurrent start
                 // requests cannot both move the state from idle to running.
+                bool avviata = false;
                 lock (ExtractionManager.StatusLock)
                 {
                     if (ExtractionManager.StatusProgresso == 0 || ExtractionManager.StatusProgresso == 2)
                     {                       
                         ExtractionManager.StatusProgresso = 1;
+                        avviata = true;
                     }
                 }
 
-                // This read happens outside the lock. It is 1 either because this call just set it
-                // or because an extraction was already running. In the second case a new token
-                // source and a second task would start, so the outcome depends on how the caller
-                // sequences requests.
-                if (ExtractionManager.StatusProgresso == 1)
+                // Only the call that moved the state to running starts the task; a request that
+                // arrives while an extraction runs leaves it alone.
+                if (avviata)
                 {
                     // A fresh source is needed because the previous one was disposed when the last
                     // extraction ended. Reusing it would throw ObjectDisposedException when the
@@ -2765,7 +2765,7 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
                 else if (monofilamentoSx == "" || monofilamentoDx == "")
                     esitoMonofilamento = "";
                 else if (monofilamentoSx == "N" || monofilamentoDx == "N")
-                    esitoMonofilamento = "";
+                    esitoMonofilamento = "N";
 
                 if (row.VPTALLUCE_DX != null)
                 { 
@@ -2848,11 +2848,11 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
                         esitoVpt = "N";
                 }
 
-                // The combined result is positive when either test is positive. It is negative
-                // only when exactly one test gave "N" and the other gave nothing.
+                // The combined result is positive when either test is positive, and negative when
+                // neither is positive and at least one gave "N".
                 if (esitoVpt == "P" || esitoMonofilamento == "P")
                     esitoSensibilita = "P";
-                else if ((esitoVpt == "N" && esitoMonofilamento == "") || (esitoVpt == "" && esitoMonofilamento == "N"))
+                else if (esitoVpt == "N" || esitoMonofilamento == "N")
                     esitoSensibilita = "N";
                 else if ((esitoVpt == "" && esitoMonofilamento == ""))
                     esitoSensibilita = "";
@@ -2974,8 +2974,7 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
                         if (row.Unita != null && row.IdPeriodo != null)
                         {
                             // The cumulative strip count is divided by the cumulative units times
-                            // period. The division is integer division, so 90/100 exports as 0.
-                            // Confezione.Value throws if it is null, because only Unita and
+                            // period. Confezione.Value throws if it is null, because only Unita and
                             // IdPeriodo are checked.
                             totaleStrisce = totaleStrisce + row.Confezione.Value * row.Quantita;
                             totaleUnitaPeriodo = totaleUnitaPeriodo + row.Unita.Value * row.IdPeriodo.Value;
@@ -2984,13 +2983,13 @@ namespace SymeNix.FENLEVEL.EstrattoreLANLETRA.ServerComponents.Server
                 }
             }
 
-            // The output is written only when the numerator is non-zero, which keeps zero cases
-            // out. The denominator is not checked.
-            if (totaleStrisce != 0)
+            // The output is written only when both totals are non-zero, which keeps zero cases
+            // out. The ratio keeps its fraction, so 90/100 exports as 0.9.
+            if (totaleStrisce != 0 && totaleUnitaPeriodo != 0)
             {
                 dati = new Dati_Testo();
                 dati.CodiceLANLETRA = "LANLETRA215";
-                dati.Valore = (totaleStrisce / totaleUnitaPeriodo).ToString();
+                dati.Valore = ((double)totaleStrisce / totaleUnitaPeriodo).ToString("0.##");
                 anagrafica.Dati.Add(dati);
             }
 

@@ -27,7 +27,7 @@ namespace LANLETRA.Tests
             UsaFusoOrarioDiWindows();
 
             foreach (string t in new[] { "AnamnesiDiabetologica", "ValoriNumDati", "SchedeCodificheDati", "FarmaciDatiDescr", "FarmaciDati",
-                                         "FarmaciDiabeteDati", "PresidiDiabeteDati", "AnagDati" })
+                                         "FarmaciDiabeteDati", "PresidiDiabeteDati", "PiedeDati", "AnagDati" })
                 Db.Exec("DELETE FROM " + t + " WHERE IdAna BETWEEN :p0 AND :p1", 9201000, 9203999);
             Db.Exec("DELETE FROM Centri WHERE IdCentro BETWEEN :p0 AND :p1", 9201, 9204);
             Db.Exec("DELETE FROM LANLETRADoctorDetails WHERE SurvayId IN (SELECT Id FROM LANLETRASurvay WHERE IdCentro BETWEEN :p0 AND :p1)", 9201, 9204);
@@ -36,7 +36,7 @@ namespace LANLETRA.Tests
             Db.Exec("DELETE FROM FarmaciDiabete WHERE IdFarm = :p0", DiabeteOrale);
             Db.Exec("DELETE FROM FarmaciDiabeteTipi WHERE TipoIns = :p0", 9201);
             Db.Exec("DELETE FROM Farmaci WHERE IdFarm = :p0", Statina);
-            Db.Exec("DELETE FROM PresidiDiabete WHERE IdProdotto = :p0", 9201);
+            Db.Exec("DELETE FROM PresidiDiabete WHERE IdProdotto BETWEEN :p0 AND :p1", 9201, 9202);
 
             // Catalogues: HbA1c with its LANLETRA code, a myocardial infarction code.
             Db.Exec("DELETE FROM ValoriNum WHERE IdValore = -231");
@@ -47,6 +47,7 @@ namespace LANLETRA.Tests
             Db.Exec("INSERT INTO FarmaciDiabete (IdFarm, Descr, TipoIns, CodFarmaco) VALUES (:p0, :p1, :p2, :p3)", DiabeteOrale, "Metformina", 9201, "012345678");
             Db.Exec("INSERT INTO Farmaci (IdFarm, Codice, CodiceATC, Annullato) VALUES (:p0, :p1, :p2, 0)", Statina, "023456789", "C10AA05");
             Db.Exec("INSERT INTO PresidiDiabete (IdProdotto, Descrizione, Codice, CodiceATC) VALUES (:p0, :p1, :p2, :p3)", 9201, "Strisce", "S1", "7AB1B01");
+            Db.Exec("INSERT INTO PresidiDiabete (IdProdotto, Descrizione, Codice, CodiceATC, Confezione) VALUES (:p0, :p1, :p2, :p3, 50)", 9202, "Strisce 50", "S2", "7AB1B01");
 
             Db.Exec("INSERT INTO Centri (IdCentro, Descrizione, CodiceLANLETRA) VALUES (:p0, :p1, :p2)", Centro, "Centro 9201", "LAN9201");
             Db.Exec("INSERT INTO Centri (IdCentro, Descrizione) VALUES (:p0, :p1)", CentroSenzaQuestionario, "Centro 9202");
@@ -54,7 +55,8 @@ namespace LANLETRA.Tests
             Db.Exec("INSERT INTO LANLETRASurvay (Id, IdCentro, DiabActHours, Other) VALUES (:p0, :p1, :p2, :p3)", 9201, Centro, 30, "Survey 9201");
             Db.Exec("INSERT INTO CodificheAnagrafica (Id, Campo, Codice, Descrizione) VALUES (:p0, :p1, :p2, :p3)", Protocollo, "IdProtocollo", "92", "Protocollo LANLETRA 92");
 
-            // Active: type 5, HbA1c and a diabetes drug within a year of the end, a statin, an infarction.
+            // Active: type 5, HbA1c and a diabetes drug within a year of the end, a statin, an infarction,
+            // 50 strips for 4 units over 25 (a ratio of 0.5), a foot exam with both monofilaments negative.
             Paziente(9201001, Centro, Attivo, 5);
             Db.Exec("UPDATE AnagDati SET IdProtocollo = :p0 WHERE IdAna = :p1", Protocollo, 9201001);
             Valore(9201001, new DateTime(2024, 6, 1), 7.2);
@@ -63,6 +65,8 @@ namespace LANLETRA.Tests
             Db.Exec("INSERT INTO FarmaciDiabeteDati (IdAna, IdPrescr, IdPasto, IdFarm, Valore) VALUES (:p0, 1, 1, :p1, 2)", 9201001, DiabeteOrale);
             Db.Exec("INSERT INTO FarmaciDati (IdAna, IdPrescr, IdFarm, Valore, IdPasto) VALUES (:p0, 1, :p1, 1, 5)", 9201001, Statina);
             Db.Exec("INSERT INTO SchedeCodificheDati (IdAna, IdCodice, Data) VALUES (:p0, -3029, :p1)", 9201001, new DateTime(2023, 2, 1));
+            Db.Exec("INSERT INTO PresidiDiabeteDati (IdAna, IdPrescr, IdProdotto, Quantita, Unita, IdPeriodo) VALUES (:p0, 1, 9202, 1, 4, 25)", 9201001);
+            Db.Exec("INSERT INTO PiedeDati (IdAna, Data, MONIFILAMENTO_SX, MONIFILAMENTO_DX) VALUES (:p0, :p1, 1, 1)", 9201001, new DateTime(2024, 4, 1));
             // Only one HbA1c, no therapy.
             Paziente(9201004, Centro, SoloEsame, 5);
             Valore(9201004, new DateTime(2024, 9, 1), 6.5);

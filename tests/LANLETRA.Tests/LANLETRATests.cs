@@ -39,13 +39,13 @@ namespace LANLETRA.Tests
             return Db.Call<StatoEstrazione>(Db.Manager().GetStatoEstrazioneLANLETRA, "NULLA");
         }
 
-        private static void Avvia(int centerId, int protocolId)
+        private static void Avvia(int centerId, int protocolId, string atteso = "1")
         {
             string risposta = Db.Manager().StartEstrazioneLANLETRA(Base64(JObject.FromObject(new
             {
                 startDate = Dati.Da, endDate = Dati.A, centerId, protocolId, datacovid = (DateTime?)null
             }).ToString()));
-            Assert.Equal("1", risposta);
+            Assert.Equal(atteso, risposta);
         }
 
         /// <summary>Follows the extraction with GetStatoEstrazioneLANLETRA until it is no longer running.</summary>
@@ -159,6 +159,9 @@ namespace LANLETRA.Tests
             Assert.Equal("C10AA05", (string)dati.Single(d => (string)d.Attribute("CodiceLANLETRA") == "LANLETRA124" && d.Name == "Dati_Numerici").Attribute("LANLETRA200"));
             Assert.Contains(dati, d => (string)d.Attribute("CodiceLANLETRA") == "LANLETRA047" && (string)d.Attribute("Valore") == "S");
             Assert.Contains(dati, d => (string)d.Attribute("CodiceLANLETRA") == "LANLETRA090");
+            // Strips per unit and period keep their fraction; two negative monofilaments make the sensitivity negative.
+            Assert.Equal(0.5, double.Parse((string)dati.Single(d => (string)d.Attribute("CodiceLANLETRA") == "LANLETRA215").Attribute("Valore"), System.Globalization.CultureInfo.CurrentCulture));
+            Assert.Equal("N", (string)dati.Single(d => (string)d.Attribute("CodiceLANLETRA") == "LANLETRA125").Attribute("Valore"));
             // The centre's survey follows the patients.
             Assert.Equal("Survey 9201", (string)xml.Root.Element("LANLETRASurvay").Element("Other"));
             // Indicators: the one active patient has an infarction (myocardial = 100%).
@@ -178,6 +181,8 @@ namespace LANLETRA.Tests
                 Avvia(Dati.Centro, 0);
                 Thread.Sleep(500);
                 Assert.Equal(1, Stato().statoProgresso);
+                // A second start while it runs starts nothing.
+                Avvia(Dati.Centro, 0, "0");
                 Assert.Equal("1", Db.Manager().StopEstrazioneLANLETRA("NULLA"));
                 Db.Command(cn, "UNLOCK TABLES").ExecuteNonQuery();
             }
