@@ -653,10 +653,8 @@ namespace SymeNix.OneClick.ServerManager.ADOModels
         {
             using (OracleCommand dbCommand = new OracleCommand())
             {
-                // Reads smoking status only from IdScheda 99 rows at the patient's latest date.
-                // The outer join does not filter on IdScheda again, so any other row on that same
-                // date can also match, and ExecuteScalar then returns whichever row comes first.
-                // The result is null when there is no row or Fumatore is null.
+                // Reads smoking status only from the IdScheda 99 row at the patient's latest date
+                // of such rows. The result is null when there is no row or Fumatore is null.
                 string commandText = @"
                             SELECT svd.Fumatore
                             FROM StiliDiVitaDati svd
@@ -667,7 +665,7 @@ namespace SymeNix.OneClick.ServerManager.ADOModels
                                 WHERE IdAna = :IdAna AND IdScheda = 99
                                 GROUP BY IdAna
                             ) qry
-                            ON svd.IdAna = qry.IdAna AND svd.Data = qry.MaxData
+                            ON svd.IdAna = qry.IdAna AND svd.Data = qry.MaxData AND svd.IdScheda = 99
                             ";
                 dbCommand.CommandType = CommandType.Text;
                 dbCommand.Connection = this.dbConnection;

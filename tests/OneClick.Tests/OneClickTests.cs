@@ -52,6 +52,9 @@ namespace OneClick.Tests
             Db.Valore(A + 1, -673, Oggi.AddMonths(-2), 80);
             Db.Valore(A + 1, -674, Oggi.AddMonths(-2), 175);
             Db.Exec("INSERT INTO SchedeCodificheDati (IdAna, IdCodice) VALUES (:p0, -3031)", A + 1);
+            // Smoker (1) on its latest lifestyle form 99; another form of the same day says otherwise.
+            Db.Exec("INSERT INTO StiliDiVitaDati (IdAna, IdScheda, Data, Fumatore) VALUES (:p0, 98, :p1, 2)", A + 1, Oggi.AddMonths(-2));
+            Db.Exec("INSERT INTO StiliDiVitaDati (IdAna, IdScheda, Data, Fumatore) VALUES (:p0, 99, :p1, 1)", A + 1, Oggi.AddMonths(-2));
             // A+2 on oral drugs only, HbA1c 7.5.
             Db.Paziente(A + 2, C, "F", Oggi.AddYears(-70));
             Db.Valore(A + 2, -231, Oggi.AddMonths(-3), 7.5);
@@ -83,6 +86,7 @@ namespace OneClick.Tests
             Assert.Equal("Sì", p1.IpertensioneDescrizione);
             Assert.Equal("150/85", p1.PASPADDescrizione);
             Assert.Equal("Sì", p1.ASCVDDescrizione);
+            Assert.Equal((short)1, p1.Fumatore);
             var p2 = stato.ListaAnagraficaOneClick.Single(p => p.IdAna == A + 2);
             Assert.Equal("No", p2.DislipidemiaDescrizione);
             Assert.Equal("No", p2.ASCVDDescrizione);
