@@ -95,7 +95,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ServerComponents.Utenti
             m_ADOUtenti.AddLogAttivitaUtenti(new CommonComponents.SharedEntities.Utenti.LogAttivitaUtenti()
             {
                 IdLogin = idLogin.Value,
-                IdCentro = idCentro.Value,
+                IdCentro = idCentro,
                 Data = DateTime.Now,
                 TipoAttivita = tipo,
                 IndirizzoIP = ip,

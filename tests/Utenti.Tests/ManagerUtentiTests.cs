@@ -312,6 +312,10 @@ namespace Utenti.Tests
             Db.Manager().LogAttivitaUtente(TipoAttivitaUtente.Logout);
 
             Assert.Equal(logouts + 1, LogCount(1));
+            // A user whose centre is unset is logged without one.
+            Instance.Current.Utente.IdCentro = null;
+            Db.Manager().LogAttivitaUtente(TipoAttivitaUtente.Logout);
+            Assert.Equal(1m, Convert.ToDecimal(Db.Exec("SELECT COUNT(*) FROM LogAttivitaUtenti WHERE IdLogin = 9101 AND IdCentro IS NULL")));
         }
 
         [Fact]
