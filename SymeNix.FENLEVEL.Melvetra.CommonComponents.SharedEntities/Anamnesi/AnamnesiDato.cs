@@ -200,12 +200,11 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Anamnesi
             {
 
                 this.m_Ridi = value;
-                // Assigning null raises no notice, so IsRidiVisibile stays stale on screen and the
-                // old Ridi keeps its handler.
+                // Assigning null raises the notices too; the old Ridi keeps its handler.
+                this.OnPropertyChanged("Ridi");
+                this.OnPropertyChanged("IsRidiVisibile");
                 if(this.m_Ridi != null)
                 {                    
-                    this.OnPropertyChanged("Ridi");
-                    this.OnPropertyChanged("IsRidiVisibile");
                     // Removing before adding keeps the handler from being attached twice when the
                     // same Ridi is assigned again.
                     this.m_Ridi.PropertyChanged -= M_Ridi_PropertyChanged;

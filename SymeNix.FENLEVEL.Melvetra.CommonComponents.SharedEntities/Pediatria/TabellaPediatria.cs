@@ -338,68 +338,70 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria
                     Curve.Add(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.BMI35, new PointD[Percentili.Count]);
 
                 // One shared index walks the rows in list order, so point i of every curve comes
-                // from row i. The x values follow the row order and are not sorted here.
+                // from row i; a row without a value in a column leaves that curve's point empty, and
+                // empty points are dropped below. The x values follow the row order and are not
+                // sorted here.
                 var i = 0;
                 Percentili.ForEach(x =>
                 {
-                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.L))
+                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.L) && x.L != null)
                         Curve[SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.L][i] = new PointD(x.ValAsseX, x.L.Value);
 
-                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.S))
+                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.S) && x.S != null)
                         Curve[SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.S][i] = new PointD(x.ValAsseX, x.S.Value);
 
-                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.M))
+                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.M) && x.M != null)
                         Curve[SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.M][i] = new PointD(x.ValAsseX, x.M.Value);
 
-                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C3))
+                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C3) && x.C3 != null)
                         Curve[SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C3][i] = new PointD(x.ValAsseX, x.C3.Value);
 
-                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C5))
+                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C5) && x.C5 != null)
                         Curve[SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C5][i] = new PointD(x.ValAsseX, x.C5.Value);
 
-                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C10))
+                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C10) && x.C10 != null)
                         Curve[SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C10][i] = new PointD(x.ValAsseX, x.C10.Value);
 
-                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C15))
+                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C15) && x.C15 != null)
                         Curve[SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C15][i] = new PointD(x.ValAsseX, x.C15.Value);
 
-                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C25))
+                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C25) && x.C25 != null)
                         Curve[SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C25][i] = new PointD(x.ValAsseX, x.C25.Value);
 
-                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C50))
+                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C50) && x.C50 != null)
                         Curve[SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C50][i] = new PointD(x.ValAsseX, x.C50.Value);
 
-                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C75))
+                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C75) && x.C75 != null)
                         Curve[SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C75][i] = new PointD(x.ValAsseX, x.C75.Value);
 
-                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C85))
+                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C85) && x.C85 != null)
                         Curve[SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C85][i] = new PointD(x.ValAsseX, x.C85.Value);
 
-                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C90))
+                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C90) && x.C90 != null)
                         Curve[SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C90][i] = new PointD(x.ValAsseX, x.C90.Value);
 
-                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C95))
+                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C95) && x.C95 != null)
                         Curve[SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C95][i] = new PointD(x.ValAsseX, x.C95.Value);
 
-                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C97))
+                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C97) && x.C97 != null)
                         Curve[SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.C97][i] = new PointD(x.ValAsseX, x.C97.Value);
 
-                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.BMI16))
+                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.BMI16) && x.BMI16 != null)
                         Curve[SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.BMI16][i] = new PointD(x.ValAsseX, x.BMI16.Value);
 
-                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.BMI17))
+                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.BMI17) && x.BMI17 != null)
                         Curve[SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.BMI17][i] = new PointD(x.ValAsseX, x.BMI17.Value);
 
-                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.BMI18_5))
+                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.BMI18_5) && x.BMI18_5 != null)
                         Curve[SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.BMI18_5][i] = new PointD(x.ValAsseX, x.BMI18_5.Value);
 
-                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.BMI25))
+                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.BMI25) && x.BMI25 != null)
                         Curve[SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.BMI25][i] = new PointD(x.ValAsseX, x.BMI25.Value);
 
-                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.BMI30))
+                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.BMI30) && x.BMI30 != null)
                         Curve[SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.BMI30][i] = new PointD(x.ValAsseX, x.BMI30.Value);
 
-                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.BMI35))
+                    if (Curve.ContainsKey(SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.BMI35) && x.BMI35 != null)
                         Curve[SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria.Curve.BMI35][i] = new PointD(x.ValAsseX, x.BMI35.Value);
 
                     // Must stay the last statement of the lambda, so that all curves for this row
@@ -407,6 +409,9 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria
                     i++;
                 });
                 #endregion
+
+                foreach (var curva in this.Curve.Keys.ToList())
+                    this.Curve[curva] = this.Curve[curva].Where(punto => punto != null).ToArray();
 
                 // Splines are built only after every array is fully filled, so each spline sees
                 // all its points.

@@ -109,15 +109,14 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Prescrizioni
                     else if (OraDa > OraA && OraA != null)
                     {
                         // A slot crossing midnight adds 1440 to the end, so 1320 to 120 spans 240
-                        // minutes. This writes OraA back through its setter, so reading UI changes
-                        // the stored end time and raises events.
-                        OraA = (short?)(OraA + 1440);
+                        // minutes. The stored end time is left as it is.
+                        orario = 1440;
                     }
 
                     // With no end time the end is taken as 0, so the difference comes out negative
                     // or zero.
                     if (((int?)OraA) != null)
-                        orario = OraA.Value;
+                        orario += OraA.Value;
 
                     differenza = (short)(orario - OraDa);
                     result = (double)(Valore * differenza);

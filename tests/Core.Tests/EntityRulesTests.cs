@@ -8,6 +8,7 @@ using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Anamnesi;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Esami;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.EstrattoreLANLETRA;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Pediatria;
+using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Prescrizioni;
 using SymeNix.FENLEVEL.Melvetra.CommonComponents.SharedEntities.Utenti;
 using Newtonsoft.Json;
 using Xunit;
@@ -151,6 +152,44 @@ namespace Core.Tests
             Assert.Equal(new[] { 0, 1, 23 }, new[] { eta.EtaAnni, eta.EtaMesi, eta.EtaGiorni });
             eta = new EtaPediatria(new DateTime(2025, 3, 1), new DateTime(2025, 1, 31));
             Assert.Equal(new[] { 0, 1, 1 }, new[] { eta.EtaAnni, eta.EtaMesi, eta.EtaGiorni });
+        }
+
+        [Fact]
+        public void Removing_the_twins_data_tells_the_screen_it_is_no_longer_shown()
+        {
+            var dato = new AnamnesiDato { Ridi = new Ridi { NumFratelli = 2 } };
+            var avvisi = new List<string>();
+            dato.PropertyChanged += (s, e) => avvisi.Add(e.PropertyName);
+
+            dato.Ridi = null;
+
+            Assert.False(dato.IsRidiVisibile);
+            Assert.Contains("IsRidiVisibile", avvisi);
+        }
+
+        [Fact]
+        public void Growth_curves_skip_the_rows_without_a_value_in_their_column()
+        {
+            var tabella = new TabellaPediatria
+            {
+                Percentili = Enumerable.Range(0, 4).Select(x => new DPPercentili { ValAsseX = x, C50 = 10 + x, C97 = x == 1 ? (double?)null : 20 + x }).ToList()
+            };
+
+            tabella.CaricaCurve();
+
+            Assert.Equal(new double[] { 0, 1, 2, 3 }, tabella.Curve[Curve.C50].Select(p => p.ValX));
+            Assert.Equal(new double[] { 0, 2, 3 }, tabella.Curve[Curve.C97].Select(p => p.ValX));
+            Assert.True(tabella.Splines.ContainsKey(Curve.C97));
+        }
+
+        [Fact]
+        public void A_pump_slot_across_midnight_counts_its_units_without_moving_its_end()
+        {
+            var fascia = new MicroInfusione { OraDa = 1320, OraA = 120, Valore = 0.5 };
+
+            Assert.Equal(2.0, fascia.UI);
+            Assert.Equal((short)120, fascia.OraA);
+            Assert.Equal(2.0, fascia.UI);
         }
     }
 }
