@@ -1187,8 +1187,8 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.DataAccess
         }
 
         /// <summary>
-        /// Non-generic version of GetEntity. Unlike the generic one, Nullable&lt;enum&gt;
-        /// properties get no Enum.ToObject step.
+        /// Non-generic version of GetEntity. As in the generic one, Nullable&lt;enum&gt;
+        /// properties get their value through Enum.ToObject.
         /// </summary>
         public object GetEntity(DbDataReader Reader, object Destination, List<PropertyInfo> Properties, Dictionary<PropertyInfo, string> PropertiesToRead = null)
         {
@@ -1225,7 +1225,7 @@ namespace SymeNix.FENLEVEL.Melvetra.CommonComponents.DataAccess
                                 data = data.ToString().Trim();
                             }
 
-                            prop.SetValue(Destination, Convert.ChangeType(data, type), null);
+                            prop.SetValue(Destination, type.IsEnum ? Enum.ToObject(type, Convert.ToInt32(data)) : Convert.ChangeType(data, type), null);
                         }
                     }
                     catch (Exception ex)

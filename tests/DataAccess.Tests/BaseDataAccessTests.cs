@@ -85,6 +85,9 @@ namespace DataAccess.Tests
                 Assert.Null(list[1].DDN);
                 Assert.Equal(StatoPaziente.Chiuso, list[1].Tipo);
                 Assert.Equal("nota", list[1].Nota);
+
+                // The untyped list maps the nullable enum the same way.
+                Assert.Equal(StatoPaziente.Chiuso, ((Paziente)bda.GetAllEntities(typeof(Paziente), "SELECT IdAna, Tipo FROM DaProva WHERE IdAna = 2")[0]).Tipo);
             }
         }
 
