@@ -82,7 +82,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
             }
 
             // Local mode uses event notifications instead of polling. The handlers attach to
-            // static events on each construction of the page.
+            // static events on each construction of the page and detach when the page leaves its
+            // frame, which the Navigator never brings the same page back to.
             if (LocalDataAccess.Local)
             {
                 AggiornamentoFarmaciDataAccess.NotificaMessaggio += AggiornamentoFarmaciDataAccess_NotificaMessaggio;
@@ -91,6 +92,15 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
                 AggiornamentoFarmaciDataAccess.NotificaStatusPercentage += AggiornamentoFarmaciDataAccess_NotificaStatusPercentage;
                 AggiornamentoFarmaciDataAccess.NotificaSubStatusPercentage += AggiornamentoFarmaciDataAccess_NotificaSubStatusPercentage;
                 AggiornamentoFarmaciDataAccess.NotificaSubStatusPercentageDescription += AggiornamentoFarmaciDataAccess_NotificaSubStatusPercentageDescription;
+                Unloaded += (s, e) =>
+                {
+                    AggiornamentoFarmaciDataAccess.NotificaMessaggio -= AggiornamentoFarmaciDataAccess_NotificaMessaggio;
+                    AggiornamentoFarmaciDataAccess.NotificaErrore -= AggiornamentoFarmaciDataAccess_NotificaErrore;
+                    AggiornamentoFarmaciDataAccess.NotificaStatusProgresso -= AggiornamentoFarmaciDataAccess_NotificaStatusProgresso;
+                    AggiornamentoFarmaciDataAccess.NotificaStatusPercentage -= AggiornamentoFarmaciDataAccess_NotificaStatusPercentage;
+                    AggiornamentoFarmaciDataAccess.NotificaSubStatusPercentage -= AggiornamentoFarmaciDataAccess_NotificaSubStatusPercentage;
+                    AggiornamentoFarmaciDataAccess.NotificaSubStatusPercentageDescription -= AggiornamentoFarmaciDataAccess_NotificaSubStatusPercentageDescription;
+                };
             }
 
             //recupero se il centro corrente è un centro diabetologia
@@ -122,7 +132,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
 
                 // The plugin is checked only when Instance.unloaded is set and the mode is not
                 // local. A CheckPlugin result of "0" triggers UpdatePlugin, and the result must
-                // then be "1" before LoadDLL runs. Any other outcome shows the message and aborts.
+                // then be "1" before LoadDLL runs. Any other outcome shows the message and aborts,
+                // with the buttons enabled again.
                 if (Instance.unloaded && !LocalDataAccess.Local)
                 {
                     string message = string.Empty;
@@ -138,12 +149,18 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
                         if (outcome != "1") 
                         {
                             MessageBox.Show(message, Instance.ApplicationName, MessageBoxButton.OK, MessageBoxImage.Error);
+                            btnAvvia.IsEnabled = true;
+                            btnVisualizzaLog.IsEnabled = true;
+                            Mouse.OverrideCursor = null;
                             return;
                         }
                     }
                     else
                     {
                         MessageBox.Show(message, Instance.ApplicationName, MessageBoxButton.OK, MessageBoxImage.Error);
+                        btnAvvia.IsEnabled = true;
+                        btnVisualizzaLog.IsEnabled = true;
+                        Mouse.OverrideCursor = null;
                         return;
                     }
                 }
@@ -153,7 +170,12 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
                 retValue = AggiornamentoFarmaciDataAccess.StartAggiornamento(Instance.LoggedUser.IdLogin, Instance.LoggedUser.IdCentro.Value);
 
                 if (!retValue.IsOK)
+                {
                     MessageBox.Show(retValue.Errore, "Errore", MessageBoxButton.OK, MessageBoxImage.Error);
+                    btnAvvia.IsEnabled = true;
+                    btnVisualizzaLog.IsEnabled = true;
+                    Mouse.OverrideCursor = null;
+                }
                 else
                 {
                     ConfigurationSettings impostazioni = new ConfigurationSettings();
@@ -615,7 +637,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
                 Mouse.OverrideCursor = (Cursors.Wait);
 
                 // This uses the same plugin check and load sequence as AvviaAggiornamento. The
-                // finally block re-enables the buttons even on these early returns.
+                // finally block re-enables the buttons and clears the wait cursor even on these
+                // early returns.
                 if (Instance.unloaded && !LocalDataAccess.Local)
                 {
                     string message = string.Empty;
@@ -641,6 +664,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
                     }
                 }
 
+                Mouse.OverrideCursor = null;
                 VisualizzaLogAggiornamento();
             }
             catch (Exception ex)
@@ -651,6 +675,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
             {
                 btnVisualizzaLog.IsEnabled = true;
                 btnAvvia.IsEnabled = true;
+                Mouse.OverrideCursor = null;
             }
         }
 

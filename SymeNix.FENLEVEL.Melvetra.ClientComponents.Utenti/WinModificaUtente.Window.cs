@@ -119,9 +119,9 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
                 confermaPasswordEqualToPassword.ObjectToCompare = txtPassword;
 
                 // Edit sessions on both objects let Annulla restore them with CancelEdit and let
-                // Salva detect changes through IsChanged.
-                Login.BeginEdit();
-                Login.LoginOperator.BeginEdit();
+                // Salva detect changes through IsChanged. A missing login or operator has none.
+                Login?.BeginEdit();
+                Login?.LoginOperator?.BeginEdit();
 
                 // Choosing a centre is required only when the logged user is not an admin.
                 cmbCentro.SetValue(ValidationBehaviour.IsToValidateProperty, !Instance.LoggedUser.IsAdmin);
@@ -160,8 +160,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
             {
                 // Both objects are rolled back. A null OutputParameter tells the caller that
                 // nothing was saved.
-                Login.CancelEdit();
-                Login.LoginOperator.CancelEdit();
+                Login?.CancelEdit();
+                Login?.LoginOperator?.CancelEdit();
                 OutputParameter = null;
                 Close(true);
             }
@@ -189,8 +189,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
                 #region Controllo se sono stati modificati i dati
 
                 // A non-blank new password counts as a change even when no other field was edited.
-                bool IsToSaveLogin = Login.IsChanged;
-                bool IsToSaveOperator = Login.LoginOperator.IsChanged;
+                bool IsToSaveLogin = Login?.IsChanged == true;
+                bool IsToSaveOperator = Login?.LoginOperator?.IsChanged == true;
 
                 if (IsToSaveLogin || IsToSaveOperator || !string.IsNullOrWhiteSpace(txtPassword.Password))
                 {
@@ -296,7 +296,8 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.Utenti
             {
                 // This runs on every exit, including early returns and errors, so the password and
                 // the wait cursor never linger.
-                Login.Password2 = "";
+                if (Login != null)
+                    Login.Password2 = "";
                 Mouse.OverrideCursor = null;
             }
         }

@@ -19,8 +19,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
                 FromPage = SourcePage
             };
 
-            // NotChanged maps to null for each slot, so a slot left as NotChanged is reported as
-            // changed whenever a page was showing there.
+            // A slot left as NotChanged keeps the page it shows and is not reported as changed.
             e.ToPage = GetPageFromEnum(MainPage, m_LastRequest.ToPage);
             e.LeftPage = GetPageFromEnum(LeftPage, m_LastRequest.LeftPage);
             e.RightPage = GetPageFromEnum(RightPage, m_LastRequest.RightPage);
@@ -70,7 +69,7 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
             switch (Page)
             {
                 case Pages.NotChanged:
-                    return null;
+                    return CurrentPage;
                 
                 case Pages.Back:
                     return CurrentPage;

@@ -13,11 +13,13 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.CommonControls.BaseClasses
         BlankPage = 0,
         EmptyPage = BlankPage,
         None = BlankPage,
-        NotChanged = BlankPage,
 
         /// <summary>Keep the page the frame already shows.</summary>
         KeepCurrent = 1,
         Back = KeepCurrent,
+
+        /// <summary>A frame the request leaves as it is: the OneClick Navigator keeps its page.</summary>
+        NotChanged = -1,
 
         Login = 2,
         LoginPage = Login,
