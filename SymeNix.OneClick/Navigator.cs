@@ -69,8 +69,6 @@ namespace SymeNix.FENLEVEL.Melvetra.ClientComponents.MyStarConnectMelvetra
             switch (Page)
             {
                 case Pages.NotChanged:
-                    return CurrentPage;
-                
                 case Pages.Back:
                     return CurrentPage;
                 case Pages.Login:
